@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AnimDampFollowAlpha : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

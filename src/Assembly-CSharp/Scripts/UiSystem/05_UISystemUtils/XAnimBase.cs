@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class XAnimBase : MonoBehaviour
+{
+    public abstract float GetLength();
+}

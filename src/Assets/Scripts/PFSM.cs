@@ -1,0 +1,68 @@
+using System;
+using UnityEngine;
+
+public class PFSM : MonoBehaviour
+{
+    public static PFSM Get(GameObject _go, bool _debugPrint = false)
+    {
+        return _go.AddComponent<PFSM>();
+    }
+
+    protected void Awake()
+    {
+        preState = State.NULL;
+        currentState = State.NULL;
+        nextState = State.NULL;
+    }
+    public void ForceOut()
+    {
+        nextState = State.ForceOut;
+        if(mOut != null)
+        {
+            mOut();
+            mOut = null;
+        }
+    }
+    private void OnDestroy()
+    {
+        ForceOut();
+    }
+
+    public bool IsProcessEnd { get { return processState == State.STOP; } }
+    public void SetProcessEnd()
+    {
+        processState = State.STOP;
+    }
+
+
+
+    [HideInInspector]public State preState;
+    public State currentState;
+    [HideInInspector]
+    public State nextState;
+    [HideInInspector]
+    public State processState;
+    private Action mOut;
+
+
+
+    private bool mLockChangeState;
+
+    public void ChangeState(State _nextState, Action _out)
+    {
+        if (mLockChangeState)
+            return;
+
+        mLockChangeState = true;
+        nextState = _nextState;
+        if (mOut != null)
+            mOut.Invoke();
+
+        mLockChangeState = false;
+
+        preState = currentState;
+        currentState = _nextState;
+        processState = State.PLAY;
+        mOut = _out;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UiAsk_GetItem : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,8 @@
+public class DominoLand_Normal : DominoLand
+{
+    public override LandType LandType => global::LandType.Normal;
+
+    public override void Initlize(DominoPack pack)
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CameraFacingBillboard : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Dumi : MonoBehaviour
+{
+    void Awake()
+    {
+        DestroyImmediate(gameObject);
+    }
+}

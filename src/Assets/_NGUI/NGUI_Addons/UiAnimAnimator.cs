@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UiAnimAnimator : MonoBehaviour
+{
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+public class RoketMove : MonoBehaviour
+{
+    public void Play( System.Action onFinished)
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GameSystem
+{
+	internal static void GiveItem (eItemCategory _category, int _itemCode, int _value) {
+		switch (_category) {
+		case eItemCategory.Gold:
+			LocalPlayer.ins.wallet.PlusGold (_value);
+			break;
+		case eItemCategory.GameItem:
+		case eItemCategory.Character:
+			LocalPlayer.ins.inven_item2.Plus (_itemCode);
+			break;
+		}
+	}
+}
