@@ -1,0 +1,25 @@
+using UnityEngine;
+using Xunit;
+
+// The game's own scripts on the engine stand-in: messages, the frame loop and its clock.
+public class EngineTests
+{
+    [Fact]
+    public void DampFollowerCatchesUpWithItsMovedParentThroughTheFrameLoop()
+    {
+        AnimDampFollowPosition follower = null;
+        GameObject leader = null;
+        Engine.Load(() =>
+        {
+            leader = new GameObject("leader");
+            follower = new GameObject("follower").AddComponent<AnimDampFollowPosition>();
+            follower.gameObject.transform.position = new Vector3(2, 0, 0);
+            follower.parentTransform = leader.transform;
+        });
+        leader.transform.position = new Vector3(10, 5, 0);
+        Engine.Step();
+        Assert.True(follower.transform.position.x < 12f, "it moves over time, not at once");
+        Engine.Run(2f);
+        Assert.Equal(new Vector3(12, 5, 0), follower.transform.position);
+    }
+}
