@@ -101,6 +101,11 @@ public class ServerTests : IDisposable
         Send("{\"cmd\":\"cmd210\",\"user_code\":\"" + me.user_code + "\"}");
         Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"3\",\"buy_type\":\"3\""), "result"));
         Assert.Equal("1", Field(Cmd("cmd010", me, ",\"char_code\":\"2\",\"buy_type\":\"1\""), "result"));
+        m_server.random = new Always(new ServerCharts(null).gacha.FindIndex(g => g["item_category"] != "Gold"));
+        Assert.Equal("1", Field(Cmd("cmd012", me), "result"));
+        Assert.Equal("3", Field(Cmd("cmd012", me), "result"));
+        me = Login("google-1");
+        Assert.Equal((GameServer.CHEAT_GOLD - GameServer.GACHA_PRICE).ToString(), me.gold);
 
         Assert.Equal("1", Field(Cmd("cmd206", me), "result"));
         Assert.Equal("2", Field(Cmd("cmd206", me), "result"));
@@ -112,5 +117,12 @@ public class ServerTests : IDisposable
         mpay.SendWebRequest();
         Assert.True(mpay.isDone);
         Assert.Equal("2", JsonUtility.FromJson<RData_Mpay_Login>(mpay.downloadHandler.text).result);
+    }
+
+    class Always : System.Random
+    {
+        readonly int m_index;
+        public Always(int _index) { m_index = _index; }
+        public override int Next(int _max) { return m_index; }
     }
 }

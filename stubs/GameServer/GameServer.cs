@@ -195,9 +195,7 @@ public class GameServer
                 u.gem += ADS_REWARD;
                 r["reward"] = ADS_REWARD.ToString();
                 return "1";
-            case "cmd016":
-                if (u.purchaseMonth != clock().ToString("yyyy-MM")) { u.purchaseMonth = clock().ToString("yyyy-MM"); u.purchaseSum = 0; }
-                return u.purchaseSum + Digits(Get(q, "price")) > PURCHASE_MONTH_LIMIT ? "2" : "1";
+            case "cmd016": return PurchasedThisMonth(u) + Digits(Get(q, "price")) > PURCHASE_MONTH_LIMIT ? "2" : "1";
             case "cmd201": return GameResult(u, q);
             case "cmd202": return RankList(u, q, r);
             case "cmd203": return RankRewardCheck(u, r);
@@ -284,8 +282,14 @@ public class GameServer
         if (pack == null || bill.Length == 0 || u.bills.Contains(bill)) { r["message"] = "invalid receipt"; return "0"; }
         u.bills.Add(bill);
         u.gem += ServerCharts.Int(pack, "jem");
-        u.purchaseSum += ServerCharts.Int(pack, "price");
+        u.purchaseSum = PurchasedThisMonth(u) + ServerCharts.Int(pack, "price");
         return "1";
+    }
+
+    int PurchasedThisMonth(User u)
+    {
+        if (u.purchaseMonth != clock().ToString("yyyy-MM")) { u.purchaseMonth = clock().ToString("yyyy-MM"); u.purchaseSum = 0; }
+        return u.purchaseSum;
     }
 
     /// <summary>cmd010: buy_type "1" pays the Chart_Character price in gems; "3" (M.Pay) always lacks: nobody is subscribed.</summary>
@@ -390,9 +394,9 @@ public class GameServer
     {
         r["reward_list"] = new[] { "1", "2" }.Select(type =>
         {
-            int rank = Ranking(type).FindIndex(p => p.Key == u) + 1;
-            int score = rank > 0 ? Ranking(type)[rank - 1].Value : 0;
-            return Row("type", type, "rank", rank, "user_code", u.code, "score", score, "reward", RankReward(rank));
+            var ranking = Ranking(type);
+            int rank = ranking.FindIndex(p => p.Key == u) + 1;
+            return Row("type", type, "rank", rank, "user_code", u.code, "score", rank > 0 ? ranking[rank - 1].Value : 0, "reward", RankReward(rank));
         }).ToList();
         return u.rankRewardDay == Today ? "2" : "1";
     }
