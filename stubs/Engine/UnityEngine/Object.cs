@@ -355,15 +355,28 @@ namespace UnityEngine
 
         static readonly HashSet<string> s_skip = new HashSet<string> { "m_gameObject", "m_destroyed", "m_awoken", "m_started", "m_coroutines", "m_enabled" };
 
+        // Unity copies what it serializes: for the game's types, public or [SerializeField] fields of serializable types;
+        // the engine's own components keep all of their state.
         static void CopyFields(Object src, Object dst, Dictionary<Object, Object> map)
         {
             for (Type t = src.GetType(); t != null && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly && f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
-                    if (s_skip.Contains(f.Name) && f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+                    bool engine = f.DeclaringType.Assembly == typeof(Object).Assembly;
+                    if (engine && (f.IsInitOnly || s_skip.Contains(f.Name))) continue;
+                    if (!engine && !Serialized(f)) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
                 }
+        }
+
+        internal static bool Serialized(FieldInfo f)
+        {
+            if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) return false;
+            Type t = f.FieldType;
+            if (t.IsArray) t = t.GetElementType();
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) t = t.GetGenericArguments()[0];
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+                || (t.IsValueType && t.Assembly == typeof(Object).Assembly) || t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
