@@ -16,9 +16,8 @@ public enum eItemCategory
     MPay,
     GameItem,
     Character,
-    // gacha prizes: characters that go to the inventory as GameSystem.GiveItem gives a Character
-    RpgCharacter = Character,
-    EvenuteCharacter = Character,
+    RpgCharacter,
+    EvenuteCharacter,
 }
 
 public enum ResultType

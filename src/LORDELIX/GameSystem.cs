@@ -9,6 +9,8 @@ public class GameSystem
 			break;
 		case eItemCategory.GameItem:
 		case eItemCategory.Character:
+		case eItemCategory.RpgCharacter:
+		case eItemCategory.EvenuteCharacter:
 			LocalPlayer.ins.inven_item2.Plus (_itemCode);
 			break;
 		}
