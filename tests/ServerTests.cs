@@ -57,7 +57,7 @@ public class ServerTests : IDisposable
 
         var stages = JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"1\"")).list_user_chapter;
         Assert.Equal("1/1", string.Join(",", stages.Select(s => s.chapter_code + "/" + s.stage)));
-        Assert.Single(JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"2\"")).list_user_chapter);
+        Assert.Equal(2, JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"2\"")).list_user_chapter.Count);
         var chars = JsonUtility.FromJson<RData_GetCharacterList>(Send(new SData_CharacterList { user_code = me.user_code, login_key = me.login_key }));
         Assert.Equal("1", chars.list.Single().char_code);
         Assert.Equal("[]", JsonDocument.Parse(Cmd("cmd006", me)).RootElement.GetProperty("list").GetRawText());
@@ -99,7 +99,7 @@ public class ServerTests : IDisposable
         Assert.Equal("3", Field(Cmd("cmd010", me, ",\"char_code\":\"1\",\"buy_type\":\"1\""), "result"));
         Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"2\",\"buy_type\":\"1\""), "result"));
         Send("{\"cmd\":\"cmd210\",\"user_code\":\"" + me.user_code + "\"}");
-        Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"3\",\"buy_type\":\"3\""), "result"));
+        Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"11\",\"buy_type\":\"3\""), "result"));
         Assert.Equal("1", Field(Cmd("cmd010", me, ",\"char_code\":\"2\",\"buy_type\":\"1\""), "result"));
         m_server.random = new Always(new ServerCharts(null).gacha.FindIndex(g => g["item_category"] != "Gold"));
         Assert.Equal("1", Field(Cmd("cmd012", me), "result"));
