@@ -71,6 +71,6 @@ public class GuideBlinkIntegratedManagement : MonoBehaviour {
 
 	void ChangeAlpha (SpriteRenderer v)
 	{
-		v.color = v.color.ChangeAlpha(mCurrentAlpha);
+		v.color = PUtil.ChangeAlpha(v.color, mCurrentAlpha);
 	}
 }

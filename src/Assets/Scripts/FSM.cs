@@ -39,7 +39,7 @@ public class FSM
 
     private bool mLockChangeState;
 
-    public void ChangeState(State _nextState, Action _out)
+    public void ChangeState(State _nextState, Action _out = null)
     {
         if (mLockChangeState)
             return;

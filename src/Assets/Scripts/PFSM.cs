@@ -48,7 +48,7 @@ public class PFSM : MonoBehaviour
 
     private bool mLockChangeState;
 
-    public void ChangeState(State _nextState, Action _out)
+    public void ChangeState(State _nextState, Action _out = null)
     {
         if (mLockChangeState)
             return;

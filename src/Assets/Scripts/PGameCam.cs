@@ -1,4 +1,3 @@
-using Carpaccio.Contents.Play;
 using UnityEngine;
 
 public class PGameCam : MonoBehaviour

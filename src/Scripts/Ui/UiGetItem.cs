@@ -1,4 +1,3 @@
-using Server_;
 using UnityEngine;
 
 public class UiGetItem : UiPopup5

@@ -1,9 +1,6 @@
 using DG.Tweening;
-using NetLoadCharater;
-using Stage;
 using System;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 
 public class PlayManager : MonoBehaviour {
@@ -368,7 +365,7 @@ public class PlayManager : MonoBehaviour {
         dashLock.UnLock();
     }
     public bool isTimeOver { get; private set; }
-    public void GameEnd_00(bool _timeOver) {
+    public void GameEnd_00(bool _timeOver = false) {
         if (isPlayerGameOver) return;
         this.isTimeOver = _timeOver;
 

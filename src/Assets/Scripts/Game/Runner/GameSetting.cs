@@ -51,7 +51,7 @@ public class GameSetting
     /// <summary>
     /// 1대1 대전에서 한 칸의 도미노가 다리에 죽지 않고 물리엔진이 켜졌음을 알려줄 맥스.
     /// </summary>
-    public static float LIFE_ENERGY_MAX1 = 100;
+    public static float LIFE_ENERGY_MAX = 100;
 
     const string URL_TERMS_OF_SERVICE = "http://203.0.113.10/policy/domi-termsofservice-{0}.html";
     const string URL_PRIVACY_POLICY = "http://203.0.113.10/policy/domi-policy-{0}.html";
@@ -59,7 +59,7 @@ public class GameSetting
 
     internal static void Initlize()
     {
-        LIFE_ENERGY_MAX1 = Chart_Setting.GetFloat("hp_energy_max");
+        LIFE_ENERGY_MAX = Chart_Setting.GetFloat("hp_energy_max");
     }
 
     public static string GetUrlTermsOfService()

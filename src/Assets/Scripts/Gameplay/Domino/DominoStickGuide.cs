@@ -2,7 +2,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using Port;
 using System.Collections.Generic;
 
 public class DominoStickGuide : MonoBehaviour

@@ -4,6 +4,7 @@ using UnityEngine;
 public class StageChallengeMission
 {
     public int id1 = 0;
+    public int id { get { return id1; } }
     public int code = 0;
     public int value = 0;
     public event Action onChangedValue = () => { };

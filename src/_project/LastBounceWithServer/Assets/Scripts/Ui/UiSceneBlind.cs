@@ -52,7 +52,7 @@ public class UiSceneBlind : MonoBehaviour
 
 
 	#region ----- method public -----
-	public void In_BringIn(bool immediately, Action onFinish)
+	public void In_BringIn(bool immediately, Action onFinish = null)
 	{
 		switch(mFsm.currentState)
 		{
@@ -68,7 +68,7 @@ public class UiSceneBlind : MonoBehaviour
 		}
 	}
 
-	public void DissMiss(Action onFinish)
+	public void DissMiss(Action onFinish = null)
 	{
         if(mFsm.currentState != State.BRING_IN)
             return;
