@@ -160,12 +160,12 @@ public class UiTopMoney : MonoBehaviour
 		}
 	}
 
-	public void Show_MeconMpay()
+	public void Show_CylalixMpay()
 	{
 		animRoot.Play("Mecon_In");
 	}
 
-	internal void Hide_MeconMpay()
+	internal void Hide_CylalixMpay()
 	{
 		animRoot.Play("Mecon_Out");
 	}

@@ -1234,6 +1234,28 @@ public class NetManager:MonoBehaviour
             _result.SetFail(ResultType.Server, _resultCode, _msg);
     }
 
+    public void Send_Cheat(Action<PResult> _onFinish)
+    {
+        var _sdata = new SData_Cheat();
+        _sdata.SetInfo();
+        StartCoroutine(ServerInterctionRoutine(eServerTarget.DOMIDOMI, JsonUtility.ToJson(_sdata), _onFinish, Cheat_Parse));
+    }
+
+    void Cheat_Parse(PResult _result, string _jsonData)
+    {
+        var _rdata = JsonUtility.FromJson<RData_Cheat>(_jsonData);
+        _rdata.Parse();
+
+        if (_rdata.result_int == 1)   // 성공: 치트 지급 후의 골드와 보석
+        {
+            LocalPlayer.ins.wallet.SetGold(_rdata.gold_int);
+            LocalPlayer.ins.wallet.SetJem(_rdata.gem_int);
+            _result.SetSuccess(_rdata.result_int);
+        }
+        else
+            _result.SetFail(ResultType.Server, _rdata.result_int, _rdata.message);
+    }
+
     #region NETWORK Pure!!
 
     enum eServerTarget
@@ -1242,8 +1264,8 @@ public class NetManager:MonoBehaviour
         MPAY
     }
 
-    string server_url = "http://203.0.113.10:20020/domi/";
-    string mpay_url = "https://pay-api.example/wallet/pay-service-api/";
+    string server_url = AppSetting.Url("http://203.0.113.10:20020/domi/");
+    string mpay_url = AppSetting.Url("https://pay-api.example/wallet/pay-service-api/");
     IEnumerator ServerInterctionRoutine(
         eServerTarget _serverTarget,
         string _jsonData,

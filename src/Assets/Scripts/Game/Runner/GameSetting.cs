@@ -64,12 +64,12 @@ public class GameSetting
 
     public static string GetUrlTermsOfService()
     {
-        return string.Format(URL_TERMS_OF_SERVICE, LocalLanguage.GetSuffixForPolicy());
+        return string.Format(AppSetting.Url(URL_TERMS_OF_SERVICE), LocalLanguage.GetSuffixForPolicy());
     }
 
     public static string GetUrlPrivacyPolicy()
     {
-        return string.Format(URL_PRIVACY_POLICY, LocalLanguage.GetSuffixForPolicy());
+        return string.Format(AppSetting.Url(URL_PRIVACY_POLICY), LocalLanguage.GetSuffixForPolicy());
     }
 
     public const string SETTING_LAST_CHAPTER = "last_cahpter";

@@ -49,6 +49,6 @@ public class LocalLanguage
 
     internal static string Get_CurrentLanguagePackURL()
     {
-        return "http://203.0.113.10/files-domi/lng_pack_android/" + "lng_" + GetSuffix_Language();
+        return AppSetting.Url("http://203.0.113.10/files-domi/lng_pack_android/") + "lng_" + GetSuffix_Language();
     }
 }

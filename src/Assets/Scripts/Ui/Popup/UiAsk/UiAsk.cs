@@ -58,7 +58,7 @@ public class UiAsk : UiPopup3
         In_BringIn();
     }
 
-    public void In_BringIn_Message(string _title, string _message, AskType _askType, Action<AskResult> _onResult)
+    public void In_BringIn_Message(string _title, string _message, AskType _askType, Action<AskResult> _onResult = null)
     {
         mAskMode = AskMode.Message;
         InActive();
