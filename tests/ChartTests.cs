@@ -49,10 +49,10 @@ public class ChartTests
     [Fact]
     public void SettingAndJudgeValuesReachThePlayAsTheCodeReadsThem()
     {
-        GameSetting.LIFE_ENERGY_MAX1 = 0;
+        GameSetting.LIFE_ENERGY_MAX = 0;
         Chart_Manager.IntilizeCommon();
         Chart_Manager.IntilizeCommon();
-        Assert.Equal(100f, GameSetting.LIFE_ENERGY_MAX1);
+        Assert.Equal(100f, GameSetting.LIFE_ENERGY_MAX);
         Assert.True(Chart_Setting.GetFloat("time_to_life_hard") < Chart_Setting.GetFloat("time_to_life_easy"), "life drains faster on hard");
         Assert.True(Chart_Setting.GetFloat("time_to_life_easy") < 0);
         Assert.Equal(2, Chart_Judge.JudgeToHeart(HitJudgeType.Perfect, Difficulty.Normal));

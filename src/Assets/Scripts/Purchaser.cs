@@ -1,5 +1,5 @@
 // Plain stand-in for in-app purchase (Unity IAP's Purchaser over the store's billing): it initialises, gives the
-// price of each product listed in Resources/Chart/Chart_Shop_Jem (columns market_id and price), and answers every
+// price of each product of Chart_Shop_Jem, and answers every
 // purchase unpaid (failed). Only a test's own call (SetNextPurchasePaid) makes the next purchase succeed.
 using System;
 using System.Collections.Generic;
@@ -26,20 +26,9 @@ public class Purchaser : MonoBehaviour
     public void Initlize(Action<PResult> _onFinish)
     {
         m_prices = new Dictionary<string, string>();
-        var chart = Resources.Load<TextAsset>("Chart/Chart_Shop_Jem");
-        if (chart != null)
-        {
-            string[] lines = chart.text.Replace("\r", "").Split('\n');
-            var columns = new List<string>(lines[0].Split('\t'));
-            int idColumn = columns.IndexOf("market_id");
-            int priceColumn = columns.IndexOf("price");
-            for (int i = 1; i < lines.Length && idColumn >= 0 && priceColumn >= 0; i++)
-            {
-                string[] cells = lines[i].Split('\t');
-                if (cells.Length > Math.Max(idColumn, priceColumn) && cells[idColumn].Length > 0)
-                    m_prices[cells[idColumn]] = cells[priceColumn];
-            }
-        }
+        Chart_Shop_Jem.Load();
+        foreach (var d in Chart_Shop_Jem.dicData.Values)
+            if (!string.IsNullOrEmpty(d.market_id)) m_prices[d.market_id] = d.price.ToString();
         var r = new PResult();
         r.SetSuccess();
         _onFinish(r);
