@@ -172,7 +172,8 @@ namespace UnityEngine
         {
             if (m_destroyed) return;
             if (this is Transform) { m_gameObject.DestroyNow(); return; }
-            if (m_gameObject.activeInHierarchy && !m_gameObject.m_isAsset && this is Behaviour && ((Behaviour)this).m_enabled) Messages.Call(this, "OnDisable");
+            MonoBehaviour mb = this as MonoBehaviour;
+            if (mb != null && mb.m_enableSent) { mb.m_enableSent = false; Messages.Call(this, "OnDisable"); }
             DestroyComponent();
         }
         internal void DestroyComponent()
@@ -196,7 +197,8 @@ namespace UnityEngine
                 if (m_enabled == value) return;
                 m_enabled = value;
                 MonoBehaviour mb = this as MonoBehaviour;
-                if (mb == null || !mb.m_awoken || !m_gameObject.activeInHierarchy) return;
+                if (mb == null || !mb.m_awoken || !m_gameObject.activeInHierarchy || mb.m_enableSent == value) return;
+                mb.m_enableSent = value;
                 Messages.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
@@ -205,7 +207,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool m_awoken, m_started;
+        internal bool m_awoken, m_started, m_enableSent;
         internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -277,7 +279,7 @@ namespace UnityEngine
         {
             if (mb.m_destroyed) return;
             if (!mb.m_awoken) { mb.m_awoken = true; Call(mb, "Awake"); }
-            if (mb.m_enabled && !mb.m_destroyed && mb.m_gameObject.activeInHierarchy) Call(mb, "OnEnable");
+            if (mb.m_enabled && !mb.m_destroyed && !mb.m_enableSent && mb.m_gameObject.activeInHierarchy) { mb.m_enableSent = true; Call(mb, "OnEnable"); }
         }
 
         static void Walk(Transform t, Action<MonoBehaviour> a)
@@ -302,7 +304,7 @@ namespace UnityEngine
             Walk(go.transform, mb =>
             {
                 mb.StopAllCoroutines();
-                if (mb.m_awoken && mb.m_enabled) Call(mb, "OnDisable");
+                if (mb.m_enableSent) { mb.m_enableSent = false; Call(mb, "OnDisable"); }
             });
         }
     }
@@ -353,7 +355,7 @@ namespace UnityEngine
             return go;
         }
 
-        static readonly HashSet<string> s_skip = new HashSet<string> { "m_gameObject", "m_destroyed", "m_awoken", "m_started", "m_coroutines", "m_enabled" };
+        static readonly HashSet<string> s_skip = new HashSet<string> { "m_gameObject", "m_destroyed", "m_awoken", "m_started", "m_enableSent", "m_coroutines", "m_enabled" };
 
         // Unity copies what it serializes: for the game's types, public or [SerializeField] fields of serializable types;
         // the engine's own components keep all of their state.
