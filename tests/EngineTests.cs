@@ -1,5 +1,13 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
+
+static class TestRun
+{
+    // the player's saved data of a test run lives in a folder of its own
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init() { PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-tests").FullName, "playerprefs.json"); }
+}
 
 // The game's own scripts on the engine stand-in: messages, the frame loop and its clock.
 public class EngineTests
