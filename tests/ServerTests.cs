@@ -1,18 +1,17 @@
 using System;
-using System.Linq;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.Json;
 using UnityEngine;
-using UnityEngine.Networking;
 using Xunit;
 
-// The game server stand-in started in-process, asked as NetManager asks it: UnityWebRequest.Post of
-// JsonUtility.ToJson(SData_*), read back with JsonUtility.FromJson<RData_*> (raw JSON where those classes wait for NetManager).
+// The game's own NetManager (its *_Send methods, parsers and callbacks, on the frame loop) against the game server
+// stand-in started in-process, AppSetting pointing at it on 127.0.0.1: what the parsers put into LocalPlayer must
+// agree with the server's state (read back by a new login).
 public class ServerTests : IDisposable
 {
     readonly GameServer m_server = new GameServer();
-    readonly string m_url;
+    readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
 
     public ServerTests()
     {
@@ -21,102 +20,158 @@ public class ServerTests : IDisposable
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         m_server.Start(port);
-        m_url = "http://127.0.0.1:" + port + "/domi/";
+        AppSetting.server = "http://127.0.0.1:" + port + "/";
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "domino-server-test-" + port + ".json");
+        Chart_Manager.IntilizeCommon();
+        BackupLoginInfo.Clear();
+        LocalPlayer.ins = new LocalPlayer();
+        NetManager.isBanAnotherDeviceOn = false;
+        Debug.exceptions.Clear();
     }
 
-    public void Dispose() { m_server.Stop(); }
-
-    string Send(object _sdata)
+    public void Dispose()
     {
-        UnityWebRequest request = UnityWebRequest.Post(m_url, _sdata as string ?? JsonUtility.ToJson(_sdata));
-        request.SendWebRequest();
-        Assert.True(request.isDone && request.responseCode == 200);
-        return request.downloadHandler.text;
+        m_server.Stop();
+        AppSetting.server = m_setting;
+        File.Delete(PlayerPrefs.path);
+        PlayerPrefs.path = m_prefs;
     }
 
-    static string Field(string _json, string _name) { return JsonDocument.Parse(_json).RootElement.GetProperty(_name).GetString(); }
-
-    RData_Login Login(string _snsKey)
+    static PResult Net(Action<NetManager, Action<PResult>> _send)
     {
-        return JsonUtility.FromJson<RData_Login>(Send(new SData_Login { sns_key = _snsKey, app_version = "1.1.5" }));
+        PResult result = null;
+        _send(NetManager.Get(), _r => result = _r);
+        Assert.True(Engine.RunUntil(() => result != null, 5f), "no answer reached the callback");
+        Assert.Empty(Debug.exceptions);
+        return result;
     }
 
-    string Cmd(string _cmd, RData_Login _login, string _more = "")
+    /// <summary>The login of TitleScene.In_GoogleSigIn_02 / In_ServerLogin_01: the saved user code for the same Google key, else "-1".</summary>
+    static PResult Login(string _googleKey)
     {
-        return Send("{\"cmd\":\"" + _cmd + "\",\"user_code\":\"" + _login.user_code + "\",\"login_key\":\"" + _login.login_key + "\"" + _more + "}");
+        var data = new SData_Login();
+        data.SetInfo(BackupLoginInfo.IsSameInfo(SnsType.GOOGLE, _googleKey) ? BackupLoginInfo.userCode : "-1", SnsType.GOOGLE, _googleKey);
+        PResult result = Net((n, r) => n.Login_Send(data, r));
+        if (result.isSuccess)
+        {
+            BackupLoginInfo.userCode = NetManager.last_rdata_login.user_code;
+            BackupLoginInfo.snsKind = data.sns_kind;
+            BackupLoginInfo.snsKey = data.sns_key;
+        }
+        return result;
     }
 
-    [Fact]
-    public void NewPlayerLogsInNamesHimselfAndReadsHisChaptersCharactersAndItems()
+    static (bool, int, string) Answer(PResult _r) { return (_r.isSuccess, _r.code, _r.message); }
+
+    static (int, int) Wallet() { return (LocalPlayer.ins.wallet.gold, LocalPlayer.ins.wallet.jem); }
+
+    /// <summary>Logs in again as a new start of the game does (a fresh LocalPlayer): the wallet as the server keeps it.</summary>
+    static (int, int) WalletOnTheServer(string _googleKey)
     {
-        RData_Login me = Login("google-1");
-        Assert.Equal(("1", "", "0"), (me.result, me.nick_name, me.gold));
-        Assert.Equal("1", JsonUtility.FromJson<RData_SetNickName>(Send(new SData_SetNickName { user_code = me.user_code, nick_name = "domi" })).result);
-        RData_Login other = Login("google-2");
-        Assert.Equal("2", JsonUtility.FromJson<RData_SetNickName>(Send(new SData_SetNickName { user_code = other.user_code, nick_name = "domi" })).result);
-
-        var stages = JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"1\"")).list_user_chapter;
-        Assert.Equal("1/1", string.Join(",", stages.Select(s => s.chapter_code + "/" + s.stage)));
-        Assert.Equal(2, JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"2\"")).list_user_chapter.Count);
-        var chars = JsonUtility.FromJson<RData_GetCharacterList>(Send(new SData_CharacterList { user_code = me.user_code, login_key = me.login_key }));
-        Assert.Equal("1", chars.list.Single().char_code);
-        Assert.Equal("[]", JsonDocument.Parse(Cmd("cmd006", me)).RootElement.GetProperty("list").GetRawText());
-
-        RData_Login again = Login("google-1");
-        Assert.Equal(("2", "domi", me.user_code), (again.result, again.nick_name, again.user_code));
-        Assert.Equal("9", Field(Cmd("cmd005", me), "result"));
-    }
-
-    [Fact]
-    public void GachaNeedsGoldAGameResultEarnsItAndTheRankingListsTheBest()
-    {
-        RData_Login me = Login("google-1");
-        Assert.Equal("2", Field(Cmd("cmd012", me), "result"));
-        string result = ",\"type\":\"1\",\"chapter\":\"1\",\"stage\":\"1\",\"score\":\"{0}\",\"gold\":\"1500\",\"gem\":\"0\",\"is_clear\":\"true\",\"char_code\":\"1\"";
-        Assert.Equal("1", Field(Cmd("cmd201", me, string.Format(result, 700)), "result"));
-        Cmd("cmd201", me, string.Format(result, 300));
-        Assert.Contains("1/2", JsonUtility.FromJson<RData_GetChapterInfo>(Cmd("cmd004", me, ",\"type\":\"1\"")).list_user_chapter.Select(s => s.chapter_code + "/" + s.stage));
-
-        string gacha = Cmd("cmd012", me);
-        Assert.Equal("1", Field(gacha, "result"));
-        me = Login("google-1");
-        if (Field(gacha, "type") == "2") Assert.Equal(3000 - 1000 + int.Parse(Field(gacha, "value")), int.Parse(me.gold));
-        else Assert.Contains("{\"item_code\":\"" + Field(gacha, "item_code") + "\"}", Cmd("cmd006", me));
-
-        Login("google-2");
-        var ranks = JsonDocument.Parse(Send("{\"cmd\":\"cmd202\",\"type\":\"1\",\"user_code\":\"1002\",\"nick_name\":\"\",\"char_code\":\"\"}")).RootElement.GetProperty("rank_list");
-        Assert.Equal(("1", "700"), (ranks[0].GetProperty("rank").GetString(), ranks[0].GetProperty("score").GetString()));
-        Assert.Equal(("0", "1002"), (ranks[1].GetProperty("rank").GetString(), ranks[1].GetProperty("user_code").GetString()));
+        LocalPlayer.ins = new LocalPlayer();
+        Assert.Equal(2, Login(_googleKey).code);
+        return Wallet();
     }
 
     [Fact]
-    public void PurchasesAndRewardsAreRefusedAsTheParsersExpect()
+    public void LoginSetsTheNicknameRefusesATakenOneAndAnOldKeyIsAnotherDevice()
     {
-        RData_Login me = Login("google-1");
-        Func<object, string> result = s => JsonUtility.FromJson<RData_Result>(Send(s)).result;
-        Assert.Equal("2", result(new SData_BuyChapter { user_code = me.user_code, login_key = me.login_key, chapter_code = "1", stage_num = "6" }));
-        Assert.Equal("0", result(new SData_BuyChapter { user_code = me.user_code, login_key = me.login_key, chapter_code = "1", stage_num = "8" }));
-        Assert.Equal("3", Field(Cmd("cmd010", me, ",\"char_code\":\"1\",\"buy_type\":\"1\""), "result"));
-        Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"2\",\"buy_type\":\"1\""), "result"));
-        Send("{\"cmd\":\"cmd210\",\"user_code\":\"" + me.user_code + "\"}");
-        Assert.Equal("2", Field(Cmd("cmd010", me, ",\"char_code\":\"11\",\"buy_type\":\"3\""), "result"));
-        Assert.Equal("1", Field(Cmd("cmd010", me, ",\"char_code\":\"2\",\"buy_type\":\"1\""), "result"));
-        m_server.random = new Always(new ServerCharts(null).gacha.FindIndex(g => g["item_category"] != "Gold"));
-        Assert.Equal("1", Field(Cmd("cmd012", me), "result"));
-        Assert.Equal("3", Field(Cmd("cmd012", me), "result"));
-        me = Login("google-1");
-        Assert.Equal((GameServer.CHEAT_GOLD - GameServer.GACHA_PRICE).ToString(), me.gold);
+        PResult first = Login("google-a");
+        Assert.Equal((true, 1), (first.isSuccess, first.code));
+        Assert.Equal(("", NetManager.last_rdata_login.user_code, (0, 0)), (LocalPlayer.ins.nickName, LocalPlayer.ins.userCode, Wallet()));
+        Assert.True(Net((n, r) => n.SetNickName_Send(new SData_SetNickName { nick_name = "domi" }, r)).isSuccess);
+        RData_Login before = NetManager.last_rdata_login;
 
-        Assert.Equal("1", Field(Cmd("cmd206", me), "result"));
-        Assert.Equal("2", Field(Cmd("cmd206", me), "result"));
-        m_server.clock = () => DateTime.Now.AddDays(1);
-        Assert.Equal("2", Field(Cmd("cmd205", me), "count"));
-        Assert.Equal("3", Field(Cmd("cmd204", me, ",\"type\":\"1\""), "result"));
+        Assert.Equal((2, "domi"), (Login("google-a").code, LocalPlayer.ins.nickName));
+        Assert.Equal(before.user_code, LocalPlayer.ins.userCode);
+        Assert.Equal(1, Login("google-b").code);
+        Assert.Equal((false, 2, Msg.NET_ERR_NICKNAME_ALRAEDY), Answer(Net((n, r) => n.SetNickName_Send(new SData_SetNickName { nick_name = "domi" }, r))));
 
-        UnityWebRequest mpay = UnityWebRequest.Put(m_url, JsonUtility.ToJson(new SData_Mpay_Login()));
-        mpay.SendWebRequest();
-        Assert.True(mpay.isDone);
-        Assert.Equal("2", JsonUtility.FromJson<RData_Mpay_Login>(mpay.downloadHandler.text).result);
+        NetManager.last_rdata_login = before;   // this device kept the key that google-a's later login replaced
+        Assert.Equal((false, 9, Msg.NET_ERR_ANOTHER_DEVICE_LOGIN), Answer(Net((n, r) => n.ItemList_Send(r))));
+        Assert.True(NetManager.isBanAnotherDeviceOn);
+    }
+
+    [Fact]
+    public void ChaptersOfBothModesAndTheCharactersFillTheInventories()
+    {
+        Login("google-a");
+        Assert.True(Net((n, r) => n.ChapterInfo("1", r)).isSuccess);
+        Assert.True(LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 5) && !LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6));
+        Assert.True(Net((n, r) => n.ChapterInfo("2", r)).isSuccess);
+        Assert.All(Chart_UserMap.dicData.Values, m => Assert.True(LocalPlayer.ins.inven_chapter_user.IsUnLock(m.chapter, m.stage)));
+        Assert.True(Net((n, r) => n.GetCharacterList_Send(r)).isSuccess);
+        Assert.True(LocalPlayer.ins.inven_char.HasItem(Chart_Character.START_ID) && !LocalPlayer.ins.inven_char.HasItem(2));
+        Assert.True(Net((n, r) => n.ItemList_Send(r)).isSuccess);
+    }
+
+    [Fact]
+    public void GachaIsRefusedWithoutGoldThenTheCheatsTotalsPayForPrizes()
+    {
+        Login("google-a");
+        Assert.Equal((false, 2, Msg.NET_ERR_COIN_LACK), Answer(Net((n, r) => n.Gacha_Send(r))));
+        Net((n, r) => n.Send_Cheat(r));
+        Assert.True(Net((n, r) => n.Send_Cheat(r)).isSuccess);
+        Assert.Equal((2 * GameServer.CHEAT_GOLD, 2 * GameServer.CHEAT_GEM), Wallet());
+
+        var prizes = new ServerCharts(null).gacha;
+        m_server.random = new Always(prizes.FindIndex(g => g["item_category"] == "Gold"));
+        Assert.True(Net((n, r) => n.Gacha_Send(r)).isSuccess);
+        Assert.Equal(2 * GameServer.CHEAT_GOLD - 1000 + Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt].item_value, Wallet().Item1);
+        m_server.random = new Always(prizes.FindIndex(g => g["item_category"] == "RpgCharacter"));
+        Assert.True(Net((n, r) => n.Gacha_Send(r)).isSuccess);
+        int prize = NetManager.last_rdata_gacha.itemCodeInt;
+        Assert.True(LocalPlayer.ins.inven_item2.HasItem(prize));
+        Assert.Equal((false, 3, Msg.GACHA_ALREADY_HAS_ITEM), Answer(Net((n, r) => n.Gacha_Send(r))));
+
+        Assert.Equal(Wallet(), WalletOnTheServer("google-a"));
+        Assert.True(Net((n, r) => n.ItemList_Send(r)).isSuccess && LocalPlayer.ins.inven_item2.HasItem(prize));
+    }
+
+    /// <summary>GameManager.In_SendGameResult: the gold is added to the wallet first, then cmd201 carries it.</summary>
+    static void Play(int _stage, int _score, int _gold)
+    {
+        var data = new SData_GameResult { chapter = "1", stage = _stage.ToString(), gem = "0", gold = _gold.ToString(), score = _score.ToString(), type = "1", char_code = "1" };
+        LocalPlayer.ins.wallet.PlusGold(_gold);
+        Assert.True(Net((n, r) => n.GameResult_Send(data, true, r)).isSuccess);
+    }
+
+    [Fact]
+    public void GameResultsKeepTheGoldAndTheBestScoreAndTheRankingListsIt()
+    {
+        Login("google-b");
+        Play(1, 300, 100);
+        Login("google-a");
+        Play(2, 700, 1500);
+        Play(2, 400, 100);
+        Assert.Equal((1600, 0), WalletOnTheServer("google-a"));
+        Assert.True(Net((n, r) => n.ChapterInfo("1", r)).isSuccess);
+        Assert.Equal(700, LocalPlayer.ins.inven_chapter_stage.GetScore(1, 2));
+
+        Assert.True(Net((n, r) => n.RankList_Send(NetManager.RANK_MODE_STAGE, r)).isSuccess);
+        var ranks = NetManager.last_rdata_rankList.rank_list;
+        Assert.Equal(("1", "700", "2", "300"), (ranks[0].rank, ranks[0].score, ranks[1].rank, ranks[1].score));
+        Assert.Equal(("1", LocalPlayer.ins.userCode), (ranks[ranks.Count - 1].rank, ranks[ranks.Count - 1].user_code));
+    }
+
+    [Fact]
+    public void PurchasesAndRewardsAreRefusedAsTheParsersReadAndPaidOnesAgree()
+    {
+        MPay.Ready();
+        Login("google-a");
+        Assert.Equal((false, 2, Msg.NET_ERR_COIN_LACK), Answer(Net((n, r) => n.BuyChapter_Send(1, 6, r))));
+        Assert.Equal((false, 3, Msg.ERR_SHOP_ALREADY_CHARACTER), Answer(Net((n, r) => n.BuyCharacter_Send(1, r))));
+        Assert.Equal((false, 2, Msg.NET_ERR_JEM_LACK), Answer(Net((n, r) => n.BuyCharacter_Send(2, r))));
+        Assert.Equal((false, 2, Msg.ERR_MPAY_NEED_ACOUNT), Answer(Net((n, r) => n.MpayLogin_Send(r))));
+        Assert.Equal((false, 2, Msg.NET_ERR_MPAY_LACK), Answer(Net((n, r) => n.BuyCharacter_Send(11, r))));
+
+        Net((n, r) => n.Send_Cheat(r));
+        Assert.True(Net((n, r) => n.BuyChapter_Send(1, 6, r)).isSuccess && Net((n, r) => n.BuyCharacter_Send(2, r)).isSuccess);
+        Assert.True(LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6) && LocalPlayer.ins.inven_char.HasItem(2));
+        Assert.True(Net((n, r) => n.DailyReward_Gain_Send(r)).isSuccess);
+        Assert.Equal((false, 2, Msg.ERR_RANK_ALREADY_REWARD_GAIN), Answer(Net((n, r) => n.DailyReward_Gain_Send(r))));
+        Assert.Equal((false, 3, Msg.ERR_RANK_CALCULATING), Answer(Net((n, r) => n.Rank_Reward_Gain_Send(NetManager.RANK_MODE_STAGE, r))));
+        Assert.Equal(Wallet(), WalletOnTheServer("google-a"));
     }
 
     class Always : System.Random
