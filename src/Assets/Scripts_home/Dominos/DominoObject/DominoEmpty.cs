@@ -14,8 +14,9 @@ public class DominoEmpty : DominoObject
 	public override Vector3 GetHitBottom() { return transform.position; }
 	public override Vector3 GetCenter() { return transform.position; }
 
-	public override void Play() { SetLastObject(); }
-	public override void PlayManual() { SetLastObject(); }
+	// 빈칸에 닿은 타격(토이, 대쉬 끝)은 다음 팩으로 넘어갑니다. 라이더는 스스로 다음 칸으로 갑니다.
+	public override void Play() { SetLastObject(); StartCoroutine(Co_HitNextPack()); }
+	public override void PlayManual() { Play(); }
 	public override void PlayByDash() { SetLastObject(); }
 	internal override void PlayByRide() { SetLastObject(); }
 

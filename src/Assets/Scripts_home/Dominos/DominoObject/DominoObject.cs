@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -66,5 +67,15 @@ public abstract class DominoObject : MonoBehaviour
 			info.lastDominoObject_stickOrToy = this;
 		}
 		info.lastPlayObject = this;
+	}
+
+	/// <summary> 다음 프레임에 다음 팩을 칩니다 (이 팩의 타격 이벤트가 다음 팩보다 먼저 나가도록). </summary>
+	protected IEnumerator Co_HitNextPack()
+	{
+		yield return null;
+		if (mDominoPack.NextPack != null)
+		{
+			mDominoPack.NextPack.HitManual();
+		}
 	}
 }

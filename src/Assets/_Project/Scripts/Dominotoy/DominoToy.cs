@@ -54,9 +54,9 @@ public class DominoToy : DominoObject
 		{
 			PlayManager.GetInstance(onwer).GameEnd_00(false);
 		}
-		else if (DominoPack.NextPack != null)
+		else
 		{
-			DominoPack.NextPack.HitManual();
+			StartCoroutine(Co_HitNextPack());
 		}
 	}
 

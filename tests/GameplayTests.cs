@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// A stage map played through the project's own PlayManager, DominoPipeRoot, DominoPack, DominoStick and DominoPlayJudge
+// on the frame loop, with the Game scene's objects they reach (GameManager's start-up flow is left out).
+public class GameplayTests
+{
+    static readonly Type[] s_sceneObjects = {
+        typeof(DominoPlayJudge), typeof(DominoRotationManager), typeof(PGameCam), typeof(PUiCam), typeof(PUiRoot), typeof(UiLife),
+        typeof(DominoGuideLine), typeof(Dmonino_ToyCrash_TouchSystem), typeof(GameEffect), typeof(DamagedCameraEffect),
+        typeof(DominoCameraZoom), typeof(UiCombo), typeof(UiSystemMessage), typeof(SceneResources), typeof(GameManager) };
+
+    readonly List<(HitJudgeType, DominoStick)> judged = new List<(HitJudgeType, DominoStick)>();
+    PlayManager pm;
+    DominoPack[] packs;
+
+    void StartStage(int chapter, int stage)
+    {
+        Debug.exceptions.Clear();
+        Chart_Manager.IntilizeCommon();
+        LocalPlayer.Ready();
+        PSoundManager.Ready();
+        if (GamePlayerInfo.localPlayer == null) GamePlayerInfo.MakeLocalPlayer();
+        SceneManager.Register("Game", () =>
+        {
+            foreach (Type t in s_sceneObjects) new GameObject(t.Name).AddComponent(t);
+            new GameObject("effect").AddComponent<SpriteRenderer>().transform.SetParent(GameObject.Find("DamagedCameraEffect").transform);
+        });
+        SceneManager.LoadNow("Game");
+        GameManager.Ins.enabled = false; // only its end of game is used
+        GameEffect.Ins.mResEffectTouchJudgment = GameEffect.Ins.mResEffectStarExplosion = null; // unwired in the scene: loaded by stick id
+        PBackKey.Ready();
+        PUiSuperBlind.Ready();
+        PlayManager.MakeInstance(PlayerType.Local);
+        GamePlayEvent.MakeInstance(PlayerType.Local);
+        pm = PlayManager.GetInstance(PlayerType.Local);
+        pm.Initlize(GamePlayerInfo.localPlayer, Difficulty.Easy, eModeList.Stage, chapter, stage);
+        GameEffect.Ins.Initlize(pm.pipeRoot.makeDominoNumber);
+        DominoRotationManager.Ins.In_Play();
+        pm.onJudged = (t, s) => judged.Add((t, s));
+        packs = pm.pipeRoot.allDominoPipe[0].DominoPackAll.ToArray();
+        pm.In_Play();
+    }
+
+    void RunUntilFalling(int pack, float remainBelow)
+    {
+        Assert.True(Engine.RunUntil(() => DominoObject.LastPlayObject == packs[pack].dominoObject
+            && packs[pack].dominoObject.RemainDistToNextObject < remainBelow, 10f));
+    }
+
+    [Theory]
+    [InlineData(1, 0.25f, HitJudgeType.Perfect)] // the stick before it is about to reach it
+    [InlineData(1, 0.9f, HitJudgeType.Good)]     // the stick before it has just started to fall
+    [InlineData(0, 0.9f, HitJudgeType.Bad)]      // two sticks early
+    public void ATouchIsGradedByHowFarTheChainIsFromTheTouchStick(int fallingPack, float remainBelow, HitJudgeType expected)
+    {
+        StartStage(1, 1);
+        DominoStick touch = packs[2].DominoStick_unSafe;
+        Assert.True(touch.IsTouchDomino);
+        RunUntilFalling(fallingPack, remainBelow);
+        Input.Press(Vector3.zero); Engine.Step(); Input.Release(); Engine.Step();
+        Assert.Equal((expected, touch), judged.Single());
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void PlayingMovesTheLastObjectDownTheChainUntilToy999ClearsTheStage()
+    {
+        StartStage(1, 1);
+        DominoStick touch = packs[8].DominoStick_unSafe;
+        var seen = new List<DominoObject>();
+        pm.playerInfo.onChangedDominoObject += o => seen.Add(DominoObject.LastPlayObject);
+        Assert.True(Engine.RunUntil(() => pm.isPlayerGameOver, 20f));
+
+        // every pack in order (the toy and the empty slot pass the chain on), touch sticks let pass are misses
+        Assert.Equal(packs.Select(p => p.dominoObject), seen.SkipWhile(o => o != packs[0].dominoObject));
+        Assert.Equal(new[] { (HitJudgeType.Miss, packs[2].DominoStick_unSafe), (HitJudgeType.Miss, touch) }, judged);
+        Assert.Equal(999, (DominoObject.LastPlayObject as DominoToy).toyId);
+        Assert.True(GameManager.Ins.isStageClear);
+        Assert.Empty(Debug.exceptions);
+    }
+}
