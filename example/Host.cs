@@ -15,6 +15,9 @@ public static class Host
     {
         { "Logo", new[] { "LogoScene", "UiLogo" } },
         { "Title", new[] { "TitleScene", "PUiRoot", "PGameCam", "UiTapToStart", "UiTitleProcessing", "UiNickName" } },
+        { "Main", new[] { "MainScene", "PUiRoot", "PUiCam", "PGameCam", "GameEvent", "UiBottomMene", "UiSelectLangue", "UiCategoryGuide", "UiTopMoney",
+            "UiShop", "UiMPayCaution", "UiCharacterInfoSimple", "UiGacha", "UiRank", "UiRankReward", "UiOption", "UiDailyReward", "UiGameMode",
+            "UiGameStagePack", "UiStageArrow", "UiStageInfo", "UiCharacterSelect", "UiDeviceStaus", "UiUserModeList", "UiUserDominoDesc" } },
     };
 
     /// <summary>Registers the scenes and loads the first one (Unity's build index 0).</summary>
