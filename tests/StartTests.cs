@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -5,49 +6,70 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The start-up through the example's Host, typed as a player would, against the server stand-in in-process.
-public class StartTests
+// The program as it joins itself: the server stand-in in-process, the game pointed at it, a player's data of its own,
+// and the example's Host typing as a player would.
+internal sealed class Session : IDisposable
 {
-    static bool ModeMenuShown() { return SceneManager.GetActiveScene().name == "Main" && UiGameMode.ins != null && UiGameMode.ins.gameObject.activeSelf; }
-    static bool NickNameAsked() { return UiNickName.ins != null && UiNickName.ins.gameObject.activeSelf; }
+    public readonly GameServer server = new GameServer();
+    readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
 
-    [Fact]
-    public void FirstStartAsksTheNickNameAndReachesTheModeMenuTheSecondLogsTheSameAccountInWithoutIt()
+    public Session()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        GameServer server = new GameServer();
         server.Start(port);
-        string setting = AppSetting.server, prefs = PlayerPrefs.path;
         AppSetting.server = "http://127.0.0.1:" + port + "/";
         PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-start").FullName, "playerprefs.json");
         Debug.exceptions.Clear();
-        try
-        {
-            Host.Start();
-            Host.Do("wait 8");
-            Host.Do("tap UiTapToStart.BtnClose");
-            Assert.True(Engine.RunUntil(NickNameAsked, 10f));
-            Host.Do("input domi");
-            Host.Do("tap UiNickName.BtnMakeNickName");
-            Assert.True(Engine.RunUntil(ModeMenuShown, 10f));
-            string userCode = LocalPlayer.ins.userCode;
+    }
 
-            Host.Start();
-            Host.Do("wait 8");
-            Host.Do("tap UiTapToStart.BtnClose");
-            Assert.True(Engine.RunUntil(() => ModeMenuShown() || NickNameAsked(), 10f));
-            Assert.False(NickNameAsked());
+    public static bool ModeMenuShown() { return SceneManager.GetActiveScene().name == "Main" && UiGameMode.ins != null && UiGameMode.ins.gameObject.activeSelf; }
+    public static bool NickNameAsked() { return UiNickName.ins != null && UiNickName.ins.gameObject.activeSelf; }
+
+    /// <summary>Starts the game and taps through the title; tells whether the nickname was asked.</summary>
+    public bool ToTitleEnd()
+    {
+        Host.Start();
+        Host.Do("wait 8");
+        Host.Do("tap UiTapToStart.BtnClose");
+        Assert.True(Engine.RunUntil(() => ModeMenuShown() || NickNameAsked(), 10f));
+        return NickNameAsked();
+    }
+
+    /// <summary>Starts the game up to the lobby's mode menu, naming a new player.</summary>
+    public void ToLobby(string _nick = "domi")
+    {
+        if (ToTitleEnd())
+        {
+            Host.Do("input " + _nick);
+            Host.Do("tap UiNickName.BtnMakeNickName");
+        }
+        Assert.True(Engine.RunUntil(ModeMenuShown, 10f));
+    }
+
+    public void Dispose()
+    {
+        AppSetting.server = m_setting;
+        PlayerPrefs.path = m_prefs;
+        server.Stop();
+    }
+}
+
+public class StartTests
+{
+    [Fact]
+    public void FirstStartAsksTheNickNameAndReachesTheModeMenuTheSecondLogsTheSameAccountInWithoutIt()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby("domi");
+            string userCode = LocalPlayer.ins.userCode;
+            Assert.False(s.ToTitleEnd());
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
             Assert.Equal(("domi", userCode), (LocalPlayer.ins.nickName, LocalPlayer.ins.userCode));
             Assert.Empty(Debug.exceptions);
-        }
-        finally
-        {
-            AppSetting.server = setting;
-            PlayerPrefs.path = prefs;
-            server.Stop();
         }
     }
 }
