@@ -68,6 +68,10 @@ public static class Host
                 Input.Release();
                 Engine.Step();
                 return "";
+            case "back":
+                Input.Key(KeyCode.Escape);
+                Engine.Run(1f);
+                return "";
             case "show":
                 return Screen_();
             case "input":
@@ -76,7 +80,7 @@ public static class Host
                 field.value = _line.Trim().Substring(5).Trim();
                 return "";
         }
-        return "? " + w[0] + " (wait [s] | tap Class.Method [args] | input text | touch | press | release | show | quit)";
+        return "? " + w[0] + " (wait [s] | tap Class.Method [args] | input text | touch | press | release | back | show | quit)";
     }
 
     /// <summary>Calls the handler a prefab would wire: Class.Method, or Class#n.Method for the n-th active one.</summary>
