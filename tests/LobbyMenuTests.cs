@@ -16,15 +16,25 @@ public class LobbyMenuTests
         return Host.Screen_();
     }
 
+    /// <summary>Starts a new player's game up to the lobby's mode menu, does the job there and checks that nothing threw.</summary>
+    static void InLobby(System.Action<Session> _job)
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            _job(s);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+
     static string Asked() { return UiAsk.Ins.gameObject.activeSelf ? UiAsk.Ins.uiAskMessage.lbMessage.text : null; }
     static int Gems() { return (int)LocalPlayer.ins.wallet.jem; }
 
     [Fact]
     public void J16_ShopListsGemsWithPricesCashIsAnsweredUnpaidAdGemsStopAtTheServersLimit()
     {
-        using (Session s = new Session())
+        InLobby(s =>
         {
-            s.ToLobby();
             Assert.Contains("3 GEM | ₩1,100 | 100 GEM | ₩2,200 | 220 GEM", Type(SHOP));
             Type("tap UiShop_Jem_Item#1.BtnClick");
             Assert.Equal((Msg.ERR_PURCHASE_FAIL, 0), (Asked(), Gems()));
@@ -38,16 +48,14 @@ public class LobbyMenuTests
             }
             Type("tap UiShop_Jem_Item#0.BtnClick");
             Assert.Equal((Msg.ERR_ADS_LIMIT_OVER, GameServer.ADS_REWARD * GameServer.ADS_DAY_LIMIT), (Asked(), Gems()));
-            Assert.Empty(Debug.exceptions);
-        }
+        });
     }
 
     [Fact]
     public void J27_J17_TheVersionsThirdTapGrantsTheCheatWhoseGemsBuyACharacterNotOneTheyCannotPayNorOneOwned()
     {
-        using (Session s = new Session())
+        InLobby(s =>
         {
-            s.ToLobby();
             UiOption.m_versionTouch = 0; // the taps are counted once a run of the game
             Type(OPTION, "tap UiOption.Btn_Version", "tap UiOption.Btn_Version");
             Assert.Null(Asked());
@@ -67,16 +75,14 @@ public class LobbyMenuTests
             Assert.Equal((0, true, true, false), (Gems(), LocalPlayer.ins.inven_char.HasItem(2), bought.goHasCharacter.activeSelf, bought.goCost.activeSelf));
             Type("tap UiShop_Char_Item#1.BtnClick");
             Assert.Null(Asked());
-            Assert.Empty(Debug.exceptions);
-        }
+        });
     }
 
     [Fact]
     public void J18_J19_MPayIsNotSubscribedAndItsWalletLinkOpensTheStorePage()
     {
-        using (Session s = new Session())
+        InLobby(s =>
         {
-            s.ToLobby();
             Type(SHOP, "tap UiShop_Menu_Item#2.BtnClick");
             Assert.Equal(Msg.ERR_MPAY_NEED_ACOUNT, UiTopMoney.ins.lbMpayValue.text);
             Application.lastOpenedURL = null;
@@ -90,7 +96,132 @@ public class LobbyMenuTests
             Assert.Equal(Msg.MPAY_CAUTION_TITLE, UiMPayCaution.ins.m_lbTitle.text);
             Type("tap UiMPayCaution.Btn_OpenMpay", "tap UiMPayCaution.BtnClose");
             Assert.Equal((AppSetting.MARKET_MECON_WALLET, false), (Application.lastOpenedURL, UiMPayCaution.ins.gameObject.activeSelf));
-            Assert.Empty(Debug.exceptions);
-        }
+        });
+    }
+
+    [Fact]
+    public void J28_TheBackKeysExitDialogStaysOnCloseAndQuitsOnExit()
+    {
+        InLobby(s =>
+        {
+            Application.quitRequested = false;
+            // each back first closes what is on top: the daily reward (claiming it), its note, the mode menu
+            for (int i = 0; i < 6 && !UiExit.Ins.gameObject.activeSelf; i++) Type("back");
+            Assert.Equal(Msg.GAME_EXIT, UiExit.Ins.m_lng_title.text);
+            Type("tap UiExit.BtnCancel");
+            Assert.False(UiExit.Ins.gameObject.activeSelf || Application.quitRequested);
+            Type("back", "tap UiExit.BtnExit");
+            Assert.True(Application.quitRequested);
+            Application.quitRequested = false;
+        });
+    }
+
+    [Fact]
+    public void J24_OptionTogglesAreKeptOverANewStartPushOnTheServerAndItsFailureChangesNothing()
+    {
+        InLobby(s =>
+        {
+            Type(OPTION);
+            UiOption o = UiOption.ins;
+            bool[] before = { o.bgm_on.activeSelf, o.sound_on.activeSelf, o.vibe_on.activeSelf, o.m_push_on.activeSelf };
+            Type("tap UiOption.Btn_BGM_Toggle", "tap UiOption.Btn_Sound_Toggle", "tap UiOption.Btn_Vibration_Toggle", "tap UiOption.Btn_Push_Alarm_Toggle");
+            Assert.False(s.ToTitleEnd());
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+            Type(OPTION);
+            Assert.Equal(before.Select(b => !b), new[] { o.bgm_on.activeSelf, o.sound_on.activeSelf, o.vibe_on.activeSelf, o.m_push_on.activeSelf });
+            Assert.Equal(before[0] ? 1 : 0, PlayerPrefs.GetInt("dlieeoai2o2909daBgm"));
+
+            s.server.Stop();
+            Type("tap UiOption.Btn_Push_Alarm_Toggle");
+            Assert.StartsWith(Msg.NET_ERR_CONNECTION.Replace("{0}", ""), Asked());
+            Assert.Equal(!before[3], o.m_push_on.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void J24_ContactTermsPrivacyAndTheTutorialPicturesOpenFromTheOptions()
+    {
+        InLobby(s =>
+        {
+            Type(OPTION, "tap UiOption.Btn_Contact");
+            Assert.StartsWith("mailto:", Application.lastOpenedURL);
+            Type("tap UiOption.Btn_TermsOfService");
+            Assert.Equal(AppSetting.server + "policy/domi-termsofservice-ko.html", Application.lastOpenedURL);
+            Type("tap UiOption.Btn_PrivacyPolicy");
+            Assert.Equal(AppSetting.server + "policy/domi-policy-ko.html", Application.lastOpenedURL);
+
+            Type("tap UiOption.Btn_Tutorial");
+            UiTutorial t = UiTutorial.ins;
+            Assert.True(t.isVisible && LocalPlayer.ins.localDisk.HasFalg("FLAG_TUTORIAL_WATCHED1"));
+            Assert.Equal(new[] { "tu1", "tu2", "tu3", "tu4" }, new[] { t.m_ui2DSprite_1, t.m_ui2DSprite_2, t.m_ui2DSprite_3, t.m_ui2DSprite_4 }.Select(p => p.sprite2D.name));
+            Type("tap UiTutorial.BtnClose");
+            Assert.False(t.isVisible);
+        });
+    }
+
+    [Fact]
+    public void J25_AnotherLanguageReloadsTheTitleAndTheLobbyComesInItTheSameOneDoesNothing()
+    {
+        InLobby(s =>
+        {
+            Type(OPTION, "tap UiOption.Btn_ChangeLangue", "tap UiSelectLangueItem#0.BtnClick");     // Korean, the one in use
+            Assert.True(SceneManager.GetActiveScene().name == "Main" && UiSelectLangue.ins.gameObject.activeSelf);
+            Type("tap UiSelectLangueItem#1.BtnClick", "wait 8");
+            Assert.Equal("Title", SceneManager.GetActiveScene().name);
+            Type("tap UiTapToStart.BtnClose");
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+            Assert.Equal((SystemLanguage.English, "Mode select"), (LocalLanguage.currentLanguage, UiCategoryGuide.ins.lbTitle.text));
+        });
+    }
+
+    [Fact]
+    public void J26_LogOutGoesBackToTheTitleAndTheNextSignInFindsTheSameAccount()
+    {
+        InLobby(s =>
+        {
+            string userCode = LocalPlayer.ins.userCode;
+            Type(OPTION, "tap UiOption.Btn_LogOut", "wait 8");
+            Assert.Equal(("Title", "-1"), (SceneManager.GetActiveScene().name, PlayerPrefs.GetString("domidomi_user_code205", "-1")));
+            Type("tap UiTapToStart.BtnClose");
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+            Assert.Equal(userCode, LocalPlayer.ins.userCode);
+        });
+    }
+
+    [Fact]
+    public void J29_TheNoticeAndCommunityButtonsReachTheNaverCafe()
+    {
+        InLobby(s =>
+        {
+            GLink.calls.Clear();
+            Type("tap UiBtn.BtnClick", OPTION, "tap UiBtn#1.BtnClick");
+            Assert.Equal(new[] { "setWidgetStartPosition(False, 60)", "executeMenu(522)", "setWidgetStartPosition(False, 60)", "executeHome()" }, GLink.calls);
+        });
+    }
+
+    [Fact]
+    public void J30_TheDeviceIconsFollowTheBatteryChargeAndNetwork()
+    {
+        InLobby(s =>
+        {
+            Transform body = UiDeviceStaus.ins.body;
+            System.Func<string, bool> on = _icon => body.Find(_icon).gameObject.activeSelf;
+            Assert.Equal(new[] { true, true, true, false, true, false }, new[] { "Battery/1", "Battery/2", "Battery/3", "Charge/Icon", "Net/Wifi", "Net/Fail" }.Select(on));
+            try
+            {
+                SystemInfo.batteryLevel = 0.4f;
+                SystemInfo.batteryStatus = BatteryStatus.Charging;
+                Application.internetReachability = NetworkReachability.NotReachable;
+                Type("wait 6");
+                Assert.Equal(new[] { true, false, false, true, false, true }, new[] { "Battery/1", "Battery/2", "Battery/3", "Charge/Icon", "Net/Wifi", "Net/Fail" }.Select(on));
+            }
+            finally
+            {
+                SystemInfo.batteryLevel = 1f;
+                SystemInfo.batteryStatus = BatteryStatus.Discharging;
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+        });
     }
 }
+
