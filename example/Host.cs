@@ -13,12 +13,18 @@ public static class Host
 {
     static readonly Dictionary<string, string[]> s_scenes = new Dictionary<string, string[]>
     {
+        { "Game", new[] { "GameManager", "PUiRoot", "PUiCam", "PGameCam", "GameEvent", "SceneResources", "BGMBox", "BGMUserMode", "CameraImageEffect",
+            "DamagedCameraEffect", "Dmonino_ToyCrash_TouchSystem", "DominoCameraZoom", "DominoGuideLine", "DominoPlayJudge", "DominoRotationManager",
+            "GameCanvasViewer", "GameEffect", "GuideBlinkIntegratedManagement", "StageChallenge", "MiniGame1", "MiniGameBackground", "MiniGame_CamMove",
+            "UiMiniGameCoinGet", "UiBtnDash", "UiBtnOption", "UiCombo", "UiDeviceStaus", "UiGoal", "UiLife", "UiStage", "UiStageChallenge",
+            "UiStageChallengeSimple", "UiSystemMessage", "UiTouchToSkip", "UiGameOver", "UiPause", "UiResult", "UiTutoArrow", "UiTutoFocus",
+            "UiTutoInput", "UiTutoMessage", "UiTutoTouch" } },
         { "Logo", new[] { "LogoScene", "UiLogo" } },
         { "Title", new[] { "TitleScene", "PUiRoot", "PGameCam", "UiTapToStart", "UiTitleProcessing", "UiNickName" } },
     };
 
     /// <summary>Registers the scenes and loads the first one (Unity's build index 0).</summary>
-    public static void Start()
+    public static void Start(string _first = "Logo")
     {
         foreach (KeyValuePair<string, string[]> s in s_scenes)
         {
@@ -26,7 +32,7 @@ public static class Host
             string scene = s.Key;
             SceneManager.Register(scene, () => { foreach (string r in roots) Spawn(scene, r); });
         }
-        SceneManager.LoadNow("Logo");
+        SceneManager.LoadNow(_first);
     }
 
     static void Spawn(string _scene, string _root)
