@@ -12,13 +12,14 @@ using Xunit;
 public class GameTests : IDisposable
 {
     readonly GameServer m_server = new GameServer();
+    readonly int m_port;
     readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
 
     public GameTests()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        int port = m_port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         m_server.Start(port);
         AppSetting.server = "http://127.0.0.1:" + port + "/";
@@ -27,11 +28,16 @@ public class GameTests : IDisposable
         Chart_Manager.IntilizeCommon();
         BackupLoginInfo.Clear();
         LocalPlayer.ins = new LocalPlayer();
-        Net((n, r) => { var s = new SData_Login(); s.SetInfo("-1", SnsType.GOOGLE, "game-" + port); n.Login_Send(s, r); });
+        Login("-1", "game-" + port);
         Net((n, r) => n.ChapterInfo("1", r));
         Net((n, r) => n.ChapterInfo("2", r));
         Net((n, r) => n.GetCharacterList_Send(r));
         Net((n, r) => n.ItemList_Send(r));
+    }
+
+    static void Login(string _userCode, string _key)
+    {
+        Net((n, r) => { var s = new SData_Login(); s.SetInfo(_userCode, SnsType.GOOGLE, _key); n.Login_Send(s, r); });
     }
 
     public void Dispose()
@@ -52,6 +58,8 @@ public class GameTests : IDisposable
     static void Enter(int _chapter, int _stage, int _tutorialStep, Difficulty _difficulty = Difficulty.Easy)
     {
         LocalLanguage.currentLanguage = SystemLanguage.English;
+        Chart_Lng.Ready();
+        BuyManager.Ready(); // readied by the lobby, kept across scenes
         LocalPlayer.ins.localDisk.SetTutorialStep(_tutorialStep, LocalPlayer.ins.userCode);
         LocalPlayer.ins.localDisk.SetDifficulty(_difficulty);
         LocalPlayer.ins.SetSelectedCharacter(1);
@@ -107,6 +115,49 @@ public class GameTests : IDisposable
         Assert.Equal((1, 2, 0, 1), (Player.judgeData.perfect, Player.judgeData.miss, Player.judgeData.combo, Player.judgeData.maxCombo));
         Assert.False(UiCombo.Ins.gameObject.activeSelf);
         Assert.True(UiLife.Ins.m_gauge.fillAmount < life);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    static int Gold() { return LocalPlayer.ins.wallet.gold; }
+
+    static bool Shown(MonoBehaviour _view) { return _view != null && _view.gameObject.activeInHierarchy; }
+
+    [Fact]
+    public void J14_J15_StageClearSkipsTheSweepShowsTheResultDoublesTheGoldAfterAnAdAndBuysTheLockedNextStage()
+    {
+        Net((n, r) => n.Send_Cheat(r));
+        int gold = Gold();
+        Play(1, 5);
+        Assert.True(Engine.RunUntil(() => Shown(UiTouchToSkip.ins), 60f));
+        Assert.True(GameManager.Ins.isStageClear);
+        Host.Do("tap UiTouchToSkip.BtnSkip");
+        Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 5f));
+        Host.Do("wait 2");
+        Console.WriteLine(Host.Screen_());
+        GameJudgeData jd = Player.judgeData;
+        Assert.Equal((jd.perfect + "", jd.good + "", jd.bad + "", jd.miss + ""), (UiResult.Ins.lbPerfect_count.text, UiResult.Ins.lbGood_count.text, UiResult.Ins.lbBad_count.text, UiResult.Ins.lbMiss_count.text));
+        Assert.Equal((Player.gold_total.ToString(), Player.totalScore.ToString()), (UiResult.Ins.lbGold_count.text, UiResult.Ins.lbTotalScore.text));
+        Assert.True((int)Player.gold_total > 0);
+
+        Host.Do("tap UiResult.BtnGainWithAds");
+        Host.Do("wait 3");
+        Console.WriteLine(Host.Screen_());
+        Assert.Equal(gold + 2 * (int)Player.gold_total, Gold());
+        Assert.True(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
+        Host.Do("tap UiGetItem.In_DissMiss");
+        Host.Do("tap UiResult.BtnNext");
+        Console.WriteLine(Host.Screen_());
+        Host.Do("tap UiAsk.BtnYes");
+        Host.Do("wait 2");
+        Console.WriteLine(Host.Screen_());
+        Assert.False(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
+        Assert.Equal(gold + 2 * (int)Player.gold_total - GameCost.STAGE_OPEN_COST, Gold());
+        Host.Do("tap UiResult.BtnNext");
+        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Assert.Equal((1, 6), (LocalPlayer.ins.selectedChapter, LocalPlayer.ins.selectedStage));
+        int kept = Gold();
+        Login(LocalPlayer.ins.userCode, "game-" + m_port); // a new start: the server kept the result's gold and the purchase
+        Assert.Equal(kept, Gold());
         Assert.Empty(Debug.exceptions);
     }
 
