@@ -118,6 +118,13 @@ public class GameTests : IDisposable
         Assert.Empty(Debug.exceptions);
     }
 
+    /// <summary>Stage 1-6 bought with the cheat's gold (J6).</summary>
+    static void Unlock_1_6()
+    {
+        Net((n, r) => n.Send_Cheat(r));
+        Net((n, r) => n.BuyChapter_Send(1, 6, r));
+    }
+
     static int Gold() { return LocalPlayer.ins.wallet.gold; }
 
     static bool Shown(MonoBehaviour _view) { return _view != null && _view.gameObject.activeInHierarchy; }
@@ -158,6 +165,52 @@ public class GameTests : IDisposable
         int kept = Gold();
         Login(LocalPlayer.ins.userCode, "game-" + m_port); // a new start: the server kept the result's gold and the purchase
         Assert.Equal(kept, Gold());
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void J12_PauseIsIgnoredUnderAPopupContinuesAndRetries()
+    {
+        Unlock_1_6();
+        Play(1, 6);
+        UiAsk.Ins.In_BringIn_Message(Msg.Notice, "popup", AskType.Yes);
+        Host.Do("tap UiBtn.BtnClick");
+        Assert.False(Shown(UiPause.ins));
+        Host.Do("tap UiAsk.BtnYes");
+
+        Host.Do("tap UiBtn.BtnClick");
+        Assert.True(Shown(UiPause.ins));
+        float at = DominoObject.LastPlayObject.RemainDistToNextObject;
+        Host.Do("wait 1");
+        Assert.Equal(at, DominoObject.LastPlayObject.RemainDistToNextObject);
+        Host.Do("tap UiPause.Btn_Continue");
+        Assert.False(Shown(UiPause.ins));
+        Assert.NotEqual(at, DominoObject.LastPlayObject.RemainDistToNextObject);
+
+        GameManager before = GameManager.Ins;
+        Host.Do("tap UiBtn.BtnClick");
+        Host.Do("tap UiPause.Btn_Retry");
+        Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void J14_LifeRunningOutIsGameOverAndTheResultRetries()
+    {
+        Unlock_1_6();
+        Play(1, 6, Difficulty.Hard);
+        Assert.True(Engine.RunUntil(() => Shown(UiGameOver.ins), 90f));
+        Assert.True(Player.IsLifeZero() && !GameManager.Ins.isStageClear);
+        Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 10f));
+        Host.Do("wait 2");
+        Assert.False(UiResult.Ins.m_uiResult_btn_nextStage.gameObject.activeSelf);
+        int gold = Gold();
+        Host.Do("tap UiResult.BtnGainCoin");
+        Host.Do("wait 2");
+        Assert.Equal(gold + (int)Player.gold_total, Gold());
+        GameManager before = GameManager.Ins;
+        Host.Do("tap UiResult.BtnRetry");
+        Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
         Assert.Empty(Debug.exceptions);
     }
 
