@@ -215,18 +215,20 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void Scratch()
+    public void J9_TheFirstTutorialWaitsUnderTheFocusUntilTheTouchAndSavesTheStep()
     {
-        LocalLanguage.currentLanguage = SystemLanguage.English;
-        Enter(1, 5, 4);
-        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 5f));
-        Host.Do("wait 1");
-        Console.WriteLine(Host.Do("tap UiStageChallengeItem.Btn_Select"));
-        var pm = PlayManager.GetInstance(PlayerType.Local);
-        pm.onJudged += (t, st) => Console.WriteLine("judged " + t + " life " + GamePlayerInfo.localPlayer.lifePersent + " combo " + UiCombo.Ins.mLbCombo.text + " goal " + UiGoal.Ins.mUiGaolProgressBar.fillAmount + " t=" + Time.time);
-        for (int i = 0; i < 30; i++) { Host.Do("wait 1"); Console.WriteLine("t=" + Time.time + " life " + GamePlayerInfo.localPlayer.lifePersent + " last " + GamePlayerInfo.localPlayer.lastPlayObject); }
-        Console.WriteLine(Host.Screen_());
-        foreach (var e in Debug.exceptions) Console.WriteLine(e);
+        Enter(1, 1, 0);
+        Assert.True(Engine.RunUntil(() => Shown(UiTutoFocus.ins) && Shown(UiTutoInput.ins), 15f));
+        Assert.Equal(Msg.TUTOA_1, UiTutoMessage.ins.m_lbDesc.text);
+        DominoObject at = DominoObject.LastPlayObject;
+        Host.Do("wait 3");
+        Assert.Same(at, DominoObject.LastPlayObject);
+        Host.Do("tap UiTutoInput.Btn_Click");
+        Assert.True(Engine.RunUntil(() => Shown(UiTutoInput.ins), 15f));
+        Assert.Equal(Msg.TUTOA_2, UiTutoMessage.ins.m_lbDesc.text);
+        Host.Do("tap UiTutoInput.Btn_Click");
+        Assert.True(Engine.RunUntil(() => LocalPlayer.ins.localDisk.GetTutorialStep() == 1, 5f));
+        Assert.Equal(2, Player.judgeData.perfect);
         Assert.Empty(Debug.exceptions);
     }
 }
