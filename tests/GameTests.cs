@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The Game scene through the example's Host (its roots, typed taps and touches), entered as the lobby does after a
+// login against the server stand-in in-process.
+public class GameTests : IDisposable
+{
+    readonly GameServer m_server = new GameServer();
+    readonly int m_port;
+    readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
+
+    public GameTests()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = m_port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        m_server.Start(port);
+        AppSetting.server = "http://127.0.0.1:" + port + "/";
+        PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-game").FullName, "playerprefs.json");
+        Debug.exceptions.Clear();
+        Chart_Manager.IntilizeCommon();
+        BackupLoginInfo.Clear();
+        LocalPlayer.ins = new LocalPlayer();
+        Login("-1", "game-" + port);
+        Net((n, r) => n.ChapterInfo("1", r));
+        Net((n, r) => n.ChapterInfo("2", r));
+        Net((n, r) => n.GetCharacterList_Send(r));
+        Net((n, r) => n.ItemList_Send(r));
+    }
+
+    static void Login(string _userCode, string _key)
+    {
+        Net((n, r) => { var s = new SData_Login(); s.SetInfo(_userCode, SnsType.GOOGLE, _key); n.Login_Send(s, r); });
+    }
+
+    public void Dispose()
+    {
+        m_server.Stop();
+        AppSetting.server = m_setting;
+        PlayerPrefs.path = m_prefs;
+    }
+
+    static void Net(Action<NetManager, Action<PResult>> _send)
+    {
+        PResult result = null;
+        _send(NetManager.Get(), _r => result = _r);
+        Assert.True(Engine.RunUntil(() => result != null, 5f) && result.isSuccess);
+    }
+
+    /// <summary>What UiGameStage.Selected and MainScene.Co_StartGame do before the Game scene loads.</summary>
+    static void Enter(int _chapter, int _stage, int _tutorialStep, Difficulty _difficulty = Difficulty.Easy)
+    {
+        LocalLanguage.currentLanguage = SystemLanguage.English;
+        Chart_Lng.Ready();
+        BuyManager.Ready(); // readied by the lobby, kept across scenes
+        LocalPlayer.ins.localDisk.SetTutorialStep(_tutorialStep, LocalPlayer.ins.userCode);
+        LocalPlayer.ins.localDisk.SetDifficulty(_difficulty);
+        LocalPlayer.ins.SetSelectedCharacter(1);
+        LocalPlayer.ins.localDisk.SetSelectedStage(_chapter, _stage);
+        LocalPlayer.ins.localDisk.SetSelectedChapter(_chapter);
+        LocalPlayer.ins.SetStage(_chapter, _stage);
+        if (GamePlayerInfo.localPlayer == null) GamePlayerInfo.MakeLocalPlayer();
+        GamePlayerInfo.localPlayer.playCharacterId = LocalPlayer.ins.selectedCharacter;
+        GameManager.SetGameMode(eModeList.Stage);
+        Host.Start("Game");
+    }
+
+    static PlayManager Pm { get { return PlayManager.GetInstance(PlayerType.Local); } }
+    static GamePlayerInfo Player { get { return GamePlayerInfo.localPlayer; } }
+    static DominoPack Pack(int _n) { return Pm.pipeRoot.allDominoPipe[0].DominoPackAll[_n]; }
+
+    /// <summary>Runs until the pack's domino is falling and this close to the next one.</summary>
+    static void UntilFalling(int _pack, float _remainBelow)
+    {
+        Assert.True(Engine.RunUntil(() => DominoObject.LastPlayObject == Pack(_pack).dominoObject && Pack(_pack).dominoObject.RemainDistToNextObject < _remainBelow, 20f));
+    }
+
+    /// <summary>Enters a stage after the tutorial and picks the first of the three challenges offered.</summary>
+    static void Play(int _chapter, int _stage, Difficulty _difficulty = Difficulty.Easy)
+    {
+        Enter(_chapter, _stage, 4, _difficulty);
+        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 5f));
+        Host.Do("tap UiStageChallengeItem.Btn_Select");
+        Assert.False(UiStageChallenge.ins.IsActive());
+    }
+
+    [Fact]
+    public void J7_TouchesAreJudgedByTimingAndTheHudFollowsComboLifeAndGoal()
+    {
+        Play(1, 2);
+        Assert.True(UiLife.Ins.gameObject.activeSelf && UiGoal.Ins.gameObject.activeSelf);
+        UntilFalling(2, 0.25f); // the first touch stick went by untouched; the next is about to be hit
+        Assert.Equal((1, 0), (Player.judgeData.miss, Player.judgeData.combo));
+        Assert.False(UiCombo.Ins.gameObject.activeSelf);
+        float life = Player.lifePersent, goal = UiGoal.Ins.mUiGaolProgressBar.fillAmount;
+        Assert.True(life < 0.95f && UiLife.Ins.m_gauge.fillAmount == life);
+
+        Host.Do("touch");
+        Assert.Equal((1, 1), (Player.judgeData.perfect, Player.judgeData.combo));
+        Assert.True(UiCombo.Ins.gameObject.activeSelf);
+        Assert.Equal("1", UiCombo.Ins.mLbCombo.text);
+        Assert.True(Player.lifePersent > life && UiLife.Ins.m_gauge.fillAmount == Player.lifePersent);
+
+        life = Player.lifePersent;
+        UntilFalling(4, 0.9f);
+        Assert.True(UiGoal.Ins.mUiGaolProgressBar.fillAmount > goal);
+        Host.Do("touch"); // no touch stick in reach (a toy comes next): a miss
+        Assert.Equal((1, 2, 0, 1), (Player.judgeData.perfect, Player.judgeData.miss, Player.judgeData.combo, Player.judgeData.maxCombo));
+        Assert.False(UiCombo.Ins.gameObject.activeSelf);
+        Assert.True(UiLife.Ins.m_gauge.fillAmount < life);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    /// <summary>Stage 1-6 bought with the cheat's gold (J6).</summary>
+    static void Unlock_1_6()
+    {
+        Net((n, r) => n.Send_Cheat(r));
+        Net((n, r) => n.BuyChapter_Send(1, 6, r));
+    }
+
+    static int Gold() { return LocalPlayer.ins.wallet.gold; }
+
+    static bool Shown(MonoBehaviour _view) { return _view != null && _view.gameObject.activeInHierarchy; }
+
+    [Fact]
+    public void J14_J15_StageClearSkipsTheSweepShowsTheResultDoublesTheGoldAfterAnAdAndBuysTheLockedNextStage()
+    {
+        Net((n, r) => n.Send_Cheat(r));
+        int gold = Gold();
+        Play(1, 5);
+        Assert.True(Engine.RunUntil(() => Shown(UiTouchToSkip.ins), 60f));
+        Assert.True(GameManager.Ins.isStageClear);
+        Host.Do("tap UiTouchToSkip.BtnSkip");
+        Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 5f));
+        Host.Do("wait 2");
+        Console.WriteLine(Host.Screen_());
+        GameJudgeData jd = Player.judgeData;
+        Assert.Equal((jd.perfect + "", jd.good + "", jd.bad + "", jd.miss + ""), (UiResult.Ins.lbPerfect_count.text, UiResult.Ins.lbGood_count.text, UiResult.Ins.lbBad_count.text, UiResult.Ins.lbMiss_count.text));
+        Assert.Equal((Player.gold_total.ToString(), Player.totalScore.ToString()), (UiResult.Ins.lbGold_count.text, UiResult.Ins.lbTotalScore.text));
+        Assert.True((int)Player.gold_total > 0);
+
+        Host.Do("tap UiResult.BtnGainWithAds");
+        Host.Do("wait 3");
+        Console.WriteLine(Host.Screen_());
+        Assert.Equal(gold + 2 * (int)Player.gold_total, Gold());
+        Assert.True(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
+        Host.Do("tap UiGetItem.In_DissMiss");
+        Host.Do("tap UiResult.BtnNext");
+        Console.WriteLine(Host.Screen_());
+        Host.Do("tap UiAsk.BtnYes");
+        Host.Do("wait 2");
+        Console.WriteLine(Host.Screen_());
+        Assert.False(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
+        Assert.Equal(gold + 2 * (int)Player.gold_total - GameCost.STAGE_OPEN_COST, Gold());
+        Host.Do("tap UiResult.BtnNext");
+        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Assert.Equal((1, 6), (LocalPlayer.ins.selectedChapter, LocalPlayer.ins.selectedStage));
+        int kept = Gold();
+        Login(LocalPlayer.ins.userCode, "game-" + m_port); // a new start: the server kept the result's gold and the purchase
+        Assert.Equal(kept, Gold());
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void J12_PauseIsIgnoredUnderAPopupContinuesAndRetries()
+    {
+        Unlock_1_6();
+        Play(1, 6);
+        UiAsk.Ins.In_BringIn_Message(Msg.Notice, "popup", AskType.Yes);
+        Host.Do("tap UiBtn.BtnClick");
+        Assert.False(Shown(UiPause.ins));
+        Host.Do("tap UiAsk.BtnYes");
+
+        Host.Do("tap UiBtn.BtnClick");
+        Assert.True(Shown(UiPause.ins));
+        float at = DominoObject.LastPlayObject.RemainDistToNextObject;
+        Host.Do("wait 1");
+        Assert.Equal(at, DominoObject.LastPlayObject.RemainDistToNextObject);
+        Host.Do("tap UiPause.Btn_Continue");
+        Assert.False(Shown(UiPause.ins));
+        Assert.NotEqual(at, DominoObject.LastPlayObject.RemainDistToNextObject);
+
+        GameManager before = GameManager.Ins;
+        Host.Do("tap UiBtn.BtnClick");
+        Host.Do("tap UiPause.Btn_Retry");
+        Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void J14_LifeRunningOutIsGameOverAndTheResultRetries()
+    {
+        Unlock_1_6();
+        Play(1, 6, Difficulty.Hard);
+        Assert.True(Engine.RunUntil(() => Shown(UiGameOver.ins), 90f));
+        Assert.True(Player.IsLifeZero() && !GameManager.Ins.isStageClear);
+        Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 10f));
+        Host.Do("wait 2");
+        Assert.False(UiResult.Ins.m_uiResult_btn_nextStage.gameObject.activeSelf);
+        int gold = Gold();
+        Host.Do("tap UiResult.BtnGainCoin");
+        Host.Do("wait 2");
+        Assert.Equal(gold + (int)Player.gold_total, Gold());
+        GameManager before = GameManager.Ins;
+        Host.Do("tap UiResult.BtnRetry");
+        Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void J9_TheFirstTutorialWaitsUnderTheFocusUntilTheTouchAndSavesTheStep()
+    {
+        Enter(1, 1, 0);
+        Assert.True(Engine.RunUntil(() => Shown(UiTutoFocus.ins) && Shown(UiTutoInput.ins), 15f));
+        Assert.Equal(Msg.TUTOA_1, UiTutoMessage.ins.m_lbDesc.text);
+        DominoObject at = DominoObject.LastPlayObject;
+        Host.Do("wait 3");
+        Assert.Same(at, DominoObject.LastPlayObject);
+        Host.Do("tap UiTutoInput.Btn_Click");
+        Assert.True(Engine.RunUntil(() => Shown(UiTutoInput.ins), 15f));
+        Assert.Equal(Msg.TUTOA_2, UiTutoMessage.ins.m_lbDesc.text);
+        Host.Do("tap UiTutoInput.Btn_Click");
+        Assert.True(Engine.RunUntil(() => LocalPlayer.ins.localDisk.GetTutorialStep() == 1, 5f));
+        Assert.Equal(2, Player.judgeData.perfect);
+        Assert.Empty(Debug.exceptions);
+    }
+}
