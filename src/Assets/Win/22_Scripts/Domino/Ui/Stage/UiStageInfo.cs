@@ -46,6 +46,7 @@ public class UiStageInfo : MonoBehaviour
 
 		switch (state)
 		{
+			case State.NULL:
 			case State.INITLIZE:
 			case State.DISS_MISS:
 				{

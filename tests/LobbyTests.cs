@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The lobby's jobs from the start as typed (Host lines), through the project's own menus, against the server stand-in.
+public class LobbyTests
+{
+    static void Do(params string[] _lines) { foreach (string l in _lines) Host.Do(l); }
+
+    /// <summary>The message of the notice popup on screen, or null.</summary>
+    static string Asked() { return UiAsk.Ins != null && UiAsk.Ins.gameObject.activeSelf ? UiAsk.Ins.uiAskMessage.lbMessage.text : null; }
+
+    static int Gold() { return LocalPlayer.ins.wallet.gold; }
+
+    /// <summary>What the server gives without a tap of the lobby (the cheat's gold and gems, a result, a purchase).</summary>
+    static void Net(Action<NetManager, Action<PResult>> _send)
+    {
+        PResult r = null;
+        _send(NetManager.Get(), _r => r = _r);
+        Assert.True(Engine.RunUntil(() => r != null, 5f) && r.isSuccess);
+    }
+
+    [Fact]
+    public void NickNameRefusesTooLongEmptySpecialAndTakenNamesWithTheirMessagesThenSetsOne()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby("domi");
+            Environment.SetEnvironmentVariable("DOMINO_SNS_KEY", "second-player");   // another Google account on this phone
+            PGoogleSigIn.ins.Disconnect();
+            try
+            {
+                Assert.True(s.ToTitleEnd());
+                foreach ((string name, string message) in new[] { ("domidomidom", Msg.Server_TooLongNickName), ("", Msg.Server_NullName),
+                    ("do/mi", Msg.Server_NotUseSpecialText), ("domi", Msg.NET_ERR_NICKNAME_ALRAEDY) })
+                {
+                    Do("input " + name, "tap UiNickName.BtnMakeNickName", "wait 1");
+                    Assert.Equal(message, Asked());
+                    Do("tap UiAsk.BtnYes");
+                    Assert.True(Session.NickNameAsked() && Asked() == null);
+                }
+                Do("input domi2", "tap UiNickName.BtnMakeNickName");
+                Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+                Assert.Equal("domi2", LocalPlayer.ins.nickName);
+            }
+            finally { Environment.SetEnvironmentVariable("DOMINO_SNS_KEY", null); PGoogleSigIn.ins.Disconnect(); }
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+
+    [Fact]
+    public void BottomMenuAndBackMoveBetweenMenusAndModesOpenOnTheSecondTapWhileExtraModesWaitForAnUpdate()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Do("tap UiBottomMenuItem#3.OnClick", "wait 1");
+            Assert.True(UiOption.ins.gameObject.activeSelf && !UiGameMode.ins.gameObject.activeSelf);
+            Assert.Equal(Msg.Category_MainSceneOption, UiCategoryGuide.ins.lbTitle.text);
+            Do("tap UiCategoryGuide.BtnBack", "wait 1");
+            Assert.True(Session.ModeMenuShown() && !UiOption.ins.gameObject.activeSelf);
+
+            UiGameModeItem[] modes = UiGameMode.ins.GetComponentsInChildren<UiGameModeItem>();
+            Assert.Equal(new[] { true, true, false, false }, modes.Select(m => m.GetComponent<Collider2D>().enabled));
+            Assert.Equal(Msg.PREPARE_UPDATE, modes[2].m_lng_normal_update.text);
+            Do("tap UiGameModeItem#1.Btn_Click");
+            Assert.True(Session.ModeMenuShown() && modes[1].m_activeRoot.activeSelf && !modes[0].m_activeRoot.activeSelf);
+            Do("tap UiGameModeItem#1.Btn_Click", "wait 1");
+            Assert.True(UiUserModeList.ins.gameObject.activeSelf && !UiGameMode.ins.gameObject.activeSelf);
+            Do("tap UiCategoryGuide.BtnBack", "wait 1", "tap UiGameModeItem#0.Btn_Click", "tap UiGameModeItem#0.Btn_Click", "wait 1");
+            Assert.True(UiGameStagePack.ins.gameObject.activeSelf && !UiUserModeList.ins.gameObject.activeSelf);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+}
