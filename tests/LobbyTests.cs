@@ -73,4 +73,58 @@ public class LobbyTests
             Assert.Empty(Debug.exceptions);
         }
     }
+
+    [Fact]
+    public void StageMenuPicksChapterStageDifficultyAndOnlyOwnedCharactersAndRefusesTutorialLockedStages()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Net((n, r) => n.Send_Cheat(r));
+            Net((n, r) => n.Send_Cheat(r));
+            Net((n, r) => n.BuyCharacter_Send(3, r));   // owns 1 and 3, not 2
+            Do("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#1.OnClick");
+            Assert.Equal(string.Format(Msg.TUTO_FIRST_COMPLETE_TUTORIAL_FOR_STAGE, 1, 1), Asked());
+            Do("tap UiAsk.BtnYes");
+            LocalPlayer.ins.localDisk.SetTutorialStep(1, LocalPlayer.ins.userCode);   // the tutorial of 1-1 played
+            Do("tap UiGameStageItem#1.OnClick");
+            Assert.Equal(("STAGE MODE 1-2", 2, null), (UiStageInfo.ins.lbStage.text, LocalPlayer.ins.localDisk.GetSelectedStage(1), Asked()));
+
+            Do("tap UiStageArrow.BtnRight", "tap UiStageArrow.BtnRight");
+            Assert.Equal(3, LocalPlayer.ins.localDisk.GetSelectedChapter());
+            Do("tap UiStageArrow.BtnLeft", "tap UiDifficultyItem#2.OnClick");
+            Assert.Equal((2, Difficulty.Hard), (LocalPlayer.ins.localDisk.GetSelectedChapter(), LocalPlayer.ins.localDisk.difficulty));
+
+            Do("tap UiCharacterSelect.BtnChangeRight");
+            Assert.Equal(3, LocalPlayer.ins.selectedCharacter);
+            Do("tap UiCharacterSelect.BtnChangeRight");
+            Assert.Equal(3, LocalPlayer.ins.selectedCharacter);
+            Do("tap UiCharacterSelect.BtnChangeLeft");
+            Assert.Equal(1, LocalPlayer.ins.selectedCharacter);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+
+    [Fact]
+    public void LockedStageOpensForItsGoldAfterYesAndWithoutTheGoldTheRefusalShows()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);   // the tutorial stages played
+            Do("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#5.OnClick");
+            Assert.Equal(string.Format(Msg.ASK_BUY_STAGE, 1, 6), UiAsk.Ins.uiAskBuyStage.lbDesc.text);
+            Do("tap UiAsk.BtnYes", "wait 1");
+            Assert.Equal((Msg.NET_ERR_COIN_LACK, 0), (Asked(), Gold()));
+            Do("tap UiAsk.BtnYes");
+
+            Net((n, r) => n.Send_Cheat(r));
+            Do("tap UiGameStageItem#5.OnClick", "tap UiAsk.BtnYes", "wait 1");
+            Assert.Equal((null, GameServer.CHEAT_GOLD - GameCost.STAGE_OPEN_COST), (Asked(), Gold()));
+            Assert.True(LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6));
+            Do("tap UiGameStageItem#5.OnClick");
+            Assert.Equal("STAGE MODE 1-6", UiStageInfo.ins.lbStage.text);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
 }
