@@ -127,4 +127,41 @@ public class LobbyTests
             Assert.Empty(Debug.exceptions);
         }
     }
+
+    [Fact]
+    public void LongPressOnAnOwnedCharacterShowsItsInfoUntilReleasedAndOnOneNotOwnedNothing()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Do("tap UiBottomMenuItem#0.OnClick", "wait 1", "tap UiShop_Menu_Item#1.BtnClick", "tap UiShop_Char_Item#1.Btn_Press");
+            Assert.False(UiCharacterInfoSimple.ins.gameObject.activeSelf);
+            Do("tap UiShop_Char_Item#0.Btn_Press");
+            Assert.Equal(Chart_Lng.Get(Chart_Character.dicData[1].desc_id), UiCharacterInfoSimple.ins.m_lbDesc.text);
+            Assert.True(UiCharacterInfoSimple.ins.gameObject.activeSelf);
+            Do("tap UiShop_Char_Item#0.Btn_Relese");
+            Assert.False(UiCharacterInfoSimple.ins.gameObject.activeSelf);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+
+    [Fact]
+    public void GachaIsRefusedWithoutGoldThenShowsAndGivesAPrizeOfTheTableForItsThousandGold()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Do("tap UiBottomMenuItem#1.OnClick", "wait 1", "tap UiGacha.Btn_GachaOk", "tap UiGacha.Btn_GachaNow");
+            Assert.Equal(Msg.NET_ERR_COIN_LACK, Asked());
+            Do("tap UiAsk.BtnYes");
+            Net((n, r) => n.Send_Cheat(r));
+            Do("tap UiGacha.Btn_GachaNow");
+            Chart_Gacha_Data prize = Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt];
+            bool gold = prize.itemCategoryE == eItemCategory.Gold;
+            Assert.Equal((null, Chart_Lng.Get(prize.name_id)), (Asked(), UiGacha.ins.m_icon.m_lbName.text));
+            Assert.Equal(GameServer.CHEAT_GOLD - 1000 + (gold ? prize.item_value : 0), Gold());
+            Assert.True(gold || LocalPlayer.ins.inven_item2.HasItem(prize.id));
+            Assert.Empty(Debug.exceptions);
+        }
+    }
 }

@@ -373,7 +373,7 @@ public class GameServer
 
     static int RankReward(int _rank)
     {
-        return _rank == 1 ? 3000 : _rank == 2 ? 2000 : _rank == 3 ? 1000 : _rank > 0 ? 500 : 0;
+        return _rank == 1 ? 5000 : _rank == 2 ? 3000 : _rank == 3 ? 1000 : _rank == 4 ? 500 : _rank > 100 ? 50 : _rank > 0 ? 300 : 0;   // the table UiRankReward shows
     }
 
     /// <summary>cmd202: the top ten, then the caller's own row last (rank "0" without a result), as UiRank reads them.</summary>
