@@ -164,4 +164,48 @@ public class LobbyTests
             Assert.Empty(Debug.exceptions);
         }
     }
+
+    [Fact]
+    public void RankingShowsTheStageAndUserPagesWithTheOwnRowAndItsRewardIsGainedOnce()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby("domi");
+            Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700" }, true, r));
+            Do("tap UiBottomMenuItem#2.OnClick", "wait 2");
+            UiRankItem[] rows = UiRank.ins.GetComponentsInChildren<UiRankItem>();
+            Assert.Equal(("domi", "700", "domi"), (rows[0].m_lbName.text, rows[0].m_lbScoreRanker.text, rows[5].m_lbName.text));
+            Assert.True(UiRankReward.ins.IsActive());
+            Do("tap UiRankReward.BtnGain", "wait 1");
+            Assert.Equal((5000, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));
+
+            Do("tap UiBackBlind.BtnClose", "tap UiRank_PageArrow#1.Btn_Active", "wait 2");
+            Assert.Equal((eModeList.User, Msg.NO_RECORD, "domi"), (UiRank.ins.viewMode, rows[0].m_lbName.text, rows[5].m_lbName.text));
+            Assert.False(UiRankReward.ins.IsActive() || UiGetItem.ins.gameObject.activeSelf);
+            Assert.Empty(Debug.exceptions);
+        }
+    }
+
+    [Fact]
+    public void DailyRewardShowsOnTheModeMenuAndTodaysRewardIsGainedOnceIntoTheWallet()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Do("wait 1");
+            Assert.True(UiDailyReward.ins.gameObject.activeSelf);
+            Do("tap UiDailyRewardDay#1.BtnGain", "wait 2");
+            int reward = Chart_DailyReward.dicData[1].reward_gold;
+            Assert.Equal((reward, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));
+            Do("tap UiBackBlind.BtnClose", "wait 1");
+            Assert.False(UiDailyReward.ins.gameObject.activeSelf || UiGetItem.ins.gameObject.activeSelf);
+
+            DailyReward.daily_lastGainRealDate = null;   // a new start of the game, the same day
+            s.ToTitleEnd();
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+            Do("wait 1");
+            Assert.Equal((reward, false), (Gold(), UiDailyReward.ins.gameObject.activeSelf));
+            Assert.Empty(Debug.exceptions);
+        }
+    }
 }

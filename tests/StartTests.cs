@@ -22,6 +22,7 @@ internal sealed class Session : IDisposable
         server.Start(port);
         AppSetting.server = "http://127.0.0.1:" + port + "/";
         PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-start").FullName, "playerprefs.json");
+        DailyReward.daily_lastGainRealDate = DailyReward.rank_lastGainRealDate = null;   // read again from this player's data
         Debug.exceptions.Clear();
     }
 
