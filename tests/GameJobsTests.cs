@@ -102,4 +102,81 @@ public class GameJobsTests
         Assert.True(Shows(UiResult.Ins, string.Format(Msg.STAGE_CHALLENGE_RESULT_REWARD, perfect.m_chart.reward_coin)));
         Assert.Empty(Debug.exceptions);
     }
+
+    [Fact]
+    public void DashBurstsTheDominoesWithEnergyAndSaysWhyNotWithout()
+    {
+        LoadGame(eModeList.Stage, 1, 1);
+        Pick(Missions()[0]);
+        var judged = new System.Collections.Generic.List<(HitJudgeType, DominoStick)>();
+        pm.onJudged += (t, s) => judged.Add((t, s));
+
+        UiBtnDash.ins.BtnDashCall(); // no energy yet
+        Assert.True(Shows(UiSystemMessage.Ins, Msg.Dash_NotEnoughEnergy));
+        pm.playerInfo.dashEnergy += 100; // what seven Perfect touches fill
+        Assert.True(UiBtnDash.ins.btnCollier.enabled);
+        Assert.True(Engine.RunUntil(() => !pm.dashLock.isLock, 2f)); // the start toy's bonus touch time
+        UiBtnDash.ins.BtnDashCall();
+        Assert.True(pm.runner.IsDash);
+        Assert.Equal(0, pm.playerInfo.dashCount);
+        Assert.False(UiBtnDash.ins.btnCollier.enabled);
+        Assert.True(Engine.RunUntil(() => !pm.runner.IsDash, 5f));
+        Assert.Equal((HitJudgeType.Perfect, packs[2].DominoStick_unSafe), judged.First()); // the touch stick burst by the dash
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void ToyFiveStartsTheMiniGameItsCoinsAreCollectedAndTheRunResumesToTheResult()
+    {
+        UnityEngine.Random.InitState(1); // the coins' pattern and the field's turn are drawn (some draws still leave the steering below empty-handed)
+        LoadGame(eModeList.Stage, 1, 5);
+        Pick(Missions()[0]);
+        Assert.True(Engine.RunUntil(() => MiniGame1.ins.isStarted, 20f));
+        Assert.Equal(5, ((DominoToy)DominoObject.LastPlayObject).toyId);
+        Assert.True(UiMiniGameCoinGet.ins.gameObject.activeSelf);
+
+        for (int frame = 0; frame < 2400 && DominoObject.LastPlayObject != packs[9].dominoObject; frame++) // the run goes on after toy 5
+        {
+            MiniGame_Player player = MiniGame_Player.ins; // a tap turns the ship up or down: the player steers to the next coin
+            Vector3 ship = player != null ? player.transform.localPosition : Vector3.zero;
+            MiniGame_Coin next = MiniGame_Coins.ins == null ? null : MiniGame_Coins.ins.GetComponentsInChildren<MiniGame_Coin>()
+                .Where(c => c.transform.localPosition.x > ship.x).OrderBy(c => c.transform.localPosition.x).FirstOrDefault();
+            if (next != null && player.enabled && Math.Sign(next.transform.localPosition.y - ship.y) == -player.shipTransform.localScale.x)
+            { Input.Press(Vector3.zero); Engine.Step(); Input.Release(); }
+            Engine.Step();
+        }
+        Assert.Equal(packs[9].dominoObject, DominoObject.LastPlayObject);
+        int coins = MiniGame1.Get_Collected_Gold();
+        Assert.True(coins > 0);
+        Assert.Equal(coins.ToString(), UiMiniGameCoinGet.ins.m_lbCount.text);
+        Assert.False(UiMiniGameCoinGet.ins.gameObject.activeSelf);
+        ReachResult();
+        Assert.Equal(coins, GamePlayerInfo.localPlayer.gold_miniGame);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
+    public void UserMapOneIsPlayedToItsEndAtHardAndTheRequestRowOpensTheCafeInstead()
+    {
+        Debug.exceptions.Clear();
+        Chart_Manager.IntilizeCommon();
+        Engine.Load(() =>
+        {
+            UiUserModeList list = new GameObject("UiUserModeList").AddComponent<UiUserModeList>();
+            list.m_animRoot = new GameObject("Anim").AddComponent<PAnimRoot>();
+            list.m_animRoot.transform.SetParent(list.transform);
+        });
+        UiUserModeListItem request = new GameObject("row").AddComponent<UiUserModeListItem>();
+        request.SetData(Chart_UserMap.dicData.Values.Single(d => d.domino_id == 0));
+        request.BtnClick(); // no game starts (no MainScene here to start one)
+        Assert.Equal("executeMenu(587)", GLink.calls.Last());
+
+        LoadGame(eModeList.User, 1, 1);
+        Assert.StartsWith("user_1_1", DominoPipeRoot.Ins.name);
+        Assert.Equal(Difficulty.Hard, GameManager.GetDifficultyByMode());
+        Pick(Missions()[0]);
+        ReachResult();
+        Assert.Equal(30, GamePlayerInfo.localPlayer.gold_chapter);
+        Assert.Empty(Debug.exceptions);
+    }
 }

@@ -64,6 +64,7 @@ namespace UnityEngine
             {
                 s_fixedAccum -= Time.fixedDeltaTime;
                 Send(live, "FixedUpdate");
+                Physics2D.SendTriggerEnter();
             }
             Send(live, "Update");
             foreach (Timer t in s_timers.ToList())
