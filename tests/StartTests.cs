@@ -15,6 +15,9 @@ internal sealed class Session : IDisposable
 
     public Session()
     {
+        Engine.Restart();   // a new run of the game: no object, tween or player of an earlier one
+        DG.Tweening.DOTween.KillAll();
+        LocalPlayer.ins = null;
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;

@@ -26,6 +26,16 @@ namespace UnityEngine
 
         internal static void DelayedDestroy(Object o, float t) { s_timers.Add(new Timer { at = Time.time + t, action = () => Object.Destroy(o) }); }
 
+        /// <summary>A new run of the player: every object goes (DontDestroyOnLoad ones too), and the clock's scale is 1.</summary>
+        public static void Restart()
+        {
+            foreach (GameObject go in GameObject.s_all.ToList())
+                if (!go.m_destroyed && !go.m_isAsset && go.transform.m_parent == null) Object.DestroyImmediate(go);
+            s_timers.Clear();
+            s_destroyQueue.Clear();
+            Time.timeScale = 1f;
+        }
+
         /// <summary>Builds objects as Unity loads a scene: Awake and OnEnable run once all of them exist.</summary>
         public static void Load(Action build)
         {
