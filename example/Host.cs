@@ -54,7 +54,10 @@ public static class Host
         switch (w[0])
         {
             case "wait":
-                Engine.Run(w.Length > 1 ? float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+                float seconds = 1f;
+                if (w.Length > 1 && !float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                    return Engine.RunUntil(() => Active(w[1]).Length > 0, 60f) ? "" : "no " + w[1] + " within 60 s";
+                Engine.Run(seconds);
                 return "";
             case "tap":
                 string r = Tap(w[1], w.Skip(2).ToArray());
@@ -86,7 +89,7 @@ public static class Host
                 field.value = _line.Trim().Substring(5).Trim();
                 return "";
         }
-        return "? " + w[0] + " (wait [s] | tap Class.Method [args] | input text | touch | press | release | back | show | quit)";
+        return "? " + w[0] + " (wait [s | View] | tap Class.Method [args] | input text | touch | press | release | back | show | quit)";
     }
 
     /// <summary>Calls the handler a prefab would wire: Class.Method, or Class#n.Method for the n-th active one.</summary>
@@ -96,7 +99,7 @@ public static class Host
         string[] ci = cm[0].Split('#');
         Type t = typeof(TitleScene).Assembly.GetType(ci[0]);
         if (t == null) return "no class " + ci[0];
-        MonoBehaviour[] all = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => t.IsInstanceOfType(m) && m.isActiveAndEnabled).ToArray();
+        MonoBehaviour[] all = Active(ci[0]);
         int n = ci.Length > 1 ? int.Parse(ci[1]) : 0;
         if (n >= all.Length) return "no active " + cm[0];
         MethodInfo mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -106,6 +109,12 @@ public static class Host
         try { mi.Invoke(all[n], args); }
         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         return "";
+    }
+
+    static MonoBehaviour[] Active(string _class)
+    {
+        Type t = typeof(TitleScene).Assembly.GetType(_class);
+        return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => t != null && t.IsInstanceOfType(m) && m.isActiveAndEnabled).ToArray();
     }
 
     /// <summary>What is on screen: the active views (Ui* objects of the game) with their label texts, and the wallet.</summary>
