@@ -4,45 +4,25 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The in-game jobs through GameManager's own start (Co_Initlize, Co_Play) on the frame loop, in a Game scene built as
-// the start (example/Host.cs) builds it: each root from its description Resources/Scene/Game/<root> inside Engine.Load.
-public class GameJobsTests
+// The in-game jobs through GameManager's own start (Co_Initlize, Co_Play) on the frame loop, in the Game scene entered
+// through the example's Host from the lobby of a session against the server stand-in.
+public class GameJobsTests : IDisposable
 {
-    static readonly string[] s_roots = { "GameManager", "PUiRoot", "PUiCam", "PGameCam", "GameEvent", "SceneResources", "BGMBox", "BGMUserMode",
-        "CameraImageEffect", "DamagedCameraEffect", "Dmonino_ToyCrash_TouchSystem", "DominoCameraZoom", "DominoGuideLine", "DominoPlayJudge",
-        "DominoRotationManager", "GameCanvasViewer", "GameEffect", "GuideBlinkIntegratedManagement", "StageChallenge", "MiniGame1", "MiniGameBackground",
-        "MiniGame_CamMove", "UiMiniGameCoinGet", "UiBtnDash", "UiBtnOption", "UiCombo", "UiDeviceStaus", "UiGoal", "UiLife", "UiStage", "UiStageChallenge",
-        "UiStageChallengeSimple", "UiSystemMessage", "UiTouchToSkip", "UiGameOver", "UiPause", "UiResult", "UiTutoArrow", "UiTutoFocus", "UiTutoInput",
-        "UiTutoMessage", "UiTutoTouch" };
-
+    readonly Session m_session = new Session();
     PlayManager pm;
     DominoPack[] packs;
 
-    // the lobby's part (tutorial done, the stage or user map chosen), then the Game scene as MainScene.Co_StartGame loads it
-    void LoadGame(eModeList _mode, int _chapter, int _stage)
+    public GameJobsTests() { m_session.ToLobby(); }
+
+    public void Dispose() { m_session.Dispose(); }
+
+    // stage 1-n as the lobby leaves it chosen (the tutorial played), or with no stage the game the lobby's taps started
+    void LoadGame(int _stage = 0)
     {
-        Debug.exceptions.Clear();
-        LocalLanguage.currentLanguage = SystemLanguage.English;
-        Chart_Manager.IntilizeCommon();
-        Chart_Lng.Ready();
-        LocalPlayer.Ready();
-        LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);
-        LocalPlayer.ins.SetStage(_chapter, _stage);
-        LocalPlayer.ins.Set_UserMap_Info(Chart_UserMap.dicData[1]);
-        GameManager.SetGameMode(_mode);
-        SceneManager.Register("Game", () => { foreach (string r in s_roots) Spawn(r); });
-        SceneManager.LoadNow("Game");
-        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins.IsActive(), 5f));
+        if (_stage > 0) Session.ToGame(1, _stage);
+        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
         pm = PlayManager.GetInstance(PlayerType.Local);
         packs = pm.pipeRoot.allDominoPipe[0].DominoPackAll.ToArray();
-    }
-
-    static void Spawn(string _root)
-    {
-        GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scene/Game/" + _root));
-        go.name = _root;
-        Type t = typeof(GameManager).Assembly.GetType(_root);
-        if (go.GetComponent(t) == null) go.AddComponent(t);
     }
 
     static UiStageChallengeItem[] Missions()
@@ -81,7 +61,7 @@ public class GameJobsTests
     [Fact]
     public void StageChallengeOneOfThreeIsPickedItsProgressShowsAndItsRewardReachesTheResult()
     {
-        LoadGame(eModeList.Stage, 1, 1);
+        LoadGame(1);
         UiStageChallengeItem[] offered = Missions();
         Assert.Equal(new[] { 1, 2, 3 }, offered.Select(i => i.m_chart.difficulty).OrderBy(d => d));
 
@@ -106,7 +86,7 @@ public class GameJobsTests
     [Fact]
     public void DashBurstsTheDominoesWithEnergyAndSaysWhyNotWithout()
     {
-        LoadGame(eModeList.Stage, 1, 1);
+        LoadGame(1);
         Pick(Missions()[0]);
         var judged = new System.Collections.Generic.List<(HitJudgeType, DominoStick)>();
         pm.onJudged += (t, s) => judged.Add((t, s));
@@ -129,7 +109,7 @@ public class GameJobsTests
     public void ToyFiveStartsTheMiniGameItsCoinsAreCollectedAndTheRunResumesToTheResult()
     {
         UnityEngine.Random.InitState(1); // the coins' pattern and the field's turn are drawn (some draws still leave the steering below empty-handed)
-        LoadGame(eModeList.Stage, 1, 5);
+        LoadGame(5);
         Pick(Missions()[0]);
         Assert.True(Engine.RunUntil(() => MiniGame1.ins.isStarted, 20f));
         Assert.Equal(5, ((DominoToy)DominoObject.LastPlayObject).toyId);
@@ -158,20 +138,11 @@ public class GameJobsTests
     [Fact]
     public void UserMapOneIsPlayedToItsEndAtHardAndTheRequestRowOpensTheCafeInstead()
     {
-        Debug.exceptions.Clear();
-        Chart_Manager.IntilizeCommon();
-        Engine.Load(() =>
-        {
-            UiUserModeList list = new GameObject("UiUserModeList").AddComponent<UiUserModeList>();
-            list.m_animRoot = new GameObject("Anim").AddComponent<PAnimRoot>();
-            list.m_animRoot.transform.SetParent(list.transform);
-        });
-        UiUserModeListItem request = new GameObject("row").AddComponent<UiUserModeListItem>();
-        request.SetData(Chart_UserMap.dicData.Values.Single(d => d.domino_id == 0));
-        request.BtnClick(); // no game starts (no MainScene here to start one)
-        Assert.Equal("executeMenu(587)", GLink.calls.Last());
-
-        LoadGame(eModeList.User, 1, 1);
+        foreach (string line in new[] { "tap UiGameModeItem#1.Btn_Click", "tap UiGameModeItem#1.Btn_Click", "wait 1", "tap UiUserModeListItem#1.BtnClick" })
+            Host.Do(line);
+        Assert.Equal(("executeMenu(587)", "Main"), (GLink.calls.Last(), SceneManager.GetActiveScene().name));
+        Host.Do("tap UiUserModeListItem#0.BtnClick");
+        LoadGame();
         Assert.StartsWith("user_1_1", DominoPipeRoot.Ins.name);
         Assert.Equal(Difficulty.Hard, GameManager.GetDifficultyByMode());
         Pick(Missions()[0]);

@@ -1,76 +1,17 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
-// The Game scene through the example's Host (its roots, typed taps and touches), entered as the lobby does after a
-// login against the server stand-in in-process.
+// The Game scene through the example's Host (its roots, typed taps and touches), entered from the lobby of a session
+// against the server stand-in in-process.
 public class GameTests : IDisposable
 {
-    readonly GameServer m_server = new GameServer();
-    readonly int m_port;
-    readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
+    readonly Session m_session = new Session();
 
-    public GameTests()
-    {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = m_port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        m_server.Start(port);
-        AppSetting.server = "http://127.0.0.1:" + port + "/";
-        PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-game").FullName, "playerprefs.json");
-        Debug.exceptions.Clear();
-        Chart_Manager.IntilizeCommon();
-        BackupLoginInfo.Clear();
-        LocalPlayer.ins = new LocalPlayer();
-        Login("-1", "game-" + port);
-        Net((n, r) => n.ChapterInfo("1", r));
-        Net((n, r) => n.ChapterInfo("2", r));
-        Net((n, r) => n.GetCharacterList_Send(r));
-        Net((n, r) => n.ItemList_Send(r));
-    }
+    public GameTests() { m_session.ToLobby(); }
 
-    static void Login(string _userCode, string _key)
-    {
-        Net((n, r) => { var s = new SData_Login(); s.SetInfo(_userCode, SnsType.GOOGLE, _key); n.Login_Send(s, r); });
-    }
-
-    public void Dispose()
-    {
-        m_server.Stop();
-        AppSetting.server = m_setting;
-        PlayerPrefs.path = m_prefs;
-    }
-
-    static void Net(Action<NetManager, Action<PResult>> _send)
-    {
-        PResult result = null;
-        _send(NetManager.Get(), _r => result = _r);
-        Assert.True(Engine.RunUntil(() => result != null, 5f) && result.isSuccess);
-    }
-
-    /// <summary>What UiGameStage.Selected and MainScene.Co_StartGame do before the Game scene loads.</summary>
-    static void Enter(int _chapter, int _stage, int _tutorialStep, Difficulty _difficulty = Difficulty.Easy)
-    {
-        LocalLanguage.currentLanguage = SystemLanguage.English;
-        Chart_Lng.Ready();
-        BuyManager.Ready(); // readied by the lobby, kept across scenes
-        LocalPlayer.ins.localDisk.SetTutorialStep(_tutorialStep, LocalPlayer.ins.userCode);
-        LocalPlayer.ins.localDisk.SetDifficulty(_difficulty);
-        LocalPlayer.ins.SetSelectedCharacter(1);
-        LocalPlayer.ins.localDisk.SetSelectedStage(_chapter, _stage);
-        LocalPlayer.ins.localDisk.SetSelectedChapter(_chapter);
-        LocalPlayer.ins.SetStage(_chapter, _stage);
-        if (GamePlayerInfo.localPlayer == null) GamePlayerInfo.MakeLocalPlayer();
-        GamePlayerInfo.localPlayer.playCharacterId = LocalPlayer.ins.selectedCharacter;
-        GameManager.SetGameMode(eModeList.Stage);
-        Host.Start("Game");
-    }
+    public void Dispose() { m_session.Dispose(); }
 
     static PlayManager Pm { get { return PlayManager.GetInstance(PlayerType.Local); } }
     static GamePlayerInfo Player { get { return GamePlayerInfo.localPlayer; } }
@@ -82,19 +23,29 @@ public class GameTests : IDisposable
         Assert.True(Engine.RunUntil(() => DominoObject.LastPlayObject == Pack(_pack).dominoObject && Pack(_pack).dominoObject.RemainDistToNextObject < _remainBelow, 20f));
     }
 
-    /// <summary>Enters a stage after the tutorial and picks the first of the three challenges offered.</summary>
-    static void Play(int _chapter, int _stage, Difficulty _difficulty = Difficulty.Easy)
+    /// <summary>Picks the first of the three challenges offered at the stage's start.</summary>
+    static void PickChallenge()
     {
-        Enter(_chapter, _stage, 4, _difficulty);
-        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 5f));
+        Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
         Host.Do("tap UiStageChallengeItem.Btn_Select");
         Assert.False(UiStageChallenge.ins.IsActive());
+    }
+
+    /// <summary>Enters a stage after the tutorial and picks a challenge.</summary>
+    static void Play(int _chapter, int _stage, Difficulty _difficulty = Difficulty.Easy)
+    {
+        Session.ToGame(_chapter, _stage, 4, _difficulty);
+        PickChallenge();
     }
 
     [Fact]
     public void J7_TouchesAreJudgedByTimingAndTheHudFollowsComboLifeAndGoal()
     {
-        Play(1, 2);
+        LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);   // the tutorial stages played
+        foreach (string line in new[] { "tap UiGameModeItem#0.Btn_Click", "tap UiGameStageItem#1.OnClick", "tap UiGameStageItem#1.OnClick",
+            "tap UiTutorial.BtnClose" })   // stage 1-2 chosen, started on the second tap, after the how-to-play pages
+            Host.Do(line);
+        PickChallenge();
         Assert.True(UiLife.Ins.gameObject.activeSelf && UiGoal.Ins.gameObject.activeSelf);
         UntilFalling(2, 0.25f); // the first touch stick went by untouched; the next is about to be hit
         Assert.Equal((1, 0), (Player.judgeData.miss, Player.judgeData.combo));
@@ -121,8 +72,8 @@ public class GameTests : IDisposable
     /// <summary>Stage 1-6 bought with the cheat's gold (J6).</summary>
     static void Unlock_1_6()
     {
-        Net((n, r) => n.Send_Cheat(r));
-        Net((n, r) => n.BuyChapter_Send(1, 6, r));
+        Session.Net((n, r) => n.Send_Cheat(r));
+        Session.Net((n, r) => n.BuyChapter_Send(1, 6, r));
     }
 
     static int Gold() { return LocalPlayer.ins.wallet.gold; }
@@ -132,7 +83,7 @@ public class GameTests : IDisposable
     [Fact]
     public void J14_J15_StageClearSkipsTheSweepShowsTheResultDoublesTheGoldAfterAnAdAndBuysTheLockedNextStage()
     {
-        Net((n, r) => n.Send_Cheat(r));
+        Session.Net((n, r) => n.Send_Cheat(r));
         int gold = Gold();
         Play(1, 5);
         Assert.True(Engine.RunUntil(() => Shown(UiTouchToSkip.ins), 60f));
@@ -163,7 +114,7 @@ public class GameTests : IDisposable
         Assert.True(Engine.RunUntil(() => UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
         Assert.Equal((1, 6), (LocalPlayer.ins.selectedChapter, LocalPlayer.ins.selectedStage));
         int kept = Gold();
-        Login(LocalPlayer.ins.userCode, "game-" + m_port); // a new start: the server kept the result's gold and the purchase
+        Assert.False(m_session.ToTitleEnd()); // a new start: the server kept the result's gold and the purchase
         Assert.Equal(kept, Gold());
         Assert.Empty(Debug.exceptions);
     }
@@ -217,7 +168,7 @@ public class GameTests : IDisposable
     [Fact]
     public void J9_TheFirstTutorialWaitsUnderTheFocusUntilTheTouchAndSavesTheStep()
     {
-        Enter(1, 1, 0);
+        Session.ToGame(1, 1, 0);
         Assert.True(Engine.RunUntil(() => Shown(UiTutoFocus.ins) && Shown(UiTutoInput.ins), 15f));
         Assert.Equal(Msg.TUTOA_1, UiTutoMessage.ins.m_lbDesc.text);
         DominoObject at = DominoObject.LastPlayObject;

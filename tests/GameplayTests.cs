@@ -25,6 +25,7 @@ public class GameplayTests
         LocalPlayer.Ready();
         PSoundManager.Ready();
         if (GamePlayerInfo.localPlayer == null) GamePlayerInfo.MakeLocalPlayer();
+        GameManager.SetGameMode(eModeList.Stage); // its end of game reads the mode a user map may have left
         SceneManager.Register("Game", () =>
         {
             foreach (Type t in s_sceneObjects) new GameObject(t.Name).AddComponent(t);

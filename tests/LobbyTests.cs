@@ -13,14 +13,6 @@ public class LobbyTests
 
     static int Gold() { return LocalPlayer.ins.wallet.gold; }
 
-    /// <summary>What the server gives without a tap of the lobby (the cheat's gold and gems, a result, a purchase).</summary>
-    static void Net(Action<NetManager, Action<PResult>> _send)
-    {
-        PResult r = null;
-        _send(NetManager.Get(), _r => r = _r);
-        Assert.True(Engine.RunUntil(() => r != null, 5f) && r.isSuccess);
-    }
-
     [Fact]
     public void NickNameRefusesTooLongEmptySpecialAndTakenNamesWithTheirMessagesThenSetsOne()
     {
@@ -80,9 +72,9 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby();
-            Net((n, r) => n.Send_Cheat(r));
-            Net((n, r) => n.Send_Cheat(r));
-            Net((n, r) => n.BuyCharacter_Send(3, r));   // owns 1 and 3, not 2
+            Session.Net((n, r) => n.Send_Cheat(r));
+            Session.Net((n, r) => n.Send_Cheat(r));
+            Session.Net((n, r) => n.BuyCharacter_Send(3, r));   // owns 1 and 3, not 2
             Do("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#1.OnClick");
             Assert.Equal(string.Format(Msg.TUTO_FIRST_COMPLETE_TUTORIAL_FOR_STAGE, 1, 1), Asked());
             Do("tap UiAsk.BtnYes");
@@ -118,7 +110,7 @@ public class LobbyTests
             Assert.Equal((Msg.NET_ERR_COIN_LACK, 0), (Asked(), Gold()));
             Do("tap UiAsk.BtnYes");
 
-            Net((n, r) => n.Send_Cheat(r));
+            Session.Net((n, r) => n.Send_Cheat(r));
             Do("tap UiGameStageItem#5.OnClick", "tap UiAsk.BtnYes", "wait 1");
             Assert.Equal((null, GameServer.CHEAT_GOLD - GameCost.STAGE_OPEN_COST), (Asked(), Gold()));
             Assert.True(LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6));
@@ -154,7 +146,7 @@ public class LobbyTests
             Do("tap UiBottomMenuItem#1.OnClick", "wait 1", "tap UiGacha.Btn_GachaOk", "tap UiGacha.Btn_GachaNow");
             Assert.Equal(Msg.NET_ERR_COIN_LACK, Asked());
             Do("tap UiAsk.BtnYes");
-            Net((n, r) => n.Send_Cheat(r));
+            Session.Net((n, r) => n.Send_Cheat(r));
             Do("tap UiGacha.Btn_GachaNow");
             Chart_Gacha_Data prize = Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt];
             bool gold = prize.itemCategoryE == eItemCategory.Gold;
@@ -171,7 +163,7 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby("domi");
-            Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700" }, true, r));
+            Session.Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700" }, true, r));
             Do("tap UiBottomMenuItem#2.OnClick", "wait 2");
             UiRankItem[] rows = UiRank.ins.GetComponentsInChildren<UiRankItem>();
             Assert.Equal(("domi", "700", "domi"), (rows[0].m_lbName.text, rows[0].m_lbScoreRanker.text, rows[5].m_lbName.text));

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -10,32 +7,17 @@ using Xunit;
 // agree with the server's state (read back by a new login).
 public class ServerTests : IDisposable
 {
-    readonly GameServer m_server = new GameServer();
-    readonly string m_setting = AppSetting.server, m_prefs = PlayerPrefs.path;
+    readonly Session m_session = new Session();
 
     public ServerTests()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        m_server.Start(port);
-        AppSetting.server = "http://127.0.0.1:" + port + "/";
-        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "domino-server-test-" + port + ".json");
         Chart_Manager.IntilizeCommon();
         BackupLoginInfo.Clear();
         LocalPlayer.ins = new LocalPlayer();
         NetManager.isBanAnotherDeviceOn = false;
-        Debug.exceptions.Clear();
     }
 
-    public void Dispose()
-    {
-        m_server.Stop();
-        AppSetting.server = m_setting;
-        File.Delete(PlayerPrefs.path);
-        PlayerPrefs.path = m_prefs;
-    }
+    public void Dispose() { m_session.Dispose(); }
 
     static PResult Net(Action<NetManager, Action<PResult>> _send)
     {
@@ -115,10 +97,10 @@ public class ServerTests : IDisposable
         Assert.Equal((2 * GameServer.CHEAT_GOLD, 2 * GameServer.CHEAT_GEM), Wallet());
 
         var prizes = new ServerCharts(null).gacha;
-        m_server.random = new Always(prizes.FindIndex(g => g["item_category"] == "Gold"));
+        m_session.server.random = new Always(prizes.FindIndex(g => g["item_category"] == "Gold"));
         Assert.True(Net((n, r) => n.Gacha_Send(r)).isSuccess);
         Assert.Equal(2 * GameServer.CHEAT_GOLD - 1000 + Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt].item_value, Wallet().Item1);
-        m_server.random = new Always(prizes.FindIndex(g => g["item_category"] == "RpgCharacter"));
+        m_session.server.random = new Always(prizes.FindIndex(g => g["item_category"] == "RpgCharacter"));
         Assert.True(Net((n, r) => n.Gacha_Send(r)).isSuccess);
         int prize = NetManager.last_rdata_gacha.itemCodeInt;
         Assert.True(LocalPlayer.ins.inven_item2.HasItem(prize));

@@ -15,9 +15,7 @@ internal sealed class Session : IDisposable
 
     public Session()
     {
-        Engine.Restart();   // a new run of the game: no object, tween or player of an earlier one
-        DG.Tweening.DOTween.KillAll();
-        LocalPlayer.ins = null;
+        EndRun();   // a new run of the game: no object, tween or player of an earlier one
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -28,6 +26,8 @@ internal sealed class Session : IDisposable
         DailyReward.daily_lastGainRealDate = DailyReward.rank_lastGainRealDate = null;   // read again from this player's data
         Debug.exceptions.Clear();
     }
+
+    static void EndRun() { Engine.Restart(); DG.Tweening.DOTween.KillAll(); LocalPlayer.ins = null; }
 
     public static bool ModeMenuShown() { return SceneManager.GetActiveScene().name == "Main" && UiGameMode.ins != null && UiGameMode.ins.gameObject.activeSelf; }
     public static bool NickNameAsked() { return UiNickName.ins != null && UiNickName.ins.gameObject.activeSelf; }
@@ -53,8 +53,28 @@ internal sealed class Session : IDisposable
         Assert.True(Engine.RunUntil(ModeMenuShown, 10f));
     }
 
+    /// <summary>What the server gives without a tap (the cheat's gold and gems, a result, a purchase).</summary>
+    public static void Net(Action<NetManager, Action<PResult>> _send)
+    {
+        PResult r = null;
+        _send(NetManager.Get(), _r => r = _r);
+        Assert.True(Engine.RunUntil(() => r != null, 5f) && r.isSuccess);
+    }
+
+    /// <summary>From the lobby into the Game scene with the player's choice as UiGameStage.Selected and MainScene.Co_StartGame
+    /// leave it.</summary>
+    public static void ToGame(int _chapter, int _stage, int _tutorialStep = 4, Difficulty _difficulty = Difficulty.Easy)
+    {
+        LocalPlayer.ins.localDisk.SetTutorialStep(_tutorialStep, LocalPlayer.ins.userCode);
+        LocalPlayer.ins.localDisk.SetDifficulty(_difficulty);
+        LocalPlayer.ins.SetStage(_chapter, _stage);
+        GameManager.SetGameMode(eModeList.Stage);
+        Host.Start("Game");
+    }
+
     public void Dispose()
     {
+        EndRun();   // the run ends with its server: nothing of it goes on in a later test's frames
         AppSetting.server = m_setting;
         PlayerPrefs.path = m_prefs;
         server.Stop();
