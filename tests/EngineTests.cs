@@ -4,9 +4,13 @@ using Xunit;
 
 static class TestRun
 {
-    // the player's saved data of a test run lives in a folder of its own
+    // the player's saved data of a test run lives in a folder of its own, and the game's server is on this machine
     [System.Runtime.CompilerServices.ModuleInitializer]
-    internal static void Init() { PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-tests").FullName, "playerprefs.json"); }
+    internal static void Init()
+    {
+        PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-tests").FullName, "playerprefs.json");
+        AppSetting.server = "http://127.0.0.1:9/";   // never the code's own address, even where a test starts no server
+    }
 }
 
 // The game's own scripts on the engine stand-in: messages, the frame loop and its clock.
