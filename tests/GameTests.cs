@@ -91,7 +91,6 @@ public class GameTests : IDisposable
         Host.Do("tap UiTouchToSkip.BtnSkip");
         Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 5f));
         Host.Do("wait 2");
-        Console.WriteLine(Host.Screen_());
         GameJudgeData jd = Player.judgeData;
         Assert.Equal((jd.perfect + "", jd.good + "", jd.bad + "", jd.miss + ""), (UiResult.Ins.lbPerfect_count.text, UiResult.Ins.lbGood_count.text, UiResult.Ins.lbBad_count.text, UiResult.Ins.lbMiss_count.text));
         Assert.Equal((Player.gold_total.ToString(), Player.totalScore.ToString()), (UiResult.Ins.lbGold_count.text, UiResult.Ins.lbTotalScore.text));
@@ -99,15 +98,12 @@ public class GameTests : IDisposable
 
         Host.Do("tap UiResult.BtnGainWithAds");
         Host.Do("wait 3");
-        Console.WriteLine(Host.Screen_());
         Assert.Equal(gold + 2 * (int)Player.gold_total, Gold());
         Assert.True(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
         Host.Do("tap UiGetItem.In_DissMiss");
         Host.Do("tap UiResult.BtnNext");
-        Console.WriteLine(Host.Screen_());
         Host.Do("tap UiAsk.BtnYes");
         Host.Do("wait 2");
-        Console.WriteLine(Host.Screen_());
         Assert.False(UiResult.Ins.m_uiResult_btn_nextStage.m_lockObject.activeSelf);
         Assert.Equal(gold + 2 * (int)Player.gold_total - GameCost.STAGE_OPEN_COST, Gold());
         Host.Do("tap UiResult.BtnNext");
@@ -142,6 +138,10 @@ public class GameTests : IDisposable
         Host.Do("tap UiBtn.BtnClick");
         Host.Do("tap UiPause.Btn_Retry");
         Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Host.Do("tap UiStageChallengeItem#0.Btn_Select");
+        Host.Do("tap UiBtn.BtnClick");
+        Host.Do("tap UiPause.Btn_Home");
+        Assert.True(Engine.RunUntil(() => Shown(UiGameStagePack.ins), 15f));   // home: the stage menu of the lobby
         Assert.Empty(Debug.exceptions);
     }
 
@@ -162,6 +162,13 @@ public class GameTests : IDisposable
         GameManager before = GameManager.Ins;
         Host.Do("tap UiResult.BtnRetry");
         Assert.True(Engine.RunUntil(() => GameManager.Ins != before && UiStageChallenge.ins != null && UiStageChallenge.ins.IsActive(), 10f));
+        Host.Do("tap UiStageChallengeItem#0.Btn_Select");
+        Assert.True(Engine.RunUntil(() => Shown(UiResult.Ins), 120f));
+        Host.Do("wait 2");
+        Host.Do("tap UiResult.BtnGainCoin");
+        Host.Do("tap UiGetItem.In_DissMiss");
+        Host.Do("tap UiResult.BtnShop");
+        Assert.True(Engine.RunUntil(() => Shown(UiShop.ins), 15f));   // the shop of the lobby
         Assert.Empty(Debug.exceptions);
     }
 
