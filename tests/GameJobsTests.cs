@@ -106,6 +106,21 @@ public class GameJobsTests : IDisposable
     }
 
     [Fact]
+    public void DashOnAToyItCannotCrashSaysSo()
+    {
+        Session.Net((n, r) => n.Send_Cheat(r));
+        Session.Net((n, r) => n.BuyChapter_Send(1, 6, r));
+        LoadGame(6);
+        Pick(Missions()[0]);
+        pm.playerInfo.dashEnergy += 100;
+        Assert.True(Engine.RunUntil(() => pm.playerInfo.lastPlayObject is DominoToy && ((DominoToy)pm.playerInfo.lastPlayObject).toyId == 2, 20f));
+        UiBtnDash.ins.BtnDashCall();
+        Assert.True(Shows(UiSystemMessage.Ins, Msg.Dash_CannotOnToy));
+        Assert.False(pm.runner.IsDash);
+        Assert.Empty(Debug.exceptions);
+    }
+
+    [Fact]
     public void ToyFiveStartsTheMiniGameItsCoinsAreCollectedAndTheRunResumesToTheResult()
     {
         UnityEngine.Random.InitState(1); // the coins' pattern and the field's turn are drawn (some draws still leave the steering below empty-handed)
