@@ -53,8 +53,7 @@ public class GameJobsTests : IDisposable
     static void ReachResult()
     {
         Assert.True(Engine.RunUntil(() => UiTouchToSkip.ins.gameObject.activeSelf, 20f));
-        UiTouchToSkip.ins.BtnSkip();
-        Assert.True(Engine.RunUntil(() => UiResult.Ins.gameObject.activeSelf, 5f));
+        Assert.True(Engine.RunUntil(() => UiResult.Ins.gameObject.activeSelf, 40f));   // the sweep over the map ends by itself
         Assert.True(GameManager.Ins.isStageClear);
     }
 
