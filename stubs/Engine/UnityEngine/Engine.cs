@@ -20,18 +20,13 @@ namespace UnityEngine
         internal static int s_loading, s_buildingAsset;
         internal static readonly List<MonoBehaviour> s_pendingAwake = new List<MonoBehaviour>();
         internal static readonly List<Object> s_destroyQueue = new List<Object>();
-        internal class Timer { public float at; public MonoBehaviour owner; public Action action; public bool realtime; }
-        internal static readonly List<Timer> s_timers = new List<Timer>();
         static float s_fixedAccum;
-
-        internal static void DelayedDestroy(Object o, float t) { s_timers.Add(new Timer { at = Time.time + t, action = () => Object.Destroy(o) }); }
 
         /// <summary>A new run of the player: every object goes (DontDestroyOnLoad ones too), and the clock's scale is 1.</summary>
         public static void Restart()
         {
             foreach (GameObject go in GameObject.s_all.ToList())
                 if (!go.m_destroyed && !go.m_isAsset && go.transform.m_parent == null) Object.DestroyImmediate(go);
-            s_timers.Clear();
             s_destroyQueue.Clear();
             Time.timeScale = 1f;
         }
@@ -77,18 +72,10 @@ namespace UnityEngine
                 Physics2D.SendTriggerEnter();
             }
             Send(live, "Update");
-            foreach (Timer t in s_timers.ToList())
-                if ((t.realtime ? Time.realtimeSinceStartup : Time.time) >= t.at)
-                {
-                    s_timers.Remove(t);
-                    if (!ReferenceEquals(t.owner, null) && t.owner.m_destroyed) continue;
-                    try { t.action(); } catch (Exception e) { Debug.LogException(e); }
-                }
             RunCoroutines(false);
             if (onUpdate != null) onUpdate(Time.deltaTime, Time.unscaledDeltaTime);
             Send(live, "LateUpdate");
             RunCoroutines(true);
-            Input.EndFrame();
             foreach (Object o in s_destroyQueue.ToList()) Object.DestroyImmediate(o);
             s_destroyQueue.Clear();
         }
@@ -198,7 +185,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float m_seconds; public WaitForSeconds(float s) { m_seconds = s; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -237,25 +223,18 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { Console.WriteLine("Error: " + message); }
-        public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
-        public static void LogErrorFormat(string format, params object[] args) { Console.WriteLine("Error: " + string.Format(format, args)); }
         /// <summary>Every exception a message, coroutine or callback threw (Unity logs and goes on; tests read this).</summary>
         public static readonly List<Exception> exceptions = new List<Exception>();
         public static void LogException(Exception e) { exceptions.Add(e); Console.WriteLine("Exception: " + e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
     }
 }

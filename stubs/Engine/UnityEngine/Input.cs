@@ -30,7 +30,6 @@ namespace UnityEngine
             if (!s_down) s_releaseQueued = false;
             s_keysDown.Clear(); s_keysDown.UnionWith(s_keysQueued); s_keysQueued.Clear();
         }
-        internal static void EndFrame() { }
 
         public static bool GetMouseButtonDown(int b) { return b == 0 && s_down; }
         public static bool GetMouseButtonUp(int b) { return b == 0 && s_up; }

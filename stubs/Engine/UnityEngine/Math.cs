@@ -15,7 +15,6 @@ namespace UnityEngine
         public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector2(x / m, y / m) : zero; } }
         public void Normalize() { this = normalized; }
         public static float SqrMagnitude(Vector2 v) { return v.sqrMagnitude; }
-        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
@@ -188,7 +187,6 @@ namespace UnityEngine
             return new Vector4(a[0, 0] * v.x + a[0, 1] * v.y + a[0, 2] * v.z + a[0, 3] * v.w, a[1, 0] * v.x + a[1, 1] * v.y + a[1, 2] * v.z + a[1, 3] * v.w,
                 a[2, 0] * v.x + a[2, 1] * v.y + a[2, 2] * v.z + a[2, 3] * v.w, a[3, 0] * v.x + a[3, 1] * v.y + a[3, 2] * v.z + a[3, 3] * v.w);
         }
-        public Vector3 MultiplyPoint(Vector3 p) { Vector4 r = this * new Vector4(p.x, p.y, p.z, 1); return r; }
     }
 
     public struct Color
@@ -224,11 +222,9 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int f) { return Math.Abs(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
-        public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
@@ -243,7 +239,6 @@ namespace UnityEngine
             return current + Math.Sign(target - current) * maxDelta;
         }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         // Unity's SmoothDamp (critically damped spring), with the frame's deltaTime.
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
@@ -271,7 +266,6 @@ namespace UnityEngine
     {
         static System.Random s_rand = new System.Random();
         public static void InitState(int seed) { s_rand = new System.Random(seed); }
-        public static float value { get { return (float)s_rand.NextDouble(); } }
         public static float Range(float min, float max) { return min + (float)s_rand.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : s_rand.Next(min, max); }
         public static Vector2 insideUnitCircle

@@ -52,7 +52,6 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object o) { if (!IsNull(o)) Engine.s_destroyQueue.Add(o); }
-        public static void Destroy(Object o, float t) { if (t <= 0f) Destroy(o); else Engine.DelayedDestroy(o, t); }
         public static void DestroyImmediate(Object o) { if (!IsNull(o)) o.DestroyNow(); }
         internal virtual void DestroyNow() { m_destroyed = true; }
         public static void DontDestroyOnLoad(Object o)
@@ -94,7 +93,6 @@ namespace UnityEngine
         {
             get { for (Transform t = m_transform; t != null; t = t.m_parent) if (!t.m_gameObject.m_activeSelf) return false; return !m_destroyed; }
         }
-        public string tag { get; set; }
         public int layer { get; set; }
 
         public void SetActive(bool value)
@@ -161,7 +159,6 @@ namespace UnityEngine
         internal GameObject m_gameObject;
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return m_gameObject.GetComponent(t); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
@@ -227,12 +224,6 @@ namespace UnityEngine
             foreach (Coroutine co in m_coroutines) co.m_done = true;
             m_coroutines.Clear();
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) { co.m_done = true; m_coroutines.Remove(co); } }
-        public void Invoke(string method, float time)
-        {
-            DelayedCall(time, () => Messages.Call(this, method));
-        }
-        internal void DelayedCall(float t, Action a) { Engine.s_timers.Add(new Engine.Timer { at = Time.time + t, owner = this, action = a }); }
     }
 
     // Finds and sends Unity's messages by name, and keeps the order of Awake, OnEnable, Start, Update.
@@ -293,9 +284,7 @@ namespace UnityEngine
         internal static void Activate(GameObject go)
         {
             if (Engine.s_loading > 0) return;
-            bool was = go.m_activeSelf; go.m_activeSelf = true;
             Walk(go.transform, mb => { if (mb.m_gameObject.activeInHierarchy) Wake(mb); });
-            go.m_activeSelf = was;
         }
 
         // the object is about to become inactive in the hierarchy
@@ -324,8 +313,6 @@ namespace UnityEngine
                 copy.transform.name = copy.name;
                 foreach (KeyValuePair<Object, Object> kv in map.ToList())
                     if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
-                foreach (KeyValuePair<Object, Object> kv in map.ToList())
-                    if (kv.Value is MonoBehaviour) Placeholders.Fill((MonoBehaviour)kv.Value);
                 if (parent == null) { copy.transform.localPosition = original.transform.localPosition; }
             }
             finally { Engine.s_loading--; }
@@ -419,14 +406,8 @@ namespace UnityEngine
         public RequireComponent(Type t) { m_type = t; }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int l) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } }
-    [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string s) { } }
 }

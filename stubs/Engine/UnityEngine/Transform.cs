@@ -14,15 +14,12 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount { get { return m_children.Count; } }
         public Transform GetChild(int i) { return m_children[i]; }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
         public void SetSiblingIndex(int i)
         {
             if (m_parent == null) return;
             m_parent.m_children.Remove(this);
             m_parent.m_children.Insert(Mathf.Clamp(i, 0, m_parent.m_children.Count), this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -43,7 +40,7 @@ namespace UnityEngine
             }
             if (m_gameObject.m_isAsset) return;
             bool nowActive = m_gameObject.activeInHierarchy;
-            if (wasActive && !nowActive) { m_gameObject.m_activeSelf = true; Messages.Deactivate(m_gameObject); }
+            if (wasActive && !nowActive) Messages.Deactivate(m_gameObject);
             if (!wasActive && nowActive) Messages.Activate(m_gameObject);
         }
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
@@ -89,7 +86,6 @@ namespace UnityEngine
             Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
         }
-        public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
         public Matrix4x4 worldToLocalMatrix
         {
             get
@@ -101,6 +97,5 @@ namespace UnityEngine
         }
         public void Rotate(float x, float y, float z) { m_localRotation = m_localRotation * Quaternion.Euler(x, y, z); }
         public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
-        public void Translate(Vector3 d) { position += d; }
     }
 }
