@@ -6,8 +6,6 @@ using UnityEngine;
 public class BackgroundPack : MonoBehaviour {
     public static BackgroundPack ins { get; private set; }
 
-    GameObject holdBackground;
-
     private void Awake() {
         ins = this;
     }
@@ -20,7 +18,7 @@ public class BackgroundPack : MonoBehaviour {
 
     internal static void Setting(int _id) {
         BackgroundPack pack = new GameObject("BackgroundPack").AddComponent<BackgroundPack>();
-        pack.holdBackground = GameResources.InstantiateBackgroundPack(_id, pack.transform);
+        GameResources.InstantiateBackgroundPack(_id, pack.transform);
     }
 
     internal void Show() {

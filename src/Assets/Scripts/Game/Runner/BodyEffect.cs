@@ -5,15 +5,11 @@ using UnityEngine;
 /// </summary>
 public class BodyEffect : MonoBehaviour
 {
-	public Runner runner { get; private set; }
-
 	public void In_Initlize(Runner _runner)
 	{
-		runner = _runner;
-
-		if (runner.bodyScale != null)
+		if (_runner.bodyScale != null)
 		{
-			runner.bodyScale.ChangeScale(1f, 1f);
+			_runner.bodyScale.ChangeScale(1f, 1f);
 		}
 	}
 }

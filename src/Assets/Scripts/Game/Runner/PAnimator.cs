@@ -7,8 +7,6 @@ public class PAnimator : MonoBehaviour
 {
 	private Animator mAnimator;
 
-	public string currentMotion { get; private set; }
-
 	private Animator animator
 	{
 		get
@@ -23,7 +21,6 @@ public class PAnimator : MonoBehaviour
 
 	public void SetMotion(string _motion)
 	{
-		currentMotion = _motion;
 		animator.SetTrigger(_motion);
 	}
 
