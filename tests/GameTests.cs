@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 // The Game scene through the example's Host (its roots, typed taps and touches), entered from the lobby of a session
 // against the server stand-in in-process.
@@ -76,9 +77,7 @@ public class GameTests : IDisposable
         Session.Net((n, r) => n.BuyChapter_Send(1, 6, r));
     }
 
-    static int Gold() { return LocalPlayer.ins.wallet.gold; }
 
-    static bool Shown(MonoBehaviour _view) { return _view != null && _view.gameObject.activeInHierarchy; }
 
     [Fact]
     public void J14_J15_StageClearSkipsTheSweepShowsTheResultDoublesTheGoldAfterAnAdAndBuysTheLockedNextStage()

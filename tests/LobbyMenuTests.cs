@@ -2,19 +2,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Session;
 
 // The lobby's shop, options, exit, Cafe links and device icons, typed from the start (the example's Host) against the
 // server stand-in, as a new player finds them.
 public class LobbyMenuTests
 {
     const string SHOP = "tap UiBottomMenuItem#0.OnClick", OPTION = "tap UiBottomMenuItem#3.OnClick";
-
-    /// <summary>Types the lines (each must reach its handler) and gives what the screen then shows.</summary>
-    static string Type(params string[] _lines)
-    {
-        foreach (string l in _lines) Assert.Equal("", Host.Do(l));
-        return Host.Screen_();
-    }
 
     /// <summary>Starts a new player's game up to the lobby's mode menu, does the job there and checks that nothing threw.</summary>
     static void InLobby(System.Action<Session> _job)
@@ -27,7 +21,6 @@ public class LobbyMenuTests
         }
     }
 
-    static string Asked() { return UiAsk.Ins.gameObject.activeSelf ? UiAsk.Ins.uiAskMessage.lbMessage.text : null; }
     static int Gems() { return (int)LocalPlayer.ins.wallet.jem; }
 
     [Fact]

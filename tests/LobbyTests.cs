@@ -2,17 +2,11 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Session;
 
 // The lobby's jobs from the start as typed (Host lines), through the project's own menus, against the server stand-in.
 public class LobbyTests
 {
-    static void Do(params string[] _lines) { foreach (string l in _lines) Host.Do(l); }
-
-    /// <summary>The message of the notice popup on screen, or null.</summary>
-    static string Asked() { return UiAsk.Ins != null && UiAsk.Ins.gameObject.activeSelf ? UiAsk.Ins.uiAskMessage.lbMessage.text : null; }
-
-    static int Gold() { return LocalPlayer.ins.wallet.gold; }
-
     [Fact]
     public void NickNameRefusesTooLongEmptySpecialAndTakenNamesWithTheirMessagesThenSetsOne()
     {
@@ -27,12 +21,12 @@ public class LobbyTests
                 foreach ((string name, string message) in new[] { ("domidomidom", Msg.Server_TooLongNickName), ("", Msg.Server_NullName),
                     ("do/mi", Msg.Server_NotUseSpecialText), ("domi", Msg.NET_ERR_NICKNAME_ALRAEDY) })
                 {
-                    Do("input " + name, "tap UiNickName.BtnMakeNickName", "wait 1");
+                    Type("input " + name, "tap UiNickName.BtnMakeNickName", "wait 1");
                     Assert.Equal(message, Asked());
-                    Do("tap UiAsk.BtnYes");
+                    Type("tap UiAsk.BtnYes");
                     Assert.True(Session.NickNameAsked() && Asked() == null);
                 }
-                Do("input domi2", "tap UiNickName.BtnMakeNickName");
+                Type("input domi2", "tap UiNickName.BtnMakeNickName");
                 Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
                 Assert.Equal("domi2", LocalPlayer.ins.nickName);
             }
@@ -47,20 +41,20 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby();
-            Do("tap UiBottomMenuItem#3.OnClick", "wait 1");
+            Type("tap UiBottomMenuItem#3.OnClick", "wait 1");
             Assert.True(UiOption.ins.gameObject.activeSelf && !UiGameMode.ins.gameObject.activeSelf);
             Assert.Equal(Msg.Category_MainSceneOption, UiCategoryGuide.ins.lbTitle.text);
-            Do("tap UiCategoryGuide.BtnBack", "wait 1");
+            Type("tap UiCategoryGuide.BtnBack", "wait 1");
             Assert.True(Session.ModeMenuShown() && !UiOption.ins.gameObject.activeSelf);
 
             UiGameModeItem[] modes = UiGameMode.ins.GetComponentsInChildren<UiGameModeItem>();
             Assert.Equal(new[] { true, true, false, false }, modes.Select(m => m.GetComponent<Collider2D>().enabled));
             Assert.Equal(Msg.PREPARE_UPDATE, modes[2].m_lng_normal_update.text);
-            Do("tap UiGameModeItem#1.Btn_Click");
+            Type("tap UiGameModeItem#1.Btn_Click");
             Assert.True(Session.ModeMenuShown() && modes[1].m_activeRoot.activeSelf && !modes[0].m_activeRoot.activeSelf);
-            Do("tap UiGameModeItem#1.Btn_Click", "wait 1");
+            Type("tap UiGameModeItem#1.Btn_Click", "wait 1");
             Assert.True(UiUserModeList.ins.gameObject.activeSelf && !UiGameMode.ins.gameObject.activeSelf);
-            Do("tap UiCategoryGuide.BtnBack", "wait 1", "tap UiGameModeItem#0.Btn_Click", "tap UiGameModeItem#0.Btn_Click", "wait 1");
+            Type("tap UiCategoryGuide.BtnBack", "wait 1", "tap UiGameModeItem#0.Btn_Click", "tap UiGameModeItem#0.Btn_Click", "wait 1");
             Assert.True(UiGameStagePack.ins.gameObject.activeSelf && !UiUserModeList.ins.gameObject.activeSelf);
             Assert.Empty(Debug.exceptions);
         }
@@ -75,23 +69,23 @@ public class LobbyTests
             Session.Net((n, r) => n.Send_Cheat(r));
             Session.Net((n, r) => n.Send_Cheat(r));
             Session.Net((n, r) => n.BuyCharacter_Send(3, r));   // owns 1 and 3, not 2
-            Do("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#1.OnClick");
+            Type("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#1.OnClick");
             Assert.Equal(string.Format(Msg.TUTO_FIRST_COMPLETE_TUTORIAL_FOR_STAGE, 1, 1), Asked());
-            Do("tap UiAsk.BtnYes");
+            Type("tap UiAsk.BtnYes");
             LocalPlayer.ins.localDisk.SetTutorialStep(1, LocalPlayer.ins.userCode);   // the tutorial of 1-1 played
-            Do("tap UiGameStageItem#1.OnClick");
+            Type("tap UiGameStageItem#1.OnClick");
             Assert.Equal(("STAGE MODE 1-2", 2, null), (UiStageInfo.ins.lbStage.text, LocalPlayer.ins.localDisk.GetSelectedStage(1), Asked()));
 
-            Do("tap UiStageArrow.BtnRight", "tap UiStageArrow.BtnRight");
+            Type("tap UiStageArrow.BtnRight", "tap UiStageArrow.BtnRight");
             Assert.Equal(3, LocalPlayer.ins.localDisk.GetSelectedChapter());
-            Do("tap UiStageArrow.BtnLeft", "tap UiDifficultyItem#2.OnClick");
+            Type("tap UiStageArrow.BtnLeft", "tap UiDifficultyItem#2.OnClick");
             Assert.Equal((2, Difficulty.Hard), (LocalPlayer.ins.localDisk.GetSelectedChapter(), LocalPlayer.ins.localDisk.difficulty));
 
-            Do("tap UiCharacterSelect.BtnChangeRight");
+            Type("tap UiCharacterSelect.BtnChangeRight");
             Assert.Equal(3, LocalPlayer.ins.selectedCharacter);
-            Do("tap UiCharacterSelect.BtnChangeRight");
+            Type("tap UiCharacterSelect.BtnChangeRight");
             Assert.Equal(3, LocalPlayer.ins.selectedCharacter);
-            Do("tap UiCharacterSelect.BtnChangeLeft");
+            Type("tap UiCharacterSelect.BtnChangeLeft");
             Assert.Equal(1, LocalPlayer.ins.selectedCharacter);
             Assert.Empty(Debug.exceptions);
         }
@@ -104,17 +98,17 @@ public class LobbyTests
         {
             s.ToLobby();
             LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);   // the tutorial stages played
-            Do("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#5.OnClick");
+            Type("tap UiGameModeItem#0.Btn_Click", "wait 1", "tap UiGameStageItem#5.OnClick");
             Assert.Equal(string.Format(Msg.ASK_BUY_STAGE, 1, 6), UiAsk.Ins.uiAskBuyStage.lbDesc.text);
-            Do("tap UiAsk.BtnYes", "wait 1");
+            Type("tap UiAsk.BtnYes", "wait 1");
             Assert.Equal((Msg.NET_ERR_COIN_LACK, 0), (Asked(), Gold()));
-            Do("tap UiAsk.BtnYes");
+            Type("tap UiAsk.BtnYes");
 
             Session.Net((n, r) => n.Send_Cheat(r));
-            Do("tap UiGameStageItem#5.OnClick", "tap UiAsk.BtnYes", "wait 1");
+            Type("tap UiGameStageItem#5.OnClick", "tap UiAsk.BtnYes", "wait 1");
             Assert.Equal((null, GameServer.CHEAT_GOLD - GameCost.STAGE_OPEN_COST), (Asked(), Gold()));
             Assert.True(LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6));
-            Do("tap UiGameStageItem#5.OnClick");
+            Type("tap UiGameStageItem#5.OnClick");
             Assert.Equal("STAGE MODE 1-6", UiStageInfo.ins.lbStage.text);
             Assert.Empty(Debug.exceptions);
         }
@@ -126,12 +120,12 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby();
-            Do("tap UiBottomMenuItem#0.OnClick", "wait 1", "tap UiShop_Menu_Item#1.BtnClick", "tap UiShop_Char_Item#1.Btn_Press");
+            Type("tap UiBottomMenuItem#0.OnClick", "wait 1", "tap UiShop_Menu_Item#1.BtnClick", "tap UiShop_Char_Item#1.Btn_Press");
             Assert.False(UiCharacterInfoSimple.ins.gameObject.activeSelf);
-            Do("tap UiShop_Char_Item#0.Btn_Press");
+            Type("tap UiShop_Char_Item#0.Btn_Press");
             Assert.Equal(Chart_Lng.Get(Chart_Character.dicData[1].desc_id), UiCharacterInfoSimple.ins.m_lbDesc.text);
             Assert.True(UiCharacterInfoSimple.ins.gameObject.activeSelf);
-            Do("tap UiShop_Char_Item#0.Btn_Relese");
+            Type("tap UiShop_Char_Item#0.Btn_Relese");
             Assert.False(UiCharacterInfoSimple.ins.gameObject.activeSelf);
             Assert.Empty(Debug.exceptions);
         }
@@ -143,11 +137,11 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby();
-            Do("tap UiBottomMenuItem#1.OnClick", "wait 1", "tap UiGacha.Btn_GachaOk", "tap UiGacha.Btn_GachaNow");
+            Type("tap UiBottomMenuItem#1.OnClick", "wait 1", "tap UiGacha.Btn_GachaOk", "tap UiGacha.Btn_GachaNow");
             Assert.Equal(Msg.NET_ERR_COIN_LACK, Asked());
-            Do("tap UiAsk.BtnYes");
+            Type("tap UiAsk.BtnYes");
             Session.Net((n, r) => n.Send_Cheat(r));
-            Do("tap UiGacha.Btn_GachaNow");
+            Type("tap UiGacha.Btn_GachaNow");
             Chart_Gacha_Data prize = Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt];
             bool gold = prize.itemCategoryE == eItemCategory.Gold;
             Assert.Equal((null, Chart_Lng.Get(prize.name_id)), (Asked(), UiGacha.ins.m_icon.m_lbName.text));
@@ -164,14 +158,14 @@ public class LobbyTests
         {
             s.ToLobby("domi");
             Session.Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700" }, true, r));
-            Do("tap UiBottomMenuItem#2.OnClick", "wait 2");
+            Type("tap UiBottomMenuItem#2.OnClick", "wait 2");
             UiRankItem[] rows = UiRank.ins.GetComponentsInChildren<UiRankItem>();
             Assert.Equal(("domi", "700", "domi"), (rows[0].m_lbName.text, rows[0].m_lbScoreRanker.text, rows[5].m_lbName.text));
             Assert.True(UiRankReward.ins.IsActive());
-            Do("tap UiRankReward.BtnGain", "wait 1");
+            Type("tap UiRankReward.BtnGain", "wait 1");
             Assert.Equal((5000, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));
 
-            Do("tap UiBackBlind.BtnClose", "tap UiRank_PageArrow#1.Btn_Active", "wait 2");
+            Type("tap UiBackBlind.BtnClose", "tap UiRank_PageArrow#1.Btn_Active", "wait 2");
             Assert.Equal((eModeList.User, Msg.NO_RECORD, "domi"), (UiRank.ins.viewMode, rows[0].m_lbName.text, rows[5].m_lbName.text));
             Assert.False(UiRankReward.ins.IsActive() || UiGetItem.ins.gameObject.activeSelf);
             Assert.Empty(Debug.exceptions);
@@ -184,18 +178,18 @@ public class LobbyTests
         using (Session s = new Session())
         {
             s.ToLobby();
-            Do("wait 1");
+            Type("wait 1");
             Assert.True(UiDailyReward.ins.gameObject.activeSelf);
-            Do("tap UiDailyRewardDay#1.BtnGain", "wait 2");
+            Type("tap UiDailyRewardDay#1.BtnGain", "wait 2");
             int reward = Chart_DailyReward.dicData[1].reward_gold;
             Assert.Equal((reward, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));
-            Do("tap UiBackBlind.BtnClose", "wait 1");
+            Type("tap UiBackBlind.BtnClose", "wait 1");
             Assert.False(UiDailyReward.ins.gameObject.activeSelf || UiGetItem.ins.gameObject.activeSelf);
 
             DailyReward.daily_lastGainRealDate = null;   // a new start of the game, the same day
             s.ToTitleEnd();
             Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
-            Do("wait 1");
+            Type("wait 1");
             Assert.Equal((reward, false), (Gold(), UiDailyReward.ins.gameObject.activeSelf));
             Assert.Empty(Debug.exceptions);
         }

@@ -32,6 +32,20 @@ internal sealed class Session : IDisposable
     public static bool ModeMenuShown() { return SceneManager.GetActiveScene().name == "Main" && UiGameMode.ins != null && UiGameMode.ins.gameObject.activeSelf; }
     public static bool NickNameAsked() { return UiNickName.ins != null && UiNickName.ins.gameObject.activeSelf; }
 
+    /// <summary>Types the lines (each must reach its handler) and gives what the screen then shows.</summary>
+    public static string Type(params string[] _lines)
+    {
+        foreach (string l in _lines) Assert.Equal("", Host.Do(l));
+        return Host.Screen_();
+    }
+
+    /// <summary>The message of the notice popup on screen, or null.</summary>
+    public static string Asked() { return UiAsk.Ins != null && UiAsk.Ins.gameObject.activeSelf ? UiAsk.Ins.uiAskMessage.lbMessage.text : null; }
+
+    public static int Gold() { return LocalPlayer.ins.wallet.gold; }
+
+    public static bool Shown(MonoBehaviour _view) { return _view != null && _view.gameObject.activeInHierarchy; }
+
     /// <summary>Starts the game and taps through the title; tells whether the nickname was asked.</summary>
     public bool ToTitleEnd()
     {
