@@ -46,7 +46,6 @@ namespace UnityEngine
         }
         public void SetTrigger(string _name) { lastTrigger = _name; }
         public void SetBool(string _name, bool value) { m_trueBools.Remove(_name); if (value) m_trueBools.Add(_name); }
-        public bool GetBool(string _name) { return m_trueBools.Contains(_name); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_name = lastTrigger }; }
     }
 

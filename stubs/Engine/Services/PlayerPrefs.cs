@@ -95,9 +95,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-        public static bool HasKey(string key) { lock (s_lock) return key != null && Values().ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (s_lock) { if (key != null && Values().Remove(key)) Write(); } }
-        public static void DeleteAll() { lock (s_lock) { Values().Clear(); Write(); } }
         public static void Save() { lock (s_lock) Write(); }
     }
 }
