@@ -313,7 +313,6 @@ namespace UnityEngine
                 copy.transform.name = copy.name;
                 foreach (KeyValuePair<Object, Object> kv in map.ToList())
                     if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map);
-                if (parent == null) { copy.transform.localPosition = original.transform.localPosition; }
             }
             finally { Engine.s_loading--; }
             Engine.WakePending();
