@@ -110,4 +110,23 @@ public class StartTests
             Assert.Empty(Debug.exceptions);
         }
     }
+
+    [Fact]
+    public void TheLanguagePackShowsItsConnectionErrorWhileTheServerIsDownAndOkRetriesItOnceItIsUp()
+    {
+        using (Session s = new Session())
+        {
+            ResourceManager.UnLoadBundle(BundleType.TutorialImage);   // a new run of the program holds no pack
+            s.server.Stop();
+            Host.Start();
+            Host.Do("wait 8");
+            Host.Do("tap UiTapToStart.BtnClose");
+            Assert.Equal("Cannot connect to destination host", Session.Asked());
+            Assert.False(ResourceManager.HasSameBundle(BundleType.TutorialImage, LocalLanguage.GetSuffix_Language()));
+            s.server.Start(new Uri(AppSetting.server).Port);
+            Host.Do("tap UiAsk.BtnYes");
+            Assert.True(Engine.RunUntil(Session.NickNameAsked, 10f));
+            Assert.True(ResourceManager.HasSameBundle(BundleType.TutorialImage, LocalLanguage.GetSuffix_Language()));
+        }
+    }
 }

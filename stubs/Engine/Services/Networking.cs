@@ -52,8 +52,9 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         /// <summary>Waits (in real time) for the answer, so that on the simulated clock a request is done when first polled.</summary>
         public bool isDone { get { if (m_task != null && !m_done) m_task.Wait(TimeSpan.FromSeconds(30)); return m_done; } }
-        public bool isNetworkError { get { return m_done && m_networkError; } }
-        public bool isHttpError { get { return m_done && !m_networkError && responseCode >= 400; } }
+        /// <summary>Wait for the answer as isDone does (the game may read them first).</summary>
+        public bool isNetworkError { get { return isDone && m_networkError; } }
+        public bool isHttpError { get { return isDone && !m_networkError && responseCode >= 400; } }
         public float downloadProgress
         {
             get
