@@ -98,11 +98,12 @@ public class LobbyMenuTests
         InLobby(s =>
         {
             Application.quitRequested = false;
-            // each back first closes what is on top: the daily reward (claiming it), its note, the mode menu
+            // each back first closes what is on top: the daily reward (claiming it), its note; then the exit dialog over the mode menu
             for (int i = 0; i < 6 && !UiExit.Ins.gameObject.activeSelf; i++) Type("back");
             Assert.Equal(Msg.GAME_EXIT, UiExit.Ins.m_lng_title.text);
             Type("tap UiExit.BtnCancel");
             Assert.False(UiExit.Ins.gameObject.activeSelf || Application.quitRequested);
+            Assert.True(Session.ModeMenuShown());
             Type("back", "tap UiExit.BtnExit");
             Assert.True(Application.quitRequested);
             Application.quitRequested = false;
