@@ -152,21 +152,21 @@ public class LobbyTests
     }
 
     [Fact]
-    public void RankingShowsTheStageAndUserPagesWithTheOwnRowAndItsRewardIsGainedOnce()
+    public void RankingShowsTheStageAndUserPagesWithTheOwnRowAndTheRewardOfEitherModeIsGainedOnce()
     {
         using (Session s = new Session())
         {
             s.ToLobby("domi");
-            Session.Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700" }, true, r));
+            Session.Net((n, r) => n.GameResult_Send(new SData_GameResult { score = "700", type = NetCode.GAME_TYPE_USER }, true, r));
             Type("tap UiBottomMenuItem#2.OnClick", "wait 2");
             UiRankItem[] rows = UiRank.ins.GetComponentsInChildren<UiRankItem>();
-            Assert.Equal(("domi", "700", "domi"), (rows[0].m_lbName.text, rows[0].m_lbScoreRanker.text, rows[5].m_lbName.text));
-            Assert.True(UiRankReward.ins.IsActive());
+            Assert.Equal((eModeList.Stage, Msg.NO_RECORD, "domi"), (UiRank.ins.viewMode, rows[0].m_lbName.text, rows[5].m_lbName.text));
+            Assert.True(UiRankReward.ins.IsActive());   // the user mode's first place, offered on the stage page
             Type("tap UiRankReward.BtnGain", "wait 1");
             Assert.Equal((5000, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));
 
             Type("tap UiBackBlind.BtnClose", "tap UiRank_PageArrow#1.Btn_Active", "wait 2");
-            Assert.Equal((eModeList.User, Msg.NO_RECORD, "domi"), (UiRank.ins.viewMode, rows[0].m_lbName.text, rows[5].m_lbName.text));
+            Assert.Equal((eModeList.User, "domi", "700", "domi"), (UiRank.ins.viewMode, rows[0].m_lbName.text, rows[0].m_lbScoreRanker.text, rows[5].m_lbName.text));
             Assert.False(UiRankReward.ins.IsActive() || UiGetItem.ins.gameObject.activeSelf);
             Assert.Empty(Debug.exceptions);
         }
@@ -180,6 +180,7 @@ public class LobbyTests
             s.ToLobby();
             Type("wait 1");
             Assert.True(UiDailyReward.ins.gameObject.activeSelf);
+            Assert.NotEqual("", Host.Do("tap UiDailyRewardDay#2.BtnGain"));   // not today's: its button is off
             Type("tap UiDailyRewardDay#1.BtnGain", "wait 2");
             int reward = Chart_DailyReward.dicData[1].reward_gold;
             Assert.Equal((reward, true), (Gold(), UiGetItem.ins.gameObject.activeSelf));

@@ -199,7 +199,7 @@ public class GameServer
             case "cmd201": return GameResult(u, q);
             case "cmd202": return RankList(u, q, r);
             case "cmd203": return RankRewardCheck(u, r);
-            case "cmd204": return RankRewardGain(u, Get(q, "type"), r);
+            case "cmd204": return RankRewardGain(u, r);
             case "cmd205":
             case "cmd206": return DailyReward(u, cmd == "cmd206", r);
             case "cmd207":
@@ -401,11 +401,12 @@ public class GameServer
         return u.rankRewardDay == Today ? "2" : "1";
     }
 
-    /// <summary>cmd204: the gold of the caller's rank in the mode, once a day; "3" while the mode has no rank of theirs.</summary>
-    string RankRewardGain(User u, string _type, Dictionary<string, object> r)
+    /// <summary>cmd204: the gold that cmd203 offers (the caller's ranks in both modes, under one Gain), once a day; "3" while
+    /// neither mode has a rank of theirs.</summary>
+    string RankRewardGain(User u, Dictionary<string, object> r)
     {
         if (u.rankRewardDay == Today) return "2";
-        int reward = RankReward(Ranking(_type).FindIndex(p => p.Key == u) + 1);
+        int reward = new[] { "1", "2" }.Sum(type => RankReward(Ranking(type).FindIndex(p => p.Key == u) + 1));
         if (reward == 0) return "3";
         u.rankRewardDay = Today;
         u.gold += reward;
