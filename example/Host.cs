@@ -102,6 +102,8 @@ public static class Host
         MonoBehaviour[] all = Active(ci[0]);
         int n = ci.Length > 1 ? int.Parse(ci[1]) : 0;
         if (n >= all.Length) return "no active " + cm[0];
+        Collider2D button = all[n].GetComponent<Collider2D>();
+        if (button != null && !button.enabled) return cm[0] + " does not take a touch (its button is off)";
         MethodInfo mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == cm[1] && m.GetParameters().Length == _args.Length);
         if (mi == null) return "no " + _target;
@@ -124,7 +126,8 @@ public static class Host
         foreach (MonoBehaviour v in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
         {
             if (!IsView(v) || View(v.transform.parent) != null) continue;
-            string texts = string.Join(" | ", v.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => l.text.Replace("\n", " ")));
+            string texts = string.Join(" | ", v.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => l.text.Replace("\n", " "))
+                .Concat(v.GetComponentsInChildren<UIBasicSprite>().Where(f => f.type == UIBasicSprite.Type.Filled).Select(f => Mathf.RoundToInt(f.fillAmount * 100) + " %")));
             sb.Append(v.GetType().Name + (texts == "" ? "" : ": " + texts) + "\n");
         }
         if (LocalPlayer.ins != null)

@@ -53,6 +53,9 @@ public class GameTests : IDisposable
         Assert.False(UiCombo.Ins.gameObject.activeSelf);
         float life = Player.lifePersent, goal = UiGoal.Ins.mUiGaolProgressBar.fillAmount;
         Assert.True(life < 0.95f && UiLife.Ins.m_gauge.fillAmount == life);
+        Assert.Contains("UiLife: " + Mathf.RoundToInt(life * 100) + " %", Host.Screen_());
+        Player.dashEnergy += 100;   // a full gauge turns the dash button on: it does not take the touch on the game screen
+        Assert.True(UiBtnDash.ins.btnCollier.enabled);
 
         Host.Do("touch");
         Assert.Equal((1, 1), (Player.judgeData.perfect, Player.judgeData.combo));

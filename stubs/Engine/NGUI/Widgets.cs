@@ -27,8 +27,11 @@ public class UIWidget : UIRect
 
 public abstract class UIBasicSprite : UIWidget
 {
+    public enum Type { Simple, Filled }
     [SerializeField] protected float mFillAmount = 1f;
-    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+    /// <summary>Filled once the code sets its fill, as the editor sets a gauge's sprite (the start shows it).</summary>
+    public Type type { get; private set; }
+    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); type = Type.Filled; } }
 }
 
 public class UISprite : UIBasicSprite
