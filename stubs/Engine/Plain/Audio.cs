@@ -11,9 +11,6 @@ namespace UnityEngine
         public bool playOnAwake = true;
         bool m_playing;
         float m_startedAt;
-        /// <summary>The last clip handed to PlayOneShot, and how many were.</summary>
-        public AudioClip lastOneShot;
-        public int oneShotCount;
 
         public bool isPlaying
         {
@@ -25,6 +22,6 @@ namespace UnityEngine
         }
         public void Play() { m_playing = true; m_startedAt = Time.realtimeSinceStartup; }
         public void Stop() { m_playing = false; }
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; oneShotCount++; }
+        public void PlayOneShot(AudioClip c) { }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Screen, Application and SystemInfo. plain: holds the values set on it, does nothing else
 // (Application.OpenURL and Quit record what they were asked and print it).
 using System;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -40,13 +39,6 @@ namespace UnityEngine
         public static string lastOpenedURL;
         /// <summary>Set by Quit(); the start ends its loop when it sees it.</summary>
         public static bool quitRequested;
-        static string s_dataPath = Path.Combine(Path.GetTempPath(), "unity-player-data");
-        /// <summary>The player's data folder (made on first use, as Unity has it ready); the start and tests may set it.</summary>
-        public static string persistentDataPath
-        {
-            get { Directory.CreateDirectory(s_dataPath); return s_dataPath; }
-            set { s_dataPath = value; }
-        }
 
         public static void OpenURL(string url)
         {

@@ -42,9 +42,7 @@ namespace UnityEngine
 
         public struct MinMaxCurve
         {
-            public float constant;
-            public MinMaxCurve(float c) { constant = c; }
-            public static implicit operator MinMaxCurve(float c) { return new MinMaxCurve(c); }
+            public static implicit operator MinMaxCurve(float c) { return new MinMaxCurve(); }
         }
     }
 }

@@ -18,9 +18,7 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
-        /// <summary>How many times Clear() was called.</summary>
-        public int clearCount;
-        public void Clear() { clearCount++; }
+        public void Clear() { }
     }
 
     public struct AnimatorStateInfo

@@ -1,7 +1,6 @@
 // Stand-in for ToolShed's Android vibration wrapper (ToolShed.Android.OS) and Unity's AndroidJavaObject:
-// vibrates nothing, keeps each vibration asked for in Vibrator.calls.
+// vibrates nothing, prints each vibration asked for.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -28,11 +27,8 @@ namespace ToolShed.Android.OS
 
     public static class Vibrator
     {
-        /// <summary>Each Vibrate call: milliseconds and repeat.</summary>
-        public static readonly List<KeyValuePair<long, int>> calls = new List<KeyValuePair<long, int>>();
         public static void Vibrate(long milliseconds, int repeat)
         {
-            calls.Add(new KeyValuePair<long, int>(milliseconds, repeat));
             UnityEngine.Debug.Log("[vibrate] " + milliseconds + " ms");
         }
     }

@@ -14,8 +14,6 @@ namespace UnityEngine
         public static float frameStep = 1f / 60f;
         /// <summary>Run once a frame after Update and the coroutines (DOTween's clock hangs here): scaled and unscaled delta.</summary>
         public static event Action<float, float> onUpdate;
-        /// <summary>Run before each frame (the start feeds the touch screen here).</summary>
-        public static event Action onBeforeFrame;
 
         internal static int s_loading, s_buildingAsset;
         internal static readonly List<MonoBehaviour> s_pendingAwake = new List<MonoBehaviour>();
@@ -52,7 +50,6 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Step()
         {
-            if (onBeforeFrame != null) onBeforeFrame();
             SceneManagement.SceneManager.LoadPending();
             Time.Advance(frameStep);
             Input.BeginFrame();
@@ -126,16 +123,14 @@ namespace UnityEngine
         static float s_time, s_unscaled, s_dt, s_udt;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static int frameCount { get; private set; }
         public static float time { get { return s_time; } }
-        public static float unscaledTime { get { return s_unscaled; } }
         public static float realtimeSinceStartup { get { return s_unscaled; } }
         public static float deltaTime { get { return s_dt; } }
         public static float unscaledDeltaTime { get { return s_udt; } }
         internal static void Advance(float step)
         {
             s_udt = step; s_dt = step * timeScale;
-            s_unscaled += step; s_time += s_dt; frameCount++;
+            s_unscaled += step; s_time += s_dt;
         }
     }
 

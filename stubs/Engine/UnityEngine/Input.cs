@@ -35,6 +35,5 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int b) { return b == 0 && s_up; }
         public static bool GetMouseButton(int b) { return b == 0 && s_held; }
         public static bool GetKeyDown(KeyCode k) { return s_keysDown.Contains(k); }
-        public static bool GetKey(KeyCode k) { return s_keysDown.Contains(k); }
     }
 }
