@@ -1246,14 +1246,27 @@ public class NetManager:MonoBehaviour
         var _rdata = JsonUtility.FromJson<RData_Cheat>(_jsonData);
         _rdata.Parse();
 
-        if (_rdata.result_int == 1)   // 성공: 치트 지급 후의 골드와 보석
+        bool _suscc = false;
+        string _msg = null;
+        switch (_rdata.result_int)
         {
-            LocalPlayer.ins.wallet.SetGold(_rdata.gold_int);
-            LocalPlayer.ins.wallet.SetJem(_rdata.gem_int);
-            _result.SetSuccess(_rdata.result_int);
+            case 1:   // 성공: 치트 지급 후의 골드와 보석
+                _suscc = true;
+                LocalPlayer.ins.wallet.SetGold(_rdata.gold_int);
+                LocalPlayer.ins.wallet.SetJem(_rdata.gem_int);
+                break;
+
+            case 0:   // 알수없는 이유로 실패
+            default:    // 알수없는 이유로 실패
+                _suscc = false;
+                _msg = _rdata.message;
+                break;
         }
+
+        if (_suscc)
+            _result.SetSuccess(_rdata.result_int);
         else
-            _result.SetFail(ResultType.Server, _rdata.result_int, _rdata.message);
+            _result.SetFail(ResultType.Server, _rdata.result_int, _msg);
     }
 
     #region NETWORK Pure!!
