@@ -24,7 +24,7 @@ public class LobbyMenuTests
     static int Gems() { return (int)LocalPlayer.ins.wallet.jem; }
 
     [Fact]
-    public void J16_ShopListsGemsWithPricesCashIsAnsweredUnpaidAdGemsStopAtTheServersLimit()
+    public void J16_ShopListsGemsWithPricesCashIsAnsweredUnpaidOrPaidAdGemsStopAtTheServersLimitAndTheServerKeepsThem()
     {
         InLobby(s =>
         {
@@ -32,15 +32,23 @@ public class LobbyMenuTests
             Type("tap UiShop_Jem_Item#1.BtnClick");
             Assert.Equal((Msg.ERR_PURCHASE_FAIL, 0), (Asked(), Gems()));
             Type("tap UiAsk.BtnYes");
+            Purchaser.SetNextPurchasePaid("bill-1");   // the store's answer a payment would give
+            Type("tap UiShop_Jem_Item#1.BtnClick");
+            Assert.Equal((null, 100, true), (Asked(), Gems(), UiGetItem.ins.gameObject.activeSelf));
+            Type("tap UiGetItem.In_DissMiss");
             for (int i = 1; i <= GameServer.ADS_DAY_LIMIT; i++)
             {
                 Type("tap UiShop_Jem_Item#0.BtnClick");
-                Assert.Equal(GameServer.ADS_REWARD * i, Gems());
+                Assert.Equal(100 + GameServer.ADS_REWARD * i, Gems());
                 Assert.Equal(GameDesc.ItemGet_Ads(GetItemData.Get(eItemCategory.Gem, 0, GameServer.ADS_REWARD)), UiGetItem.ins.lbText.text);
                 Type("tap UiGetItem.In_DissMiss");
             }
             Type("tap UiShop_Jem_Item#0.BtnClick");
-            Assert.Equal((Msg.ERR_ADS_LIMIT_OVER, GameServer.ADS_REWARD * GameServer.ADS_DAY_LIMIT), (Asked(), Gems()));
+            int gems = 100 + GameServer.ADS_REWARD * GameServer.ADS_DAY_LIMIT;
+            Assert.Equal((Msg.ERR_ADS_LIMIT_OVER, gems), (Asked(), Gems()));
+            Assert.False(s.ToTitleEnd());
+            Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
+            Assert.Equal(gems, Gems());
         });
     }
 
