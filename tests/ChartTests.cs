@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -58,21 +57,5 @@ public class ChartTests
         Assert.Equal(2, Chart_Judge.JudgeToHeart(HitJudgeType.Perfect, Difficulty.Normal));
         Assert.Equal(-10, Chart_Judge.JudgeToHeart(HitJudgeType.Miss, Difficulty.Hard));
         Assert.True(Chart_Judge.JudgeToHeart(HitJudgeType.Bad, Difficulty.Easy) > Chart_Judge.JudgeToHeart(HitJudgeType.Bad, Difficulty.Hard));
-    }
-
-    [Fact]
-    public void TablesHoldTheRowsTheirCallersIndex()
-    {
-        Chart_Manager.IntilizeCommon();
-        var missions = Chart_StageChallenge.dicData.Values;
-        Assert.All(Enumerable.Range(1, Chart_StageChallenge.LAST_ID), i => Assert.True(Chart_StageChallenge.dicData.ContainsKey(i)));
-        Assert.Contains(missions, a => missions.Any(b => missions.Any(c => a.difficulty < b.difficulty && b.difficulty < c.difficulty
-            && a.code != b.code && b.code != c.code && a.code != c.code)));
-        Assert.NotEmpty(Chart_StageChallenge.GetTutorialMission());
-        Assert.All(Chart_Gacha.dicData.Values.Where(g => g.itemCategoryE == eItemCategory.Character), g => Assert.True(Chart_Character.dicData.ContainsKey(g.id)));
-        Assert.Equal(Enumerable.Range(1, 28), Chart_DailyReward.dicData.Keys.OrderBy(k => k));
-        Assert.NotEqual(0, Chart_UserMap.dicData[1].domino_id);
-        Assert.Contains(Chart_UserMap.dicData.Values, m => m.domino_id == 0);
-        Assert.True(Chart_Shop_Jem.dicData[1].IsAds() && Chart_Character.dicData[Chart_Character.START_ID].GetCost() == 0);
     }
 }

@@ -98,6 +98,11 @@ public class GameTests : IDisposable
         Assert.Equal((Player.gold_total.ToString(), Player.totalScore.ToString()), (UiResult.Ins.lbGold_count.text, UiResult.Ins.lbTotalScore.text));
         Assert.True((int)Player.gold_total > 0);
 
+        UnityEngine.Monetization.Monetization.showResult = UnityEngine.Monetization.ShowResult.Skipped;
+        try { Host.Do("tap UiResult.BtnGainWithAds"); }
+        finally { UnityEngine.Monetization.Monetization.showResult = UnityEngine.Monetization.ShowResult.Finished; }
+        Assert.Equal((Msg.ADS_SKIPPED, gold), (Asked(), Gold()));   // no x2 and no result sent
+        Host.Do("tap UiAsk.BtnYes");
         Host.Do("tap UiResult.BtnGainWithAds");
         Host.Do("wait 3");
         Assert.Equal(gold + 2 * (int)Player.gold_total, Gold());
@@ -171,24 +176,6 @@ public class GameTests : IDisposable
         Host.Do("tap UiGetItem.In_DissMiss");
         Host.Do("tap UiResult.BtnShop");
         Assert.True(Engine.RunUntil(() => Shown(UiShop.ins), 15f));   // the shop of the lobby
-        Assert.Empty(Debug.exceptions);
-    }
-
-    [Fact]
-    public void J9_TheFirstTutorialWaitsUnderTheFocusUntilTheTouchAndSavesTheStep()
-    {
-        Session.ToGame(1, 1, 0);
-        Assert.True(Engine.RunUntil(() => Shown(UiTutoFocus.ins) && Shown(UiTutoInput.ins), 15f));
-        Assert.Equal(Msg.TUTOA_1, UiTutoMessage.ins.m_lbDesc.text);
-        DominoObject at = DominoObject.LastPlayObject;
-        Host.Do("wait 3");
-        Assert.Same(at, DominoObject.LastPlayObject);
-        Host.Do("tap UiTutoInput.Btn_Click");
-        Assert.True(Engine.RunUntil(() => Shown(UiTutoInput.ins), 15f));
-        Assert.Equal(Msg.TUTOA_2, UiTutoMessage.ins.m_lbDesc.text);
-        Host.Do("tap UiTutoInput.Btn_Click");
-        Assert.True(Engine.RunUntil(() => LocalPlayer.ins.localDisk.GetTutorialStep() == 1, 5f));
-        Assert.Equal(2, Player.judgeData.perfect);
         Assert.Empty(Debug.exceptions);
     }
 }

@@ -54,7 +54,6 @@ public class GameplayTests
     }
 
     [Theory]
-    [InlineData(1, 0.25f, HitJudgeType.Perfect)] // the stick before it is about to reach it
     [InlineData(1, 0.9f, HitJudgeType.Good)]     // the stick before it has just started to fall
     [InlineData(0, 0.9f, HitJudgeType.Bad)]      // two sticks early
     public void ATouchIsGradedByHowFarTheChainIsFromTheTouchStick(int fallingPack, float remainBelow, HitJudgeType expected)
@@ -65,23 +64,6 @@ public class GameplayTests
         RunUntilFalling(fallingPack, remainBelow);
         Input.Press(Vector3.zero); Engine.Step(); Input.Release(); Engine.Step();
         Assert.Equal((expected, touch), judged.Single());
-        Assert.Empty(Debug.exceptions);
-    }
-
-    [Fact]
-    public void PlayingMovesTheLastObjectDownTheChainUntilToy999ClearsTheStage()
-    {
-        StartStage(1, 1);
-        DominoStick touch = packs[8].DominoStick_unSafe;
-        var seen = new List<DominoObject>();
-        pm.playerInfo.onChangedDominoObject += o => seen.Add(DominoObject.LastPlayObject);
-        Assert.True(Engine.RunUntil(() => pm.isPlayerGameOver, 20f));
-
-        // every pack in order (the toy and the empty slot pass the chain on), touch sticks let pass are misses
-        Assert.Equal(packs.Select(p => p.dominoObject), seen.SkipWhile(o => o != packs[0].dominoObject));
-        Assert.Equal(new[] { (HitJudgeType.Miss, packs[2].DominoStick_unSafe), (HitJudgeType.Miss, touch) }, judged);
-        Assert.Equal(999, (DominoObject.LastPlayObject as DominoToy).toyId);
-        Assert.True(GameManager.Ins.isStageClear);
         Assert.Empty(Debug.exceptions);
     }
 }

@@ -132,7 +132,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void GachaIsRefusedWithoutGoldThenShowsAndGivesAPrizeOfTheTableForItsThousandGold()
+    public void GachaIsRefusedWithoutGoldThenShowsAndGivesAPrizeOfTheTableForItsThousandGoldAndRefusesOneOwned()
     {
         using (Session s = new Session())
         {
@@ -141,12 +141,14 @@ public class LobbyTests
             Assert.Equal(Msg.NET_ERR_COIN_LACK, Asked());
             Type("tap UiAsk.BtnYes");
             Session.Net((n, r) => n.Send_Cheat(r));
+            s.server.random = new Always(new ServerCharts(null).gacha.FindIndex(g => g["item_category"] == "RpgCharacter"));
             Type("tap UiGacha.Btn_GachaNow");
             Chart_Gacha_Data prize = Chart_Gacha.dicData[NetManager.last_rdata_gacha.itemCodeInt];
-            bool gold = prize.itemCategoryE == eItemCategory.Gold;
             Assert.Equal((null, Chart_Lng.Get(prize.name_id)), (Asked(), UiGacha.ins.m_icon.m_lbName.text));
-            Assert.Equal(GameServer.CHEAT_GOLD - 1000 + (gold ? prize.item_value : 0), Gold());
-            Assert.True(gold || LocalPlayer.ins.inven_item2.HasItem(prize.id));
+            Assert.Equal(GameServer.CHEAT_GOLD - 1000, Gold());
+            Assert.True(LocalPlayer.ins.inven_item2.HasItem(prize.id));
+            Type("tap UiGacha.Btn_GachaNow");   // the same prize again
+            Assert.Equal(Msg.GACHA_ALREADY_HAS_ITEM, Asked());
             Assert.Empty(Debug.exceptions);
         }
     }
@@ -194,5 +196,13 @@ public class LobbyTests
             Assert.Equal((reward, false), (Gold(), UiDailyReward.ins.gameObject.activeSelf));
             Assert.Empty(Debug.exceptions);
         }
+    }
+
+    /// <summary>The server's draw, always the same prize.</summary>
+    class Always : System.Random
+    {
+        readonly int m_index;
+        public Always(int _index) { m_index = _index; }
+        public override int Next(int _max) { return m_index; }
     }
 }

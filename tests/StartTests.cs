@@ -6,6 +6,17 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
+static class TestRun
+{
+    // the player's saved data of a test run lives in a folder of its own, and the game's server is on this machine
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Init()
+    {
+        PlayerPrefs.path = Path.Combine(Directory.CreateTempSubdirectory("domino-tests").FullName, "playerprefs.json");
+        AppSetting.server = "http://127.0.0.1:9/";   // never the code's own address, even where a test starts no server
+    }
+}
+
 // The program as it joins itself: the server stand-in in-process, the game pointed at it, a player's data of its own,
 // and the example's Host typing as a player would.
 internal sealed class Session : IDisposable
@@ -108,6 +119,23 @@ public class StartTests
             Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
             Assert.Equal(("domi", userCode), (LocalPlayer.ins.nickName, LocalPlayer.ins.userCode));
             Assert.Empty(Debug.exceptions);
+        }
+    }
+
+    [Fact]
+    public void AfterTheAccountSignsInOnAnotherPhoneThisPhonesNextRequestIsTurnedAway()
+    {
+        using (Session s = new Session())
+        {
+            s.ToLobby();
+            Session.Type("wait 1");   // the daily reward opens
+            RData_Login mine = NetManager.last_rdata_login;
+            SData_Login other = new SData_Login();   // the same account signs in on another phone: a new login key
+            other.SetInfo(LocalPlayer.ins.userCode, SnsType.GOOGLE, PGoogleSigIn.ins.snsKey);
+            Session.Net((n, r) => n.Login_Send(other, r));
+            NetManager.last_rdata_login = mine;   // this phone holds the old one
+            Session.Type("tap UiDailyRewardDay#1.BtnGain");
+            Assert.Equal(Msg.NET_ERR_ANOTHER_DEVICE_LOGIN, Session.Asked());
         }
     }
 
