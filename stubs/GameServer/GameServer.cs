@@ -36,8 +36,6 @@ public class GameServer
     readonly ServerCharts m_charts;
     readonly List<User> m_users = new List<User>();
     HttpListener m_listener;
-    /// <summary>The server's clock (days of the daily reward, rank reward and ad limits); a test may move it.</summary>
-    public Func<DateTime> clock = () => DateTime.Now;
     public Random random = new Random();
 
     public GameServer(string _chartFolder = null)
@@ -136,7 +134,7 @@ public class GameServer
         return _q.TryGetValue(_key, out v) && v != null ? v.Trim() : "";
     }
 
-    string Today { get { return clock().ToString("yyyy-MM-dd"); } }
+    string Today { get { return DateTime.Now.ToString("yyyy-MM-dd"); } }
 
     /// <summary>M.Pay stand-in: nobody has a wallet account here, so every request answers "not subscribed".</summary>
     static string MPay(Dictionary<string, object> r)
@@ -242,7 +240,7 @@ public class GameServer
             u = new User { code = (1001 + m_users.Count).ToString(), snsKind = kind, snsKey = key };
             m_users.Add(u);
         }
-        string time = clock().ToString("yyyy-MM-dd HH:mm:ss");
+        string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         using (MD5 md5 = MD5.Create())
             u.loginKey = Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(time + u.code + kind + key + ++u.logins)));
         r["user_code"] = u.code;
@@ -288,7 +286,7 @@ public class GameServer
 
     int PurchasedThisMonth(User u)
     {
-        if (u.purchaseMonth != clock().ToString("yyyy-MM")) { u.purchaseMonth = clock().ToString("yyyy-MM"); u.purchaseSum = 0; }
+        if (u.purchaseMonth != DateTime.Now.ToString("yyyy-MM")) { u.purchaseMonth = DateTime.Now.ToString("yyyy-MM"); u.purchaseSum = 0; }
         return u.purchaseSum;
     }
 
