@@ -1045,7 +1045,7 @@ public class NetManager:MonoBehaviour
         }
 
         if (_suscc)
-            _result.SetSuccess(_resultCode, last_rdata_chapterInfo_stageMode);
+            _result.SetSuccess(_resultCode, _rdata);
         else
             _result.SetFail(ResultType.Server, _resultCode, _msg);
     }
@@ -1190,7 +1190,7 @@ public class NetManager:MonoBehaviour
         }
 
         if (_suscc)
-            _result.SetSuccess(_resultCode, last_rdata_chapterInfo_stageMode);
+            _result.SetSuccess(_resultCode, rdata);
         else
             _result.SetFail(ResultType.Server, _resultCode, _msg);
     }
@@ -1277,7 +1277,7 @@ public class NetManager:MonoBehaviour
         MPAY
     }
 
-    string server_url = AppSetting.Url("http://203.0.113.10:20020/domi/");
+    string server_url = AppSetting.Url("https://203.0.113.10:20020/domi/");
     string mpay_url = AppSetting.Url("https://pay-api.example/wallet/pay-service-api/");
     IEnumerator ServerInterctionRoutine(
         eServerTarget _serverTarget,
