@@ -157,11 +157,12 @@ namespace UnityEngine.Networking
             m_name = Path.GetFileName(path.TrimEnd('/'));
         }
 
-        /// <summary>The bundle of a finished request; null when the download failed (Unity logs an error).</summary>
+        /// <summary>The bundle of a finished request; a network error throws, as in Unity; null when the answer is no bundle (Unity logs an error).</summary>
         public static AssetBundle GetContent(UnityWebRequest www)
         {
             DownloadHandlerAssetBundle h = www.downloadHandler as DownloadHandlerAssetBundle;
             if (h == null) throw new InvalidOperationException("The UnityWebRequest has no DownloadHandlerAssetBundle");
+            if (www.isNetworkError) throw new InvalidOperationException(www.error);
             if (!www.isDone || www.isNetworkError || www.isHttpError || h.m_data == null)
             {
                 Debug.LogError("Failed to load an AssetBundle from " + www.url + (www.error != null ? ": " + www.error : ""));

@@ -48,9 +48,10 @@ public class NetBundleDownloader : MonoBehaviour
         }
         if (m_onFinish != null)
         {
-                m_onFinish(_result, UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(_www));
+                m_onFinish(_result, _result.isSuccess ? UnityEngine.Networking.DownloadHandlerAssetBundle.GetContent(_www) : null);
             
         }
+        _www.Dispose();
         UnityEngine.Object.Destroy(this.gameObject);
         yield break;
     }
