@@ -66,4 +66,15 @@ public class GameplayTests
         Assert.Equal((expected, touch), judged.Single());
         Assert.Empty(Debug.exceptions);
     }
+
+    [Fact]
+    public void AStreamOfOneStickIsItsOwnEndAndLeavesThePackAfterItPlain()
+    {
+        StartStage(1, 2); // its stream: packs 7 (start), 8, 9 (end); then a stick, a toy and the end toy
+        foreach (int i in new[] { 8, 9 }) packs[i].DominoStick_unSafe.StreamTouchType = StreamType.Null;
+        packs[10].DominoStick_unSafe.StreamTouchType = StreamType.Start;   // one stick before a toy
+        pm.pipeRoot.allDominoPipe[0].Initlize_DominoObject();
+        Assert.Equal(new[] { StreamType.End, StreamType.Null, StreamType.Null, StreamType.End },
+            new[] { 7, 8, 9, 10 }.Select(i => packs[i].DominoStick_unSafe.StreamTouchType));
+    }
 }

@@ -37,7 +37,6 @@ public class DominoPipe : MonoBehaviour {
                 pack.DominoStick_unSafe.IsStreamTouch) {
                 isFound = true;
                 pack.DominoStick_unSafe.StreamTouchType = StreamType.Start;
-                continue;
             }
 
             if (isFound) {
@@ -156,6 +155,7 @@ public class DominoPipe : MonoBehaviour {
             return;
         }
         if (mDominoPackList.Count <= 2) {
+            mDominoPackOld.Add(oldPack);
             return;
         }
 
