@@ -35,7 +35,7 @@ public class DominoObjectTracker : MonoBehaviour
         mPlayManager = manager;
 
         isPlaying = true;
-        enabled = true;
+        enabled = m_list.Count == 0;
     }
 
     public void Pause(MonoBehaviour _script)

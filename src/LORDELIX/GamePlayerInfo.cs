@@ -186,7 +186,7 @@ public class GamePlayerInfo
 	int m_dashUsedCount;
 
 	internal void SetDashUsedCount (int _v) {
-		m_dashUsedCount = 0;
+		m_dashUsedCount = _v;
 	}
 		
 	public void PlusDashUsedCount (int _n) {

@@ -48,6 +48,7 @@ public class DominoPlayJudge : MonoBehaviour
 			Ins = null;
 		}
 		mFsm.ForceOut();
+		RevEvent();
     }
 
 	public void In_Initlize()

@@ -106,7 +106,7 @@ public class DominoRider : MonoBehaviour
                 {
                     //change player pos
                     domino = pack.NextPackOjbect;
-					if(!m_forDash)
+					if(!m_forDash && domino != null)
 					{
 						domino.DominoPack.HitByRide();
 					}

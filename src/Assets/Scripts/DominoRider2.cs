@@ -96,6 +96,11 @@ public class DominoRider2 : MonoBehaviour
 
             while (true)
             {
+                if (mPause)
+                {
+                    yield return null;
+                    continue;
+                }
                 curPos += (dir * Time.deltaTime * mSpeed);
                 currentPos = curPos;
                 Runner.SetTRS(target, curPos, pack.GetPackRotation(), _tightType);
@@ -104,6 +109,10 @@ public class DominoRider2 : MonoBehaviour
                 {
                     //change player pos
                     domino = pack.NextPackOjbect;
+                    if (domino == null)
+                    {
+                        break;
+                    }
                     domino.DominoPack.HitByRide();
                     if (onChanged != null)
                     {

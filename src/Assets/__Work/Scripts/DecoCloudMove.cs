@@ -53,7 +53,8 @@ public class DecoCloudMove : MonoBehaviour {
 		if( direction == DirectionType.Left ) {
 			mEndPos.x = -barrier;
 		} else {
-			mStartPos.x = barrier;
+			mStartPos.x = -startX;
+			mEndPos.x = barrier;
 		}
 
 	}

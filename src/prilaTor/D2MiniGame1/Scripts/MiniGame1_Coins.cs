@@ -51,6 +51,7 @@ public static MiniGame_Coins ins { get; private set; }
                 temp.transform.localPosition = holder.allTransform[j].localPosition + plusPos;
                 CatchTopOrBottom(temp.transform.localPosition);
             }
+            Destroy(holder.gameObject);
             x += 20;
             y *= -1f;
         }

@@ -18,6 +18,7 @@ public class VelocityMove : MonoBehaviour {
     public void Move(Vector3 _target, Action _onFinish) {
         mOnFinish = _onFinish;
         mTarget = _target;
+        mVelocity = 0;
         this.enabled = true;
     }
 

@@ -120,7 +120,7 @@ public class DominoStick : DominoObject
 		if(next != null && next.dominoType == DominoType.Stick)
 		{
 			mSqrHitLineDist = (hitLineEnd - hitLineStart).sqrMagnitude;
-			mSqrHitLineDistHalf = mSqrHitLineDist * 0.5f;
+			mSqrHitLineDistHalf = mSqrHitLineDist * 0.25f;
 		}
 
 		Initlize_Effect();

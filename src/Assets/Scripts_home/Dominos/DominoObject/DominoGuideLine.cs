@@ -43,7 +43,7 @@ public class DominoGuideLine : MonoBehaviour
                 break;
             }
             startDominoObject = startDominoObject.DominoPack.NextPackOjbect;
-            if (startDominoObject.dominoType == DominoType.Stick)
+            if (startDominoObject != null && startDominoObject.dominoType == DominoType.Stick)
             {
                 (startDominoObject as DominoStick).StartGuide();
             }

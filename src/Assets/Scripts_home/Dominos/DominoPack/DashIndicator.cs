@@ -130,7 +130,7 @@ public class DashIndicator : MonoBehaviour
             // 다음 대시가 있다면 다음 대시 이펙트 온
             if (myPack.NextPack != null)
             {
-                if (myPack.NextPack.DominoLand.LandType == LandType.Dash)
+                if (myPack.NextPack.DominoLand != null && myPack.NextPack.DominoLand.LandType == LandType.Dash)
                 {
                     myPack.NextPack.DominoLand.GetComponent<DashIndicator>().Start_Effect();
                 }
@@ -142,7 +142,7 @@ public class DashIndicator : MonoBehaviour
             // 다음 대시가 있다면 다음 대시 이펙트 온
             if (myPack.PreviousPack != null)
             {
-                if (myPack.PreviousPack.DominoLand.LandType == LandType.BackDash)
+                if (myPack.PreviousPack.DominoLand != null && myPack.PreviousPack.DominoLand.LandType == LandType.BackDash)
                 {
                     myPack.PreviousPack.DominoLand.GetComponent<DashIndicator>().Start_Effect();
                 }

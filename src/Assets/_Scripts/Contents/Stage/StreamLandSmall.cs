@@ -63,6 +63,7 @@ public class StreamLandSmall : MonoBehaviour
     private void OnStepOut()
     {
         StopAllCoroutines();
+        mIsCheckLanding = false;
         animLanding.StepOut();
     }
 
