@@ -59,7 +59,7 @@ public static class Host
                     return Engine.RunUntil(() => Active(w[1]).Length > 0, 60f) ? "" : "no " + w[1] + " within 60 s";
                 Engine.Run(seconds);
                 return "";
-            case "tap":
+            case "tap" when w.Length > 1:
                 string r = Tap(w[1], w.Skip(2).ToArray());
                 Engine.Run(1f);
                 return r;
@@ -105,7 +105,7 @@ public static class Host
         Collider2D button = all[n].GetComponent<Collider2D>();
         if (button != null && !button.enabled) return cm[0] + " does not take a touch (its button is off)";
         MethodInfo mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .FirstOrDefault(m => m.Name == cm[1] && m.GetParameters().Length == _args.Length);
+            .FirstOrDefault(m => cm.Length > 1 && m.Name == cm[1] && m.GetParameters().Length == _args.Length);
         if (mi == null) return "no " + _target;
         object[] args = mi.GetParameters().Select((p, i) => Convert.ChangeType(_args[i], p.ParameterType)).ToArray();
         try { mi.Invoke(all[n], args); }

@@ -114,6 +114,8 @@ public class StartTests
         using (Session s = new Session())
         {
             s.ToLobby("domi");
+            Assert.StartsWith("? tap (", Host.Do("tap"));   // a line short of its target is refused, as an unknown one is
+            Assert.Equal("no UiGameMode", Host.Do("tap UiGameMode"));
             string userCode = LocalPlayer.ins.userCode;
             Assert.False(s.ToTitleEnd());
             Assert.True(Engine.RunUntil(Session.ModeMenuShown, 10f));
