@@ -20,6 +20,8 @@ public class GameUtil
 			if (_root.firstDominoPack != null) {
 				_root.firstDominoPack.RefreshResources ();
 			}
+		} else {
+			return;
 		}
 
 		List<DominoPipe> _pipes = _root.GetPipeAll ();
@@ -89,6 +91,8 @@ public class GameUtil
 					_root.firstDominoPack.dominoToy_unsafe.InitlizeRotation ();
 				}
 			}
+		} else {
+			return;
 		}
 
 		List<DominoPipe> _pipes = _root.GetPipeAll ();
