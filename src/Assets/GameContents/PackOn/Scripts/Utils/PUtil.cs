@@ -50,7 +50,7 @@ public class PUtil
     {
         Vector3 vecViewport = PGameCam.Ins.Cam.WorldToViewportPoint(m_target);
         Vector3 vecUi = PUiCam.ins.cam.ViewportToWorldPoint(vecViewport);
-        _tn.localPosition = _tn.worldToLocalMatrix * vecUi;
+        _tn.position = vecUi;
         Vector3 vecLPos = _tn.localPosition;
         vecLPos.z = 0;
         _tn.localPosition = vecLPos;
