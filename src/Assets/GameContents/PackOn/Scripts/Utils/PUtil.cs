@@ -593,7 +593,7 @@ public class PUtil
             for (int i = 0; i < n; i++)
             {
                 int s = int.Parse(vvServer[i]);
-                int c = int.Parse(vvClient[i]);
+                int c = i < vvClient.Length ? int.Parse(vvClient[i]) : 0;
 
                 if (s > c)
                 {
