@@ -44,8 +44,10 @@ public class LobbyTests
             Type("tap UiBottomMenuItem#3.OnClick", "wait 1");
             Assert.True(UiOption.ins.gameObject.activeSelf && !UiGameMode.ins.gameObject.activeSelf);
             Assert.Equal(Msg.Category_MainSceneOption, UiCategoryGuide.ins.lbTitle.text);
-            Type("tap UiCategoryGuide.BtnBack", "wait 1");
-            Assert.True(Session.ModeMenuShown() && !UiOption.ins.gameObject.activeSelf);
+            UiCategoryGuide.ins.BtnBack();   // the tap, watched between the menus: the guide hides until the next brings it in
+            Assert.True(Engine.RunUntil(() => !UiCategoryGuide.ins.gameObject.activeSelf, 0.5f));
+            Type("wait 1");
+            Assert.True(Session.ModeMenuShown() && !UiOption.ins.gameObject.activeSelf && UiCategoryGuide.ins.gameObject.activeSelf);
 
             UiGameModeItem[] modes = UiGameMode.ins.GetComponentsInChildren<UiGameModeItem>();
             Assert.Equal(new[] { true, true, false, false }, modes.Select(m => m.GetComponent<Collider2D>().enabled));
