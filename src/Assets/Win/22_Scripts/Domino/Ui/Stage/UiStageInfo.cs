@@ -75,7 +75,7 @@ public class UiStageInfo : MonoBehaviour
 		{
 			case State.BRING_IN:
 				{
-					fsm.ChangeState(State.DISS_MISS);
+					fsm.ChangeState(State.DISS_MISS, StopAllCoroutines);
 
 					StartCoroutine(Co_DissMiss());
 				}
