@@ -84,6 +84,7 @@ public class UiTopMoney : MonoBehaviour
 		if (mFsm.currentState != State.BRING_IN)
 		{
 			mFsm.ChangeState(State.BRING_IN);
+			StopAllCoroutines();
 			gameObject.SetActive(true);
 
 			AddEvent();
