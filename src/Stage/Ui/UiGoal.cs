@@ -93,7 +93,7 @@ public class UiGoal : MonoBehaviour
 	{
 		if (this.mFsm.currentState == State.BRING_IN)
 		{
-			this.mFsm.ChangeState(State.DISS_MISS, StopAllCoroutines);
+			this.mFsm.ChangeState(State.DISS_MISS, () => { StopAllCoroutines(); PUiSuperBlind.ins.DissMiss(gameObject); });
 			StartCoroutine(Co_DissMiss());
 		}
 	}
