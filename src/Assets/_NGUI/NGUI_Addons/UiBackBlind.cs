@@ -92,7 +92,8 @@ public class UiBackBlind : MonoBehaviour {
         // 마지막 놈을 지울 경우 차지한 인스턴스가 바뀌었을 수 있음.
         if(mLastBlindData == data) {
             // 뒤가 있나 가장 높은 놈 찾기
-            int depth = 0;
+            mLastBlindData = null;
+            int depth = int.MinValue;
             for(int i = 0; i < mBlindList.Count; ++ i) {
                 var blind = mBlindList[i];
                 int cDepth = blind.Panel.depth;
@@ -121,7 +122,7 @@ public class UiBackBlind : MonoBehaviour {
         var data = new BackBlindData();
         data.Panel = panel;
         data.OnTouch = onTouch;
-        int depth = 0;
+        int depth = int.MinValue;
         mBlindList.Add(data);
         for(int i = 0; i < mBlindList.Count; ++ i) {
             var blind = mBlindList[i];
