@@ -104,6 +104,7 @@ public class UiResult_StageOpen : UiPopup5
 
         float secPoint = m_point_3 / 1.5f;
         float showPoint = 0;
+        float endPoint = Mathf.Min(m_userPoint, m_gauge_endPoint);
 
         bool effect_1 = false;
         bool effect_2 = false;
@@ -113,8 +114,8 @@ public class UiResult_StageOpen : UiPopup5
         {
             showPoint += Time.deltaTime * secPoint;
 
-            if(showPoint > m_gauge_endPoint)
-                showPoint = m_gauge_endPoint;
+            if(showPoint > endPoint)
+                showPoint = endPoint;
             
             m_stGauge.fillAmount = showPoint / m_gauge_endPoint;
 
@@ -137,7 +138,7 @@ public class UiResult_StageOpen : UiPopup5
                 m_items[2].TurnOn();
             }
 
-            if(showPoint == m_gauge_endPoint)
+            if(showPoint == endPoint)
                 break;
                     
             yield return null;
