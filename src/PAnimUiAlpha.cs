@@ -21,6 +21,7 @@ public class PAnimUiAlpha : PAnim
 	}
 
 	public override void Play() {
+		KillTwn();
 		if (delay > 0) {
 			mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);
 		} else {

@@ -24,6 +24,7 @@ public class PAnimUiBlink : PAnim
 	}
 
 	public override void Play() {
+		KillTwn();
 		if (delay > 0) {
 			mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);
 		} else {

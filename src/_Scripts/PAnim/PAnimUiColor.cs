@@ -39,6 +39,7 @@ public class PAnimUiColor : PAnim
 	}
 
 	public override void Play() {
+		KillTwn();
 		if (delay > 0) {
 			mTwn = DOVirtual.DelayedCall(delay, PlayAnimation).SetUpdate(true);
 		} else {

@@ -21,6 +21,7 @@ public class PAnimCollider : PAnim {
     }
     public override void Play()
     {
+        KillTwn();
         if (delay > 0)
         {
             mTwn = DOVirtual.DelayedCall(delay, ChangeEnableState,true).SetUpdate(true);
