@@ -52,6 +52,7 @@ public class SimpleAnim_TextBlink : MonoBehaviour
     void OnDisable()
     {
         StopTween();
+        mFsm.ChangeState(State.NULL);
     }
 
     internal void StopTween()
