@@ -26,7 +26,7 @@ public class PCameraScissor : MonoBehaviour {
         float h = Screen.height;
         var r = w / h;
         if(r >= basedRate) {
-            cam.orthographicSize = basedOrthographicSize * basedRate / r;
+            cam.orthographicSize = basedOrthographicSize;
         }
         else {
             cam.orthographicSize = basedOrthographicSize * basedRate / r;
