@@ -11,10 +11,12 @@ public class UiAnimInOut : MonoBehaviour
 	public UIPanel mPnael;
 
 	Tweener mTwn;
+	Tweener mTwnAlpha;
 
 	public void Initlize()
 	{
 		PUtil.KillTween(ref mTwn);
+		PUtil.KillTween(ref mTwnAlpha);
 		mTarget.localScale = Vector3.zero;
 	}
 
@@ -22,16 +24,17 @@ public class UiAnimInOut : MonoBehaviour
 	public IEnumerator BringIn()
 	{
 		PUtil.KillTween(ref mTwn);
+		PUtil.KillTween(ref mTwnAlpha);
 
 		bool complete = false;
 
 		mTarget.localScale = new Vector3(0.7f, 0.7f, 1f);
 		mPnael.alpha = 0f;
 	
-		DOVirtual.Float(0f, 1f, 0.25f, OnChangedAlpha)
+		mTwnAlpha = DOVirtual.Float(0f, 1f, 0.25f, OnChangedAlpha)
 			.SetEase(Ease.Linear);
 		
-		mTarget.DOScale(Vector3.one, 0.25f)
+		mTwn = mTarget.DOScale(Vector3.one, 0.25f)
 			.SetEase(Ease.OutBack)
 			.OnComplete(() => {
 				complete = true;
@@ -46,12 +49,13 @@ public class UiAnimInOut : MonoBehaviour
     public IEnumerator DissMiss()
 	{
 		PUtil.KillTween(ref mTwn);
+		PUtil.KillTween(ref mTwnAlpha);
 
 		bool complete = false;
 
-		DOVirtual.Float(1f, 0f, 0.2f, OnChangedAlpha);
+		mTwnAlpha = DOVirtual.Float(1f, 0f, 0.2f, OnChangedAlpha);
 			
-		mTarget.DOScale(new Vector3(0.8f, 0.8f, 1), 0.2f)
+		mTwn = mTarget.DOScale(new Vector3(0.8f, 0.8f, 1), 0.2f)
 			.SetEase(Ease.Linear)
 			.OnComplete(() => {
 				complete = true;
