@@ -28,7 +28,10 @@ public class UiPopup2 : MonoBehaviour
     void Awake()
     {
         GetBody().gameObject.SetActive(true);
-        animRoot.Initlize();
+        if (animRoot != null)
+        {
+            animRoot.Initlize();
+        }
         On_Awake();
         gameObject.SetActive(false);
         gameObject.AddComponent<PPopupSystem>();

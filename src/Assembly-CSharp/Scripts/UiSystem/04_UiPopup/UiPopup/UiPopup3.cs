@@ -29,7 +29,10 @@ public class UiPopup3 : MonoBehaviour
     void Awake()
     {
         GetBody().gameObject.SetActive(true);
-        animRoot.Initlize();
+        if (animRoot != null)
+        {
+            animRoot.Initlize();
+        }
         On_Awake();
         gameObject.SetActive(false);
         gameObject.AddComponent<PPopupSystem>();

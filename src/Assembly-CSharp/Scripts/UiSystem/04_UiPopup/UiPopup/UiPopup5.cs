@@ -19,8 +19,11 @@ public class UiPopup5 : MonoBehaviour
     void Awake()
     {
         m_body.gameObject.SetActive(true);
-        m_animRoot.Initlize();
-        if (m_animRoot.Has("Initlize"))
+        if (m_animRoot != null)
+        {
+            m_animRoot.Initlize();
+        }
+        if (m_animRoot != null && m_animRoot.Has("Initlize"))
         {
             m_animRoot.Play("Initlize");
         }
