@@ -118,6 +118,7 @@ public class UiTutoFocus : MonoBehaviour
 
 		endMask.x = screenPos.x;
 		endMask.y = screenPos.y;
+		endMask.w = 1f;
 
 		endMask = transform.worldToLocalMatrix * endMask;
 		
