@@ -22,7 +22,7 @@ public class UiGameBlind : MonoBehaviour{
 
 	void OnDestroy()
 	{
-		if (ins == null)
+		if (ins == this)
 		{
 			ins = null;
 		}
