@@ -3,7 +3,7 @@ using UnityEngine;
 public class PNGUI_Sprite_Animation : MonoBehaviour
 {
 	float mNextTime;
-	int mStartIndex;
+	int mStartIndex = -1;
 	public bool playAutomatically = true;
 	public bool useUnscaleTime;
 	public float intervalTime = 0.05f;
