@@ -22,10 +22,10 @@ public class UiPopup5 : MonoBehaviour
         if (m_animRoot != null)
         {
             m_animRoot.Initlize();
-        }
-        if (m_animRoot != null && m_animRoot.Has("Initlize"))
-        {
-            m_animRoot.Play("Initlize");
+            if (m_animRoot.Has("Initlize"))
+            {
+                m_animRoot.Play("Initlize");
+            }
         }
         On_Awake();
         gameObject.SetActive(false);
