@@ -163,7 +163,7 @@ namespace UnityEngine.Networking
             DownloadHandlerAssetBundle h = www.downloadHandler as DownloadHandlerAssetBundle;
             if (h == null) throw new InvalidOperationException("The UnityWebRequest has no DownloadHandlerAssetBundle");
             if (www.isNetworkError) throw new InvalidOperationException(www.error);
-            if (!www.isDone || www.isNetworkError || www.isHttpError || h.m_data == null)
+            if (!www.isDone || www.isHttpError || h.m_data == null)
             {
                 Debug.LogError("Failed to load an AssetBundle from " + www.url + (www.error != null ? ": " + www.error : ""));
                 return null;
