@@ -161,12 +161,12 @@ public class UiTopMoney : MonoBehaviour
 		}
 	}
 
-	public void Show_CylalixMpay()
+	public void Show_MeconMpay()
 	{
 		animRoot.Play("Mecon_In");
 	}
 
-	internal void Hide_CylalixMpay()
+	internal void Hide_MeconMpay()
 	{
 		animRoot.Play("Mecon_Out");
 	}

@@ -171,7 +171,7 @@ public class UiShop : MonoBehaviour
 			return;
 
 
-        DissMiss_CylalixCash(selectedMenu);
+        DissMiss_MeconCash(selectedMenu);
         DissMiss_Sub(selectedMenu);
 
 		GetItem( selectedMenu ).UnSelect();
@@ -180,23 +180,23 @@ public class UiShop : MonoBehaviour
 
         menuGuide.ChangeMenu( selectedMenu );
 
-        BringIn_CylalixCash(selectedMenu);
+        BringIn_MeconCash(selectedMenu);
         BringIn_Sub(selectedMenu);
 	}
 
-    private void BringIn_CylalixCash(eShopMenu _menu)
+    private void BringIn_MeconCash(eShopMenu _menu)
     {
         if(_menu == eShopMenu.CharacterMPay)
         {
-            UiTopMoney.ins.Show_CylalixMpay();
+            UiTopMoney.ins.Show_MeconMpay();
         }
     }
 
-    private void DissMiss_CylalixCash(eShopMenu _menu)
+    private void DissMiss_MeconCash(eShopMenu _menu)
     {
         if(_menu == eShopMenu.CharacterMPay)
         {
-            UiTopMoney.ins.Hide_CylalixMpay();
+            UiTopMoney.ins.Hide_MeconMpay();
         }
     }
 
