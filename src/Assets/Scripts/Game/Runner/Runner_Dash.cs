@@ -168,7 +168,7 @@ public class Runner_Dash : MonoBehaviour
         _pack.DominoStick_unSafe.BLowAwayAll();
 
         /// b2d의 완벽한 위치 이동을 처리합니다. 
-        dominoRider.In_Play(true, 10f, _pack.dominoObject, this.mRunner.transform, TightType.Tight
+        dominoRider.In_Play(true, GameSetting.RUNNER_DASH_SPEED, _pack.dominoObject, this.mRunner.transform, TightType.Tight
                             , OnDominoChanged);
     }
 

@@ -535,7 +535,7 @@ public class DominoStick : DominoObject
 	{
 		if(spriteAlphaDomino != null)
 		{
-			spriteAlphaDomino.FadeOutFaint(0.5f);
+			spriteAlphaDomino.FadeOutFaint(GameSetting.DOMINO_FADE_OUT_TIME);
 		}
 	}
 

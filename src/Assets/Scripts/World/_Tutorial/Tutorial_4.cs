@@ -67,7 +67,7 @@ public class Tutorial_4 : MonoBehaviour
         {
             yield return null;
             _clean = GamePlayerInfo.localPlayer.lastPlayObject.DominoPack.NextPack;
-            if (_clean.dominoToy_unsafe != null && _clean.dominoToy_unsafe.toyId == 999)
+            if (_clean.dominoToy_unsafe != null && _clean.dominoToy_unsafe.toyId == GameSetting.DOMINO_TOY_EXIT)
             {
                 break;
             }
@@ -134,7 +134,7 @@ public class Tutorial_4 : MonoBehaviour
         {
             yield return null;
             _minigame = GamePlayerInfo.localPlayer.lastPlayObject.DominoPack.NextPack;
-            if (_minigame.dominoToy_unsafe != null && _minigame.dominoToy_unsafe.toyId == 5)
+            if (_minigame.dominoToy_unsafe != null && _minigame.dominoToy_unsafe.toyId == GameSetting.DOMINO_TOY_MINIGAME)
             {
                 break;
             }
@@ -222,7 +222,7 @@ public class Tutorial_4 : MonoBehaviour
 
     private void CompleteTutorial()
     {
-        LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);//<--s_tutorial
+        LocalPlayer.ins.localDisk.SetTutorialStep(GameSetting.TUTO_STEP_END, LocalPlayer.ins.userCode);//<--s_tutorial
     }
 
     private void Out_Play()
