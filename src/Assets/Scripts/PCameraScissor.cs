@@ -7,7 +7,7 @@ public class PCameraScissor : MonoBehaviour {
     public float basedWidth = 1280;
     public float basedHeight = 720;
     public float basedOrthographicSize = 5;
-    public float sizeX { get { return cam.orthographicSize * ((float)Screen.width / (float)Screen.height); } }
+    public float sizeX { get { return cam.orthographicSize * ((float)Screen.width / Screen.height); } }
 
 
     private void Awake() {

@@ -89,7 +89,7 @@ public class PGameCam : MonoBehaviour
 
     public float originalOrthographic_horizontal {
         get {
-            return ((float)Screen.width / (float)Screen.height) * originalOrthographic;
+            return ((float)Screen.width / Screen.height) * originalOrthographic;
         }
     }
 

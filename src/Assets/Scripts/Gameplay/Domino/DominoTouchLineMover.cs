@@ -69,7 +69,7 @@ public class DominoTouchLineMover : MonoBehaviour
 
 				mMoveDominoStick = stick;
 				
-				SetPosition((Vector3)mMoveDominoStick.GetPointOfCrash());
+				SetPosition(mMoveDominoStick.GetPointOfCrash());
 			}
 			else
 			{
