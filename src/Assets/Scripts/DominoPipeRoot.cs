@@ -176,8 +176,7 @@ public class DominoPipeRoot : MonoBehaviour
         for (int i = 0; i < li.Length; i++)
         {
             var pipe = li[i];
-            string name = "DominoPipe" + (i + 1).ToString("000");
-            pipe.name = name;
+            pipe.name = "DominoPipe" + (i + 1).ToString("000");
             mAllDominoPipe.Add(pipe);
         }
     }

@@ -53,9 +53,7 @@ public class DominoPlayJudge : MonoBehaviour
 
 	public void In_Initlize()
 	{
-		var currentState = mFsm.currentState;
-
-		if (currentState == State.NOT_PLAY)
+		if (mFsm.currentState == State.NOT_PLAY)
 		{
 			mFsm.ChangeState(State.INITLIZE);
 			AddEvent();

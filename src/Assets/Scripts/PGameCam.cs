@@ -58,8 +58,7 @@ public class PGameCam : MonoBehaviour
 
     public Collider2D Touch2D(Vector2 pos) {
         var world = Cam.ScreenToWorldPoint(pos);
-        var t = Physics2D.OverlapArea(world, world, mUiLayer);
-        return t;
+        return Physics2D.OverlapArea(world, world, mUiLayer);
     }
 
     private void OnDestroy()

@@ -40,8 +40,7 @@ public class PUnityAds : MonoBehaviour
             return;
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 
         if (ad != null)
         {

@@ -8,8 +8,7 @@ public class NetBundleDownloader : MonoBehaviour
     private Action<PResult, AssetBundle> m_onFinish;
 
     public static NetBundleDownloader Get() {
-        var _loader = new UnityEngine.GameObject("NetBundleDownloader").AddComponent<NetBundleDownloader>();
-        return _loader;
+        return new UnityEngine.GameObject("NetBundleDownloader").AddComponent<NetBundleDownloader>();
     }
     public void StartDownload(string _url,int _downloadVersion, Action<float> _onProsessing, Action<PResult, AssetBundle> _onFinish) {
         m_onProcessing = _onProsessing;

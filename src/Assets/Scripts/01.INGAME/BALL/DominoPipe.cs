@@ -291,8 +291,7 @@ public class DominoPipe : MonoBehaviour {
 
     private Quaternion GetAngle(Vector3 p0, Vector3 p1) {
         Vector3 dif = (p0 - p1);
-        var rot = Quaternion.AngleAxis(Mathf.Atan2(dif.y, dif.x) * 180 / Mathf.PI, Vector3.forward);
-        return rot;
+        return Quaternion.AngleAxis(Mathf.Atan2(dif.y, dif.x) * 180 / Mathf.PI, Vector3.forward);
     }
 
     public DominoPack GetFirstDominoPack() {

@@ -92,7 +92,6 @@ public class AstronautMove : MonoBehaviour
         var target = GetArrivePosition();
         while (true)
         {
-            var dir = (target - transform.position).normalized;
             transform.position = Vector3.MoveTowards(transform.position, target, Time.deltaTime * 4f);
 
             if ((target - transform.position).sqrMagnitude < 0.2f)

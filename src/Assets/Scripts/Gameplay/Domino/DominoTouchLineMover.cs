@@ -59,15 +59,11 @@ public class DominoTouchLineMover : MonoBehaviour
 	{
 		mMoveDominoStick = null;
 
-		DominoStick stick = null;
-
 		while(true)
 		{
 			if(DominoObject.LastPlayObject.dominoType == DominoType.Stick)
 			{
-				stick = DominoObject.LastPlayObject as DominoStick;
-
-				mMoveDominoStick = stick;
+				mMoveDominoStick = DominoObject.LastPlayObject as DominoStick;
 				
 				SetPosition(mMoveDominoStick.GetPointOfCrash());
 			}
