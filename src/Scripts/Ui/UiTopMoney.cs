@@ -123,8 +123,8 @@ public class UiTopMoney : MonoBehaviour
 	//===========================================================
 	private void UpdateDisplay()
 	{
-		OnChangedJem((int)LocalPlayer.ins.wallet.jem);
-		OnChangedGold((int)LocalPlayer.ins.wallet.gold);
+		OnChangedJem(LocalPlayer.ins.wallet.jem);
+		OnChangedGold(LocalPlayer.ins.wallet.gold);
 
 		Update_MpayState();
 	}
