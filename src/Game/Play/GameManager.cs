@@ -602,7 +602,6 @@ public class GameManager : MonoBehaviour {
                     In_Retry();
                     break;
                 case 2:
-                    State state = mFsm.currentState;
                     break;
                
             }
