@@ -35,23 +35,23 @@ public class GameJudgeData  {
 
 	public int GetPerfectScore()
 	{
-		return Mathf.CeilToInt(perfect * 2f);
+		return Mathf.CeilToInt(perfect * Const.SCORE_PERFECT_FACTOR);
     }
 	public int GetGoodScore()
 	{
-		return Mathf.CeilToInt(good * 1.5f);
+		return Mathf.CeilToInt(good * Const.SCORE_GOOD_FACTOR);
 	}
 
 	public int GetMaxComboScore(int _bonus)
 	{
-		return Mathf.CeilToInt((maxCombo + _bonus) * 10);
+		return Mathf.CeilToInt((maxCombo + _bonus) * Const.SCORE_MAXCOMBO_FACTOR);
     }
 	internal int GetBadScore()
 	{
-		return Mathf.CeilToInt(bad * -1f);
+		return Mathf.CeilToInt(bad * Const.SCORE_BAD_FACTOR);
     }
 	public int GetMissScore()
 	{
-		return Mathf.CeilToInt(miss * -2f);
+		return Mathf.CeilToInt(miss * Const.SCORE_MISS_FACTOR);
     }
 }
