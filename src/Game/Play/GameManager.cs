@@ -553,7 +553,7 @@ public class GameManager : MonoBehaviour {
             return false;
         }
 
-        string flagKey = "FLAG_STAGE_TUTORIAL_WATCHED" + _selectedStage;
+        string flagKey = Const.FLAG_STAGE_TUTORIAL_WATCHED + _selectedStage;
 
         return !LocalPlayer.ins.localDisk.HasFalg(flagKey);
     }
@@ -571,7 +571,7 @@ public class GameManager : MonoBehaviour {
             return;
         }
 
-        string flagKey = "FLAG_STAGE_TUTORIAL_WATCHED" + _selectedStage;
+        string flagKey = Const.FLAG_STAGE_TUTORIAL_WATCHED + _selectedStage;
         LocalPlayer.ins.localDisk.SetFlag(flagKey);
     }
 
@@ -593,15 +593,15 @@ public class GameManager : MonoBehaviour {
             PGameSpeed.ins.RemoveTimeAdjuster(this);
             switch (_r.code)
             {
-                case 0:
+                case UiPause.RESULT_HOME:
                     GameAnalytics_Send_GameCancel();
                     In_GoHome();
                     break;
-                case 1:
+                case UiPause.RESULT_RETRY:
                     GameAnalytics_Send_GameCancel();
                     In_Retry();
                     break;
-                case 2:
+                case UiPause.RESULT_CONTINUE:
                     break;
                
             }
@@ -853,7 +853,7 @@ public class GameManager : MonoBehaviour {
                 return LocalPlayer.ins.selectedChapter * 10;
 
             case eModeList.User:
-                return 30;
+                return GameSetting.USER_MODE_BASE_COIN;
                 
         }
         return 0;
@@ -869,7 +869,7 @@ public class GameManager : MonoBehaviour {
             int gold = GamePlayerInfo.localPlayer.gold_total;
             if (_withAdsBonus)
             {
-                gold *= 2;
+                gold *= Const.ADS_BONUS_GAMERESULT;
             }
 
 
@@ -895,10 +895,10 @@ public class GameManager : MonoBehaviour {
         switch (gameMode)
         {
             case eModeList.Stage:
-                return "1";
+                return NetCode.GAME_TYPE_STAGE;
                 
             case eModeList.User:
-                return "2";
+                return NetCode.GAME_TYPE_USER;
                 
         }
 
