@@ -37,7 +37,7 @@ public class UiGameStagePack : MonoBehaviour
 		{
 			gameObject.SetActive(true);
 			mAllItems = new System.Collections.Generic.List<GameObject>();
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < GameSetting.MAX_CHAPTER; i++)
 			{
 				UiGameStage item = Instantiate(mResStageRoot, mGrid.transform).GetComponent<UiGameStage>();
 				mAllItems.Add(item.gameObject);

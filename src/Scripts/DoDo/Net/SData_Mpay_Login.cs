@@ -18,7 +18,7 @@ public class SData_Mpay_Login
 
     public void SetSnsKind(string _snsKind){
         switch(_snsKind){
-            case "GO":
+            case SnsType.GOOGLE:
                 sns_kind = "G";
                 break;
             default: 

@@ -41,7 +41,7 @@ public class UiTutorial : UiPopup5
 		isVisible = true;
 		FillTextureFromBundle();
 
-		LocalPlayer.ins.localDisk.SetFlag("FLAG_TUTORIAL_WATCHED1");
+		LocalPlayer.ins.localDisk.SetFlag(Const.FLAG_TUTORIAL_WATCHED);
 	}
 
 

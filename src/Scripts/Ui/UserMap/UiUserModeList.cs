@@ -102,7 +102,7 @@ public class UiUserModeList : UiPopup5
 	{
 		PUiSuperBlind.ins.BringIn(gameObject);
 		UiNetConnecting.ins.BringIn(this);
-		NetManager.Get().PlayCount("2", PlayCount_Result);
+		NetManager.Get().PlayCount(NetCode.GAME_TYPE_USER, PlayCount_Result);
 	}
 
 
