@@ -3,8 +3,7 @@ using UnityEngine;
 
 public class StageChallengeMission
 {
-    public int id1 = 0;
-    public int id { get { return id1; } }
+    public int id = 0;
     public int code = 0;
     public int value = 0;
     public event Action onChangedValue = () => { };
@@ -12,9 +11,9 @@ public class StageChallengeMission
 
     public void SetId(int _id)
     {
-        id1 = _id;
-        code = Chart_StageChallenge.dicData[id1].code;
-        value = Chart_StageChallenge.dicData[id1].value;
+        id = _id;
+        code = Chart_StageChallenge.dicData[id].code;
+        value = Chart_StageChallenge.dicData[id].value;
     }
 
     public void Start_Checking()

@@ -12,12 +12,12 @@ public class UiStageChallengeItem : MonoBehaviour {
     #region BringInOut
     internal void SetMission(StageChallengeMission _mission) {
         m_mission = _mission;
-        m_chart = Chart_StageChallenge.dicData[m_mission.id1];
+        m_chart = Chart_StageChallenge.dicData[m_mission.id];
     }
 
     internal void UpdateDisplay() {
         Update_Lng();
-        m_chart = Chart_StageChallenge.dicData[m_mission.id1];
+        m_chart = Chart_StageChallenge.dicData[m_mission.id];
         m_lbReward.text = PUtil.ToMoney(m_chart.reward_coin);
         m_lbDesc.text = GameDesc.StageChallenge_GoalValue(m_chart.code, m_mission.current_value, m_chart.value);
     }
