@@ -611,7 +611,7 @@ public class NetManager:MonoBehaviour
                 _suscc = true;
                 
                 // 소모한다.
-                LocalPlayer.ins.wallet.MinusGold(1000);
+                LocalPlayer.ins.wallet.MinusGold(GameSetting.GACHA_GOLD);
 
                 GameSystem.GiveItem(Chart_Gacha.dicData[_rdata.itemCodeInt].itemCategoryE, _rdata.itemCodeInt, _rdata.valueInt);
 
@@ -949,7 +949,7 @@ public class NetManager:MonoBehaviour
                 _suscc = true;
                 // 돈을 소모한다
 
-                LocalPlayer.ins.wallet.MinusGold(2000);
+                LocalPlayer.ins.wallet.MinusGold(GameCost.STAGE_OPEN_COST);
                 // 소유한 챕터에 추가한다
                 LocalPlayer.ins.inven_chapter_stage.UnLock(m_last_sdata_buyChapter.chapter_code_int, m_last_sdata_buyChapter.stage_num_int);
 
@@ -1104,8 +1104,8 @@ public class NetManager:MonoBehaviour
 
                 if (LocalPlayer.ins.inven_chapter_stage.IsUnLock(1, 6))
                 {
-                    if(LocalPlayer.ins.localDisk.GetTutorialStep() != 4)
-                        LocalPlayer.ins.localDisk.SetTutorialStep(4, LocalPlayer.ins.userCode);
+                    if(LocalPlayer.ins.localDisk.GetTutorialStep() != GameSetting.TUTO_STEP_END)
+                        LocalPlayer.ins.localDisk.SetTutorialStep(GameSetting.TUTO_STEP_END, LocalPlayer.ins.userCode);
                 }
 
                 // 튜토리얼 진행중이면 Step 4단계 진입하도록

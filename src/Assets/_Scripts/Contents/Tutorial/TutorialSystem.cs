@@ -22,7 +22,7 @@ public class TutorialSystem
 
     public static bool IsTutorialFinished()
     {
-        return 4 == LocalPlayer.ins.localDisk.GetTutorialStep();
+        return GameSetting.TUTO_STEP_END == LocalPlayer.ins.localDisk.GetTutorialStep();
     }
 
     public static bool IsOpenStage_ForTutorial(int _chapter, int _stage, int _tutoStep)
