@@ -148,11 +148,11 @@ public class UiRank : MonoBehaviour
         switch (viewMode)
         {
             case eModeList.Stage:
-                return "1";
+                return NetManager.RANK_MODE_STAGE;
             case eModeList.User:
-                return "2";
+                return NetManager.RANK_MODE_USER;
             default:
-                return "2";
+                return NetManager.RANK_MODE_USER;
         }
     }
 
