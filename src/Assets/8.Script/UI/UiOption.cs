@@ -63,7 +63,7 @@ public class UiOption : MonoBehaviour
 
     private void Update_Version()
     {
-        lbVersion.text = string.Format("VER {0}", "1.1.5");
+        lbVersion.text = string.Format(MsgFixed.VERSION_X, "1.1.5");
     }
 
     private void UpdateSetting(){

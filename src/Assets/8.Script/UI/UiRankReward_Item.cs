@@ -42,7 +42,7 @@ public class UiRankReward_Item : MonoBehaviour
                 return Msg.MODE_USER;
 
             default:
-                return "Unknown";
+                return MsgFixed.UNKNOWN;
         }
     }
 

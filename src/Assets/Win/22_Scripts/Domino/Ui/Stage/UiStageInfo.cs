@@ -103,7 +103,7 @@ public class UiStageInfo : MonoBehaviour
 		mLastChapter = _chapter;
 		mLastStage = _stage;
 		
-		lbStage.text = string.Format("STAGE MODE {0}-{1}", mLastChapter, mLastStage);
+		lbStage.text = string.Format(MsgFixed.STAGE_INFO_STAGEMODE, mLastChapter, mLastStage);
 
 		lbScore.text = string.Format(Msg.STAGE_INFO_MYSCORE,
 			PUtil.ToMoney(LocalPlayer.ins.inven_chapter_stage.GetScore(mLastChapter, mLastStage)));

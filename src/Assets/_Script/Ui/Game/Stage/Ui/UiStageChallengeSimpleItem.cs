@@ -66,7 +66,7 @@ public class UiStageChallengeSimpleItem : MonoBehaviour {
         }
     }
     void Update_Value() {
-        m_lbValue.text = string.Format("({0}/{1})", m_mission.current_value, m_mission.value);
+        m_lbValue.text = string.Format(MsgFixed.N_N, m_mission.current_value, m_mission.value);
         if (m_stateValue == State.PLAY) {
             if (m_mission.IsSucces()) {
                 m_lbValue.color = PUtil.MakeColorFromHex("29CD20");

@@ -42,7 +42,7 @@ public class UiShop_Jem_Item : MonoBehaviour {
     }
 
     void UpdateForBringIn_Desc() {
-        lbJemValue.text = string.Format("{0} GEM", PUtil.ToMoney(data.value));
+        lbJemValue.text = string.Format(MsgFixed.X_JEM, PUtil.ToMoney(data.value));
 
         if (data.IsAds()) {
             goDescAds.SetActive(true);
