@@ -47,10 +47,8 @@ public class NetManager:MonoBehaviour
 
     static public NetManager Get()
     {
-        var instance = new GameObject(nameof(NetManager))
+        return new GameObject(nameof(NetManager))
             .AddComponent<NetManager>();
-
-        return instance;
     }
 
 
