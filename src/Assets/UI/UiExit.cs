@@ -19,7 +19,7 @@ public class UiExit : UiPopup2
         {
             GameObject prefab = Resources.Load<GameObject>("Ui/UiExit");
             PUiRoot root = PUiRoot.Ins;
-            GameObject clone = Instantiate(prefab, root.transform) as GameObject;
+            GameObject clone = Instantiate(prefab, root.transform);
 
             Ins = clone.GetComponent<UiExit>();
         }

@@ -41,7 +41,7 @@ public class UiSystemMessage : MonoBehaviour
 
 	UiSystemMessageItem MakeItem()
 	{
-		GameObject obj = Instantiate(resItem, body) as GameObject;
+		GameObject obj = Instantiate(resItem, body);
 		return obj.GetComponent<UiSystemMessageItem>();
 	}
 
