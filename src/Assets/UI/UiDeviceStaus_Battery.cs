@@ -9,10 +9,10 @@ public class UiDeviceStaus_Battery : MonoBehaviour
     private void OnEnable()
     {
         StopAllCoroutines();
-        StartCoroutine(Co_CheckConnection());
+        StartCoroutine(Co_CheckBattery());
     }
 
-    IEnumerator Co_CheckConnection()
+    IEnumerator Co_CheckBattery()
     {
         while (true)
         {
