@@ -19,11 +19,11 @@ public class GameDesc
     {
         switch (_buyType)
         {
-            case "2":
+            case Const.BUY_TYPE_GOLD:
                 return Msg.NET_ERR_COIN_LACK;
-            case "1":
+            case Const.BUY_TYPE_JEM:
                 return Msg.NET_ERR_JEM_LACK;
-            case "3":
+            case Const.BUY_TYPE_MPAY:
                 return Msg.NET_ERR_MPAY_LACK;
             default:
                 return Msg.Err_Unknown;
