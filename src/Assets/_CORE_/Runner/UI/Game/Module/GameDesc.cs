@@ -5,11 +5,11 @@ public class GameDesc
         switch (_difficulty)
         {
             case Difficulty.Easy:
-                return "Easy";
+                return MsgFixed.DIFFICULTY_EASY;
             case Difficulty.Normal:
-                return "Normal";
+                return MsgFixed.DIFFICULTY_NORMAL;
             case Difficulty.Hard:
-                return "Hard";
+                return MsgFixed.DIFFICULTY_HARD;
             default:
                 return Msg.Err_Unknown;
         }
@@ -55,7 +55,7 @@ public class GameDesc
     {
         Difficulty difficulty = GameManager.GetDifficultyByMode();
 
-        return DifficultyToString(difficulty) + string.Format("x{0}", GameValue.DifficultyToScoreFactor(difficulty));
+        return DifficultyToString(difficulty) + string.Format(MsgFixed.MULTI_X, GameValue.DifficultyToScoreFactor(difficulty));
     }
 
     public static string Stage_CurrentStage(eModeList _gameMode)
@@ -106,37 +106,37 @@ public class GameDesc
 
     internal static string Character_Ability_Perfect(Chart_Character_Data _data)
     {
-        return string.Format("Perfect hp +{0}", _data.dicJudgeBonusHp[HitJudgeType.Perfect]);
+        return string.Format(MsgFixed.DESC_CHAR_PERFECT_HP, _data.dicJudgeBonusHp[HitJudgeType.Perfect]);
     }
 
     internal static string Character_Ability_Good(Chart_Character_Data _data)
     {
-        return string.Format("Good hp +{0}", _data.dicJudgeBonusHp[HitJudgeType.Good]);
+        return string.Format(MsgFixed.DESC_CHAR_GOOD_HP, _data.dicJudgeBonusHp[HitJudgeType.Good]);
     }
 
     internal static string Character_Ability_Bad(Chart_Character_Data _data)
     {
-        return string.Format("Bad hp +{0}", _data.dicJudgeBonusHp[HitJudgeType.Bad]);
+        return string.Format(MsgFixed.DESC_CHAR_Bad_HP, _data.dicJudgeBonusHp[HitJudgeType.Bad]);
     }
 
     internal static string Character_Ability_Miss(Chart_Character_Data _data)
     {
-        return string.Format("Miss hp +{0}", _data.dicJudgeBonusHp[HitJudgeType.Miss]);
+        return string.Format(MsgFixed.DESC_CHAR_Miss_HP, _data.dicJudgeBonusHp[HitJudgeType.Miss]);
     }
 
     internal static string Character_Ability_Dash(Chart_Character_Data _data)
     {
-        return string.Format("Dash hp +{0}", _data.dash_bonus_hp);
+        return string.Format(MsgFixed.DESC_CHAR_Dash_HP, _data.dash_bonus_hp);
     }
 
     public static string Character_Ability_Dash_Score(Chart_Character_Data _data)
     {
-        return string.Format("Dash score +{0}", _data.dash_bonus_score);
+        return string.Format(MsgFixed.DESC_CHAR_DASH_SCORE, _data.dash_bonus_score);
     }
     
     public static string Character_Ability_MaxComboBonus(Chart_Character_Data _data)
     {
-        return string.Format("Bonus Maxcombo +{0}", _data.maxcombo_bonus);
+        return string.Format(MsgFixed.DESC_CHAR_MAXCOMBO_BONUS, _data.maxcombo_bonus);
     }
 
     public static string ItemGet_Ads(GetItemData _data)
