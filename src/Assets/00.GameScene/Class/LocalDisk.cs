@@ -53,7 +53,7 @@ public class LocalDisk
 
     public bool HasFalg(string _flag)
     {
-        if (PlayerPrefs.GetString(MakeFlagKey(_flag), "-1").Equals("-1"))
+        if (PlayerPrefs.GetString(MakeFlagKey(_flag), Const.FLAG_OFF).Equals(Const.FLAG_OFF))
         {
             return false;
         }
@@ -67,7 +67,7 @@ public class LocalDisk
 
     public void SetFlag(string _flag)
     {
-        PlayerPrefs.SetString(MakeFlagKey(_flag), "1");
+        PlayerPrefs.SetString(MakeFlagKey(_flag), Const.FLAG_ON);
     }
     internal int GetSelectedStage(int _chapter)
     {
