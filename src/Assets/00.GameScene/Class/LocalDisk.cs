@@ -74,9 +74,9 @@ public class LocalDisk
         int _stage = PlayerPrefs.GetInt(
             KEY_SELECTED_STAGE + LocalPlayer.ins.userCode + _chapter
             , -1);
-        if (_chapter == 1 && _stage == -1)
+        if (_chapter == GameSetting.FISRT_CHAPTER && _stage == -1)
         {
-            _stage = 1;
+            _stage = GameSetting.FIRST_STAGE;
             LocalPlayer.ins.localDisk.SetSelectedStage(_chapter, _stage);
         }
         return _stage;
@@ -147,7 +147,7 @@ public class LocalDisk
         int _chapter = PlayerPrefs.GetInt(KEY_SELECTED_CAHPTER + LocalPlayer.ins.userCode, -1);
         if (_chapter == -1)
         {
-            _chapter = 1;
+            _chapter = GameSetting.FISRT_CHAPTER;
             SetSelectedChapter(_chapter);
         }
         return _chapter;

@@ -18,8 +18,8 @@ public class LocalPlayer
     public string nickName = "Dev";
     public string userCode = "";
     public int selectedCharacter = 1;
-    public int selectedChapter = 1;
-    public int selectedStage = 1;
+    public int selectedChapter = GameSetting.FISRT_CHAPTER;
+    public int selectedStage = GameSetting.FIRST_STAGE;
     public Wallet wallet = new Wallet();
     public InvenChapter inven_chapter_stage = new InvenChapter();
     public InvenChapter inven_chapter_user = new InvenChapter();
