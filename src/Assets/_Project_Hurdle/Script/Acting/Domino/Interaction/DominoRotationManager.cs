@@ -10,9 +10,9 @@ public class DominoRotationManager : MonoBehaviour
     List<MonoBehaviour> m_list = new List<MonoBehaviour>();
     private bool m_isPause = false;
 
-    private float mDominoStickRotSpeed = 200f;
-    private float speedForWhenTurnToFree = 200f;
-    private float mTargetSpeed = 200f;
+    private float mDominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+    private float speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+    private float mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
 
     private bool m_isPlaying = false;
 
@@ -31,8 +31,8 @@ public class DominoRotationManager : MonoBehaviour
 
     public void In_Play()
     {
-        mTargetSpeed = 200f;
-        dominoStickRotSpeed = 200f;
+        mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+        dominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
         m_list = new List<MonoBehaviour>();
         m_isPause = false;
         m_isPlaying = true;
@@ -115,29 +115,29 @@ public class DominoRotationManager : MonoBehaviour
     public void SetSpeedForDash()
     {
         rotationType = DominoRotaionType.Limit;
-        mLimitSpeed = 350f;
-        speedForWhenTurnToFree = 350f;
+        mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
+        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
     }
 
     public void SetSpeedForLandDash()
     {
         rotationType = DominoRotaionType.Limit;
-        mLimitSpeed = 700f;
-        speedForWhenTurnToFree = 350f;
+        mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_DASH;
+        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
     }
 
     public void SetSpeedForLandBackDash()
     {
         rotationType = DominoRotaionType.Limit;
-        mLimitSpeed = 50f; 
+        mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BACK_DASH; 
 
-        if (mTargetSpeed > 200f)
+        if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_BASE1)
         {
             speedForWhenTurnToFree = mTargetSpeed;
         }
         else
         {
-            speedForWhenTurnToFree = 200f;
+            speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
         }
     }
 
@@ -162,7 +162,7 @@ public class DominoRotationManager : MonoBehaviour
 
     private void SetSpeedMiss()
     {
-        dominoStickRotSpeed = 50f;
+        dominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MISS;
         mTargetSpeed = LimitDominoStickRotSpeed;
     }
 
@@ -170,10 +170,10 @@ public class DominoRotationManager : MonoBehaviour
     {
         if(speed > 0)
         {
-            mTargetSpeed += 10f * speed;
-            if (mTargetSpeed > 350f)
+            mTargetSpeed += GameSetting.DOMINO_STICK_ROT_SPEED_PLUS1 * speed;
+            if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_MAX1)
             {
-                mTargetSpeed = 350f;
+                mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
             }
         }
     }   
