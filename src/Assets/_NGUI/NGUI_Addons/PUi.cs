@@ -76,8 +76,7 @@ public class PUi : MonoBehaviour
 
 	public static Vector3 GameWorldToUiWorld(Vector3 gameWorld)
 	{
-		Vector3 _ = PGameCam.Ins.Cam.WorldToScreenPoint(gameWorld);
-		return PUiCam.ins.cam.ScreenToWorldPoint(_);
+		return PUiCam.ins.cam.ScreenToWorldPoint(PGameCam.Ins.Cam.WorldToScreenPoint(gameWorld));
 	}
 
 	//back blind

@@ -27,8 +27,7 @@ public class PUiCam : MonoBehaviour
 
 	public Vector3 WorldToUi(Vector3 _worldPosition)
 	{
-		Vector3 _uiPosition = cam.ViewportToWorldPoint(PGameCam.Ins.Cam.WorldToViewportPoint(_worldPosition));
-		return _uiPosition;
+		return cam.ViewportToWorldPoint(PGameCam.Ins.Cam.WorldToViewportPoint(_worldPosition));
 	}
 
 	internal Vector3 ScreenToUi(Vector2 _screenPos)

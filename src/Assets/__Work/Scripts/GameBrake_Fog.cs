@@ -136,7 +136,6 @@ public class GameBrake_Fog : MonoBehaviour {
 
 	internal static GameBrake_Fog Get() {
 		GameObject go = new GameObject("GameBrake_Fog");
-		GameBrake_Fog fog = go.AddComponent<GameBrake_Fog>();
-		return fog;
+		return go.AddComponent<GameBrake_Fog>();
 	}
 }

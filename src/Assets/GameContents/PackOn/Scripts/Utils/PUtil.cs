@@ -525,16 +525,14 @@ public class PUtil
             string hexValue2 = _hex.Substring(2, 2);
             string hexValue3 = _hex.Substring(4, 2);
             string hexValue4 = _hex.Substring(6, 2);
-            Color gotColor = new Color(Convert.ToInt32(hexValue1, 16) / 255f, Convert.ToInt32(hexValue2, 16) / 255f, Convert.ToInt32(hexValue3, 16) / 255f, Convert.ToInt32(hexValue4, 16) / 255f);
-            return gotColor;
+            return new Color(Convert.ToInt32(hexValue1, 16) / 255f, Convert.ToInt32(hexValue2, 16) / 255f, Convert.ToInt32(hexValue3, 16) / 255f, Convert.ToInt32(hexValue4, 16) / 255f);
         }
         else if (_hex.Length == 6)
         {
             string hexValue1 = _hex.Substring(0, 2);
             string hexValue2 = _hex.Substring(2, 2);
             string hexValue3 = _hex.Substring(4, 2);
-            Color gotColor = new Color(Convert.ToInt32(hexValue1, 16) / 255f, Convert.ToInt32(hexValue2, 16) / 255f, Convert.ToInt32(hexValue3, 16) / 255f);
-            return gotColor;
+            return new Color(Convert.ToInt32(hexValue1, 16) / 255f, Convert.ToInt32(hexValue2, 16) / 255f, Convert.ToInt32(hexValue3, 16) / 255f);
         }
         else
         {

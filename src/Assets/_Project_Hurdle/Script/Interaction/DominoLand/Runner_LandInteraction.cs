@@ -24,9 +24,7 @@ public class Runner_LandInteraction : MonoBehaviour
         GameObject resGo = new GameObject("Runner_LandInteraction");
         resGo.transform.parent = go.transform;
 
-        Runner_LandInteraction inter = resGo.AddComponent<Runner_LandInteraction>();
-
-        return inter;
+        return resGo.AddComponent<Runner_LandInteraction>();
     }
 
     public void In_Play(GamePlayerInfo info)
