@@ -49,7 +49,7 @@ public class DailyReward
 	public static bool IsGainedToday_Rank()
 	{
 		if( string.IsNullOrEmpty (rank_lastGainRealDate) ) {
-			Set_LastGainRealDate(UnityEngine.PlayerPrefs.GetString( GetKey_LastGainDay_Rank(), Const.BAD_STRING ));
+			Set_Rank_LastGainRealDate(UnityEngine.PlayerPrefs.GetString( GetKey_LastGainDay_Rank(), Const.BAD_STRING ));
 		}
 		if( Get_Rank_LastGainRealDate().Equals (PRealDate.ToYYMMDD()) )
 			return true;
@@ -61,7 +61,7 @@ public class DailyReward
 		daily_lastGainRealDate = PRealDate.ToYYMMDD();
 		UnityEngine.PlayerPrefs.SetString( GetKey_LastGainDay_Daily(), daily_lastGainRealDate );
 	}
-	private static void Set_LastGainRealDate( string _s ) {
+	private static void Set_Rank_LastGainRealDate( string _s ) {
 		rank_lastGainRealDate = _s;
 	}
 	public static void UpdateGainDay_Rank()
