@@ -53,7 +53,7 @@ public class LocalDisk
 
     public bool HasFalg(string _flag)
     {
-        if (PlayerPrefs.GetString(MakeFlagKey(_flag), "-1").Equals("-1"))
+        if (PlayerPrefs.GetString(MakeFlagKey(_flag), Const.FLAG_OFF).Equals(Const.FLAG_OFF))
         {
             return false;
         }
@@ -67,16 +67,16 @@ public class LocalDisk
 
     public void SetFlag(string _flag)
     {
-        PlayerPrefs.SetString(MakeFlagKey(_flag), "1");
+        PlayerPrefs.SetString(MakeFlagKey(_flag), Const.FLAG_ON);
     }
     internal int GetSelectedStage(int _chapter)
     {
         int _stage = PlayerPrefs.GetInt(
             KEY_SELECTED_STAGE + LocalPlayer.ins.userCode + _chapter
             , -1);
-        if (_chapter == 1 && _stage == -1)
+        if (_chapter == GameSetting.FISRT_CHAPTER && _stage == -1)
         {
-            _stage = 1;
+            _stage = GameSetting.FIRST_STAGE;
             LocalPlayer.ins.localDisk.SetSelectedStage(_chapter, _stage);
         }
         return _stage;
@@ -147,7 +147,7 @@ public class LocalDisk
         int _chapter = PlayerPrefs.GetInt(KEY_SELECTED_CAHPTER + LocalPlayer.ins.userCode, -1);
         if (_chapter == -1)
         {
-            _chapter = 1;
+            _chapter = GameSetting.FISRT_CHAPTER;
             SetSelectedChapter(_chapter);
         }
         return _chapter;
