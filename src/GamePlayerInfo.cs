@@ -72,9 +72,9 @@ public class GamePlayerInfo
 		float _missScore = judgeData.GetMissScore ();
 		int _maxCombo_bonus_n = Chart_Character.dicData [playCharacterId].maxcombo_bonus;
 		float _maxComboScore = judgeData.GetMaxComboScore (_maxCombo_bonus_n);
-		float _dashScore = (float)(m_dashUsedCount * Chart_Character.dicData [playCharacterId].dash_bonus_score);
+		float _dashScore = m_dashUsedCount * Chart_Character.dicData [playCharacterId].dash_bonus_score;
 
-		float _total = _perfectScore + _goodScore + _badScore + _missScore + _maxComboScore + _dashScore + (float)gold_total;
+		float _total = _perfectScore + _goodScore + _badScore + _missScore + _maxComboScore + _dashScore + gold_total;
 		_total *= _difficultyFactor;
 
 		if (_total < 0) {

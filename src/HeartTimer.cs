@@ -19,7 +19,7 @@ public class HeartTimer : MonoBehaviour
 
 	internal void In_Play1 () {
 
-		if((int)mFsm.currentState <= (int)State.NONE
+		if(mFsm.currentState <= State.NONE
 			|| mFsm.currentState == State.STOP
 		)	{
 			mFsm.ChangeState (State.PLAY, StopAllCoroutines);

@@ -25,6 +25,6 @@ public class SceneResources : MonoBehaviour
             var go = Resources.Load<GameObject>(str);
             mDicRes.Add(_name, go);
         }
-        return (GameObject)GameObject.Instantiate(mDicRes[_name], _root);
+        return GameObject.Instantiate(mDicRes[_name], _root);
     }
 }
