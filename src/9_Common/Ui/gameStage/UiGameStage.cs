@@ -110,8 +110,7 @@ public class UiGameStage : MonoBehaviour {
 		}
 		else
 		{
-			var _defaultItem = GetUiGameStageItem(_defaultStage);
-			selectedItem = _defaultItem;
+			selectedItem = GetUiGameStageItem(_defaultStage);
 		}
 	}
 

@@ -195,8 +195,7 @@ public class PlayManager : MonoBehaviour {
         Initlize_Character_DashBonusHP();
     }
     void Initlize_Character_DashBonusHP() {
-        int v = Chart_Character.dicData[playerInfo.playCharacterId].dash_bonus_hp;
-        mDashBonus_hp = v;
+        mDashBonus_hp = Chart_Character.dicData[playerInfo.playCharacterId].dash_bonus_hp;
     }
 
     void Initlize_HeartTimer() {
