@@ -75,7 +75,7 @@ public class UiGacha : UiPopup5{
 	{
 		//-번역
 		m_lbGuide.text = Msg.GACHA_DESC1;
-		m_lbOpen.text = string.Format(Msg.GACHA_OPEN_BYGOLD, PUtil.ToMoney(1000));
+		m_lbOpen.text = string.Format(Msg.GACHA_OPEN_BYGOLD, PUtil.ToMoney(GameSetting.GACHA_GOLD));
 		m_lbOk.text = Msg.GACHA_OK;
 		m_lbApply.text = Msg.GACHA_OPEN_APPLY;
 	}
