@@ -38,7 +38,7 @@ public class GamePlayerInfo
 	}
 	internal bool isMaxDash {
 		get {
-			return mDashCount >= 3;
+			return mDashCount >= GameSetting.DashEngeryMax;
 		}
 	}
 	public int mDashEnergy;
@@ -103,9 +103,9 @@ public class GamePlayerInfo
 				dashCount ++;
 				mDashEnergy -= 100;
 
-				if (dashCount > 3)
+				if (dashCount > GameSetting.DashEngeryMax)
 				{
-					dashCount = 3;
+					dashCount = GameSetting.DashEngeryMax;
 				}
 			}
 
@@ -123,8 +123,8 @@ public class GamePlayerInfo
 		{
 			mDashCount = value;
 
-			if (mDashCount > 3)
-				mDashCount = 3;
+			if (mDashCount > GameSetting.DashEngeryMax)
+				mDashCount = GameSetting.DashEngeryMax;
 
 			onDashChanged.Invoke (this);
 		}
