@@ -135,11 +135,11 @@ public class GameUtil
 	internal static void FillNextCahpterStage(ref int _chapter, ref int _stage) {
 		_stage++;
 
-		if (_stage > 10) {
-			_stage = 1;
+		if (_stage > GameSetting.MAX_STAGE) {
+			_stage = GameSetting.FIRST_STAGE;
 			_chapter++;
-			if (_chapter > 10) {
-				_chapter = 1;
+			if (_chapter > GameSetting.MAX_CHAPTER) {
+				_chapter = GameSetting.FISRT_CHAPTER;
 			}
 		}
 	}

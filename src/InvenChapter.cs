@@ -82,7 +82,7 @@ public class InvenChapter {
 
 		_stage--;
 		if (_stage == 0) {
-			_stage = 10;
+			_stage = GameSetting.MAX_STAGE;
 			_chapter--;
 		}
 		if (_chapter == 0) {
