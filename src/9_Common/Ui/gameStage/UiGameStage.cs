@@ -26,8 +26,8 @@ public class UiGameStage : MonoBehaviour {
 			}
 		}
 
-		bool _bunyed = LocalPlayer.ins.inven_chapter_stage.IsUnLock(_item.chapter, _item.subStage);
-		if (_bunyed)
+		bool _unlocked = LocalPlayer.ins.inven_chapter_stage.IsUnLock(_item.chapter, _item.subStage);
+		if (_unlocked)
 		{
 			LocalPlayer.ins.localDisk.SetSelectedStage(_item.chapter, _item.subStage);
 			LocalPlayer.ins.localDisk.SetSelectedChapter(_item.chapter);

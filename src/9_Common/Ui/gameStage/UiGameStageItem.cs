@@ -97,8 +97,8 @@ public class UiGameStageItem : MonoBehaviour {
 		}
 		else
 		{
-			bool _bunyed = LocalPlayer.ins.inven_chapter_stage.IsUnLock(this.chapter, this.subStage);
-			if (_bunyed)
+			bool _unlocked = LocalPlayer.ins.inven_chapter_stage.IsUnLock(this.chapter, this.subStage);
+			if (_unlocked)
 			{
 				mPAnim.Play("Initlize_UnLock");
 			}
