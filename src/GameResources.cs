@@ -21,20 +21,20 @@ public class GameResources {
 	}
 
 	internal static GameObject InstantiateBackgroundPack (int stageMain, Transform parent) {
-		string isNight = "";
+		string dayOrNight = "";
 		switch (stageMain) {
 		case 1:
 		case 8:
 		case 6:
 		case 9:
 			if (UnityEngine.Random.Range (0, 100) < 50) {
-				isNight = "_day";
+				dayOrNight = "_day";
 			} else {
-				isNight = "_night";
+				dayOrNight = "_night";
 			}
 			break;
 		}
-		return GameObject.Instantiate (Resources.Load<GameObject> ("BackgroundPack/BackgroundPack_" + stageMain.ToString ("00") + isNight), parent);
+		return GameObject.Instantiate (Resources.Load<GameObject> ("BackgroundPack/BackgroundPack_" + stageMain.ToString ("00") + dayOrNight), parent);
 	}
 
 	public static GameObject InstantiateTargerPointer (int id, Transform parent) {
