@@ -9,7 +9,7 @@ namespace UnityEngine
         public int cullingMask = -1;
 
         float HalfHeight { get { return orthographicSize; } }
-        float HalfWidth { get { return orthographicSize * Screen.width / (float)Screen.height; } }
+        float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
 
         /// <summary>Viewport (0..1, z = distance along forward) to world.</summary>
         public Vector3 ViewportToWorldPoint(Vector3 v)
