@@ -279,8 +279,7 @@ namespace UnityEngine
         static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         public static int NameToLayer(string _name)
         {
-            int i = Array.IndexOf(s_names, _name);
-            return i;
+            return Array.IndexOf(s_names, _name);
         }
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
