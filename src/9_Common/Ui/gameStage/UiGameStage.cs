@@ -26,8 +26,8 @@ public class UiGameStage : MonoBehaviour {
 			}
 		}
 
-		bool _bunyed = LocalPlayer.ins.inven_chapter_stage.IsUnLock(_item.chapter, _item.subStage);
-		if (_bunyed)
+		bool _unlocked = LocalPlayer.ins.inven_chapter_stage.IsUnLock(_item.chapter, _item.subStage);
+		if (_unlocked)
 		{
 			LocalPlayer.ins.localDisk.SetSelectedStage(_item.chapter, _item.subStage);
 			LocalPlayer.ins.localDisk.SetSelectedChapter(_item.chapter);
@@ -110,8 +110,7 @@ public class UiGameStage : MonoBehaviour {
 		}
 		else
 		{
-			var _defaultItem = GetUiGameStageItem(_defaultStage);
-			selectedItem = _defaultItem;
+			selectedItem = GetUiGameStageItem(_defaultStage);
 		}
 	}
 
