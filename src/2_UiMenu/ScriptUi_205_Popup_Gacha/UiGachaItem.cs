@@ -57,7 +57,7 @@ public class UiGachaItem : MonoBehaviour {
 		{
 			case eItemCategory.Gold:
 				m_lbValue.gameObject.SetActive(true);
-				m_lbValue.text = string.Format("x{0}", PUtil.ToMoney(data.item_value));
+				m_lbValue.text = string.Format(MsgFixed.MULTI_X, PUtil.ToMoney(data.item_value));
 				break;
 			case eItemCategory.RpgCharacter:
 			case eItemCategory.EvenuteCharacter:

@@ -111,7 +111,7 @@ public class UiGameStageItem : MonoBehaviour {
 
 	private void UpdateStageNumber()
 	{
-		lbStage.text = string.Format("{0}-{1}",mUiGameStage.chapter, subStage);
+		lbStage.text = string.Format(MsgFixed.X_STAGE_X,mUiGameStage.chapter, subStage);
 	}
 
 

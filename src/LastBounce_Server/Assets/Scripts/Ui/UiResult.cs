@@ -189,7 +189,7 @@ public sealed class UiResult : MonoBehaviour
 		if(maxComboBonusScore > 0)
 		{
 			// 원래 콤보와 추가 콤보를 보여준다.
-			lbMaxcombo_count.text = $"[A6FCFEFF]{jd.maxCombo}+[FFF92FFF]{maxComboBonusScore}";
+			lbMaxcombo_count.text = string.Format(MsgFixed.N_PLUS_N_RESULT, jd.maxCombo, maxComboBonusScore);
 		}
 		else
 		{
@@ -203,14 +203,14 @@ public sealed class UiResult : MonoBehaviour
 		lbDash_count.text = player.GetDashUsedCount().ToString();
 
 		// 계산방식
-		lbPerfect_cal.text = string.Format("x{0}", 2f);
-		lbGood_cal.text = string.Format("x{0}", 1.5f);
-		lbBad_cal.text = string.Format("x{0}", -1f);
-		lbMiss_cal.text = string.Format("x{0}", -2f);
-		lbCoinPoint_cal.text = string.Format("x{0}", 1f);
-		lbMaxcombo_cal.text = string.Format("x{0}", 10f);
+		lbPerfect_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_PERFECT_FACTOR);
+		lbGood_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_GOOD_FACTOR);
+		lbBad_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_BAD_FACTOR);
+		lbMiss_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_MISS_FACTOR);
+		lbCoinPoint_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_COIN_FACTOR);
+		lbMaxcombo_cal.text = string.Format(MsgFixed.MULTI_X, Const.SCORE_MAXCOMBO_FACTOR);
         var dashScore = Chart_Character.dicData[player.playCharacterId].dash_bonus_score;
-        lbDashScore_cal.text = string.Format("x{0}", dashScore);
+        lbDashScore_cal.text = string.Format(MsgFixed.MULTI_X, dashScore);
 
         lbTotalScore.text = player.totalScore.ToString();
     }
