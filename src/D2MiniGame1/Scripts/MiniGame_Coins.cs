@@ -41,7 +41,7 @@ public static MiniGame_Coins ins { get; private set; }
         float x = 1;
         float y = 3.8f;
         float z = 0;
-        for (int i = 0; i < 11; i++) {
+        for (int i = 0; i < Const.MINIGAME_PLACE_COIN_PATTERN_01; i++) {
 
             TranformHolder holder = PUtil.InstanceGameObject("MiniGame/MiniGame_Coin_Pattern_01", MiniGame1.ins.transform).GetComponent<TranformHolder>();
 
@@ -61,7 +61,7 @@ public static MiniGame_Coins ins { get; private set; }
         float x = 0;
         float xPlus = 0.1f;
         float positiveNegative = 4.6f;
-        for (int i = 0; i < 100; i++) {
+        for (int i = 0; i < Const.MINIGAME_PLACE_COIN; i++) {
             Vector3 pos = new Vector3();
             pos.x = x * 11.8f;
             pos.y = UnityEngine.Random.Range(-positiveNegative, positiveNegative);
@@ -77,7 +77,7 @@ public static MiniGame_Coins ins { get; private set; }
         float x = 0;
         float xPlus = 0.1f;
         float positiveNegative = 4.6f;
-        for (int i = 0; i < 100; i++) {
+        for (int i = 0; i < Const.MINIGAME_PLACE_COIN; i++) {
             double xSin = Math.Sin(x * 2) * positiveNegative;
             Vector3 pos = new Vector3();
             pos.x = x * 11.8f;

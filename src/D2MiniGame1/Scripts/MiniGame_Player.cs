@@ -68,7 +68,7 @@ public class MiniGame_Player : MonoBehaviour {
     }
 
     private void ChangeScale(int _charId) {
-        if (MiniGame1.IsNextPlayerToBigSize() || _charId == 13) {
+        if (MiniGame1.IsNextPlayerToBigSize() || _charId == Const.CHAR_INDEX_13_BEAR) {
             this.transform.localScale = new Vector3(4.0f, 4.0f, 1);
         } else {//기본
             this.transform.localScale = new Vector3(1.5f, 1.5f, 1);
