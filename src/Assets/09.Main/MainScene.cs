@@ -538,7 +538,7 @@ public class MainScene : MonoBehaviour
     IEnumerator Co_StartGame(eModeList _mode)
     {
         if (_mode == eModeList.Stage &&
-           LocalPlayer.ins.localDisk.HasFalg("FLAG_TUTORIAL_WATCHED1") == false)
+           LocalPlayer.ins.localDisk.HasFalg(Const.FLAG_TUTORIAL_WATCHED) == false)
         {
             UiGameBlind.ins.In_BringIn(this);
             UiTutorial.Ready();

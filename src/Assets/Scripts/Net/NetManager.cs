@@ -1303,7 +1303,7 @@ public class NetManager:MonoBehaviour
         {
             if (_request.isDone)
             {
-                if (_request.responseCode != 200)
+                if (_request.responseCode != NetCode.SUCCESS)
                 {
                     _result.SetFail(ResultType.Server, (int)_request.responseCode, string.Format(Msg.NET_ERR_CONNECTION, _request.error));
                     break;
