@@ -107,8 +107,8 @@ public class GameUtil
 	}
 
 	internal static void OpenMpayMarketOrMpayApp () {
-		if (AndroidUtil.IsAppInstalled ("wallet.meconcash.app.meconcashwallet")) {
-			AndroidUtil.RunApp ("wallet.meconcash.app.meconcashwallet");
+		if (AndroidUtil.IsAppInstalled (Const.MECON_WALLET_PACKAGE_NAME)) {
+			AndroidUtil.RunApp (Const.MECON_WALLET_PACKAGE_NAME);
 		} else {
 			Application.OpenURL (AppSetting.MARKET_MECON_WALLET);
 		}

@@ -111,7 +111,7 @@ public class UiShop_Char_Item : MonoBehaviour {
         }
     }
     void MPay_DownloadOrMakeWallet() {
-        if (AndroidUtil.IsAppInstalled("wallet.meconcash.app.meconcashwallet")) {
+        if (AndroidUtil.IsAppInstalled(Const.MECON_WALLET_PACKAGE_NAME)) {
             UiAsk.Ins.In_BringIn_Message(Msg.Notice, Msg.ASK_MPAY_OPEN_WALLET, AskType.YesNoCancel, MPay_WalletOpen_Result);
         }
         else {
@@ -120,7 +120,7 @@ public class UiShop_Char_Item : MonoBehaviour {
     }
     void MPay_WalletOpen_Result(AskResult _r) {
         if (_r == AskResult.OK) {
-            AndroidUtil.RunApp("wallet.meconcash.app.meconcashwallet");
+            AndroidUtil.RunApp(Const.MECON_WALLET_PACKAGE_NAME);
         }
     }
     void MPay_Download_Result(AskResult _r) {
