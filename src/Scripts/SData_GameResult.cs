@@ -44,9 +44,9 @@ public class SData_GameResult {
         this.login_key = NetManager.last_rdata_login.login_key;
 
         if ( isClear )
-            this.is_clear = "true";
+            this.is_clear = NetCode.TRUE;
         else
-            this.is_clear = "false";
+            this.is_clear = NetCode.FALSE;
 
     }
 
