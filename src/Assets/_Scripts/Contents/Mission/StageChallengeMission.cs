@@ -109,6 +109,6 @@ public class StageChallengeMission
 
     internal float GetPersent()
     {
-        return Mathf.Clamp01((float)current_value / (float)value);
+        return Mathf.Clamp01((float)current_value / value);
     }
 }
