@@ -17,7 +17,7 @@ public class HeartTimer : MonoBehaviour
 		myPlayManager = playManager;
 	}
 
-	internal void In_Play1 () {
+	internal void In_Play () {
 
 		if(mFsm.currentState <= State.NONE
 			|| mFsm.currentState == State.STOP
@@ -75,7 +75,7 @@ public class HeartTimer : MonoBehaviour
 		return Chart_Setting.GetFloat("time_to_life_easy");
 	}
 
-	internal void In_Stop1 () {
+	internal void In_Stop () {
 		if (mFsm.currentState == State.PLAY) {
 			mFsm.ChangeState (State.STOP, null);
 			StopAllCoroutines();

@@ -70,7 +70,7 @@ public class DominoPlayJudge : MonoBehaviour
 		StartCoroutine(Co_TouchAble());
 	}
 
-	public void In_Stop1()
+	public void In_Stop()
 	{
 		if (mFsm.currentState == State.STOP)
 		{

@@ -441,12 +441,12 @@ public class GameManager : MonoBehaviour {
     }
 
 
-    void HeartTimer_AllStop1()
+    void HeartTimer_AllStop()
     {
         PlayManager pm = PlayManager.GetInstance(PlayerType.Local);
         if (pm.heartTimer != null)
         {
-            pm.heartTimer.In_Stop1();
+            pm.heartTimer.In_Stop();
         }
     }
 
@@ -697,7 +697,7 @@ public class GameManager : MonoBehaviour {
             mFsm.ChangeState(State.GM_GAME_OVER, Out_GameEnd);
             m_isGameOver = true;
             GuideBlinkIntegratedManagement.ins.Stop();
-            HeartTimer_AllStop1();
+            HeartTimer_AllStop();
             StartCoroutine(In_GameEnd_02_Routine());
         }
     }

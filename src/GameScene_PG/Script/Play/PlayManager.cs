@@ -231,7 +231,7 @@ public class PlayManager : MonoBehaviour {
 
         m_packHitCount++;
         if (m_packHitCount == 2) {
-            heartTimer.In_Play1();
+            heartTimer.In_Play();
         }
 
         if (pack.dominoObject.dominoType == DominoType.Toy) {
@@ -374,7 +374,7 @@ public class PlayManager : MonoBehaviour {
         runner.In_Hide();
         DominoRotationManager.Ins.In_Stop();
         if (onwer == PlayerType.Local) {
-            DominoPlayJudge.Ins.In_Stop1();
+            DominoPlayJudge.Ins.In_Stop();
             GameManager.Ins.In_GameEnd(_timeOver);
         }
     }
@@ -472,7 +472,7 @@ public class PlayManager : MonoBehaviour {
 
     internal void In_Stop() {
         if (heartTimer != null)
-            heartTimer.In_Stop1();
+            heartTimer.In_Stop();
     }
 
     void PlusPetEnergy(HitJudgeType type) {
