@@ -23,7 +23,7 @@ public class DominoPlayJudge : MonoBehaviour
 	private DominoPack mCurrentPack = null;
 
 	private bool mIsStreamTouching = false;
-	private DominoStick mLastStreamTouchStick1 = null;
+	private DominoStick mLastStreamTouchStick = null;
 	private DominoObject mStickStreamStarter = null;
 	private HitJudgeType mLastHitJudgeType;
 
@@ -60,7 +60,7 @@ public class DominoPlayJudge : MonoBehaviour
 		}
 	}
 
-	public void In_TouchAble1()
+	public void In_TouchAble()
 	{
 		if (mFsm.currentState == State.TOUCH_TOUCHABLE)
 		{
@@ -194,7 +194,7 @@ public class DominoPlayJudge : MonoBehaviour
 		{
 			return;
 		}
-		if (!pack.DominoStick_unSafe.IsTouchAble1)
+		if (!pack.DominoStick_unSafe.IsTouchAble)
 		{
 			return;
 		}
@@ -294,7 +294,7 @@ public class DominoPlayJudge : MonoBehaviour
 		{
 			return false;
 		}
-		if (!pack.DominoStick_unSafe.IsTouchAble1)
+		if (!pack.DominoStick_unSafe.IsTouchAble)
 		{
 			return false;
 		}
@@ -395,7 +395,7 @@ public class DominoPlayJudge : MonoBehaviour
 		{
 			mIsStreamTouching = true;
 
-			mLastStreamTouchStick1 = touchStick;
+			mLastStreamTouchStick = touchStick;
 
 			mStickStreamStarter = touchStick;
 		}
@@ -466,10 +466,10 @@ public class DominoPlayJudge : MonoBehaviour
 
 		if (targetStick.IsStreamTouch && targetStick.StreamTouchType != StreamType.End)
 		{
-			mLastStreamTouchStick1 = targetStick;
-			mLastStreamTouchStick1.Touched_ByPressing();
+			mLastStreamTouchStick = targetStick;
+			mLastStreamTouchStick.Touched_ByPressing();
 
-			Event_UserTouch(this.mLastHitJudgeType,this.mLastStreamTouchStick1);
+			Event_UserTouch(this.mLastHitJudgeType,this.mLastStreamTouchStick);
 		}
 	}
 
@@ -493,8 +493,8 @@ public class DominoPlayJudge : MonoBehaviour
 		if (targetStick == null)
 		{
 			//fail
-			mLastStreamTouchStick1.isJudged = false;
-			Event_UserTouch(HitJudgeType.Miss, mLastStreamTouchStick1);
+			mLastStreamTouchStick.isJudged = false;
+			Event_UserTouch(HitJudgeType.Miss, mLastStreamTouchStick);
 			ChangeNoramlStickForStream(mStickStreamStarter as DominoStick, false, true);
 		}
 		else
@@ -504,7 +504,7 @@ public class DominoPlayJudge : MonoBehaviour
 			ChangeNoramlStickForStream(targetStick, true, false);
 		}
 		mIsStreamTouching = false;
-		mLastStreamTouchStick1 = null;
+		mLastStreamTouchStick = null;
 		mStickStreamStarter = null;
 
 	}

@@ -159,7 +159,7 @@ public class PlayManager : MonoBehaviour {
             UiLife.Ins.Initlize(this.playerInfo);
             UiLife.Ins.In_BringIn();
             DominoPlayJudge.Ins.onUserTouch = OnUserTouch;
-            DominoPlayJudge.Ins.In_TouchAble1();
+            DominoPlayJudge.Ins.In_TouchAble();
             DominoGuideLine.Ins.In_Play(pipeRoot.GetFirstDominoPackInFirstPipe().dominoObject);
             GamePlayEvent.GetInstance(onwer).onNewHitDominoPack += OnNewHitDominoPack;
 

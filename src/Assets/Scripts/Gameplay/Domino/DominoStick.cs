@@ -355,11 +355,11 @@ public class DominoStick : DominoObject
 			m_startedGuide = true;
 
 			bool isStartGuideOfStreamTouch = false;
-			if(IsStreamTouch && StreamTouchType != StreamType.Loop && IsTouchAble1)
+			if(IsStreamTouch && StreamTouchType != StreamType.Loop && IsTouchAble)
 			{
 				isStartGuideOfStreamTouch = true;
 			}
-			else if(IsStreamTouch == false && IsTouchAble1)
+			else if(IsStreamTouch == false && IsTouchAble)
 			{
 				isStartGuideOfStreamTouch = true;
 			}
@@ -414,7 +414,7 @@ public class DominoStick : DominoObject
 										  	set { mIsTouchDomino = value; UpdateDisplay_TouchAble(); }
 										}
 
-	public bool 	IsTouchAble1   		{ get { return IsTouchDomino && isBreakByDash == false && mIsTouched == false; } }
+	public bool 	IsTouchAble   		{ get { return IsTouchDomino && isBreakByDash == false && mIsTouched == false; } }
 
 	//============================================================== default Func
 

@@ -58,7 +58,7 @@ public class Tutorial_1 : MonoBehaviour
             yield return null;
             var _last = GamePlayerInfo.localPlayer.lastPlayObject;
             var _next = _last.DominoPack.NextPack_Stick;
-            if (_next != null && _next.IsTouchAble1 && _last.RemainDistToNextObject <= 0.3f)
+            if (_next != null && _next.IsTouchAble && _last.RemainDistToNextObject <= 0.3f)
             {
                 _stick = _next;
                 break;
