@@ -144,7 +144,7 @@ public class GamePlayerInfo
 
 	public GameJudgeData judgeData = new GameJudgeData ();
 
-	public void ChangeLife1(float v)
+	public void ChangeLife(float v)
 	{
 		lifeEnergy += v;
 

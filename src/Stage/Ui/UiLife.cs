@@ -46,10 +46,10 @@ public class UiLife : MonoBehaviour
 	{
 		PUtil.KillTween(ref m_gaugeTween);
 		m_gauge.color = Color.white;
-		m_gaugeTween = DOVirtual.Float(0, 1, 0.1f, OnChangedColor1).SetEase(Ease.Linear);
+		m_gaugeTween = DOVirtual.Float(0, 1, 0.1f, OnChangedColor).SetEase(Ease.Linear);
 	}
 
-	private void OnChangedColor1(float _v)
+	private void OnChangedColor(float _v)
 	{
 		m_gauge.color = Color.Lerp(Color.white, Color.black, _v);
 	}

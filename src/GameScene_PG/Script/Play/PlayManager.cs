@@ -84,7 +84,7 @@ public class PlayManager : MonoBehaviour {
     }
 
     public void ChangeLife(float _v) {
-        this.playerInfo.ChangeLife1(_v);
+        this.playerInfo.ChangeLife(_v);
         if (this.onwer == PlayerType.Local)
             UiLife.Ins.ChangedLife();
 

@@ -101,7 +101,7 @@ public class DominoPack : MonoBehaviour {
                 AttachObject_Toy();
                 break;
         }
-        AttachLand1();
+        AttachLand();
     }
 
     private void AttachObject_Stick() {
@@ -467,7 +467,7 @@ public class DominoPack : MonoBehaviour {
 
     public DominoLand Land => mDominoLand;
 
-    public void AttachLand1() {
+    public void AttachLand() {
         if (mDominoLand != null) {
             DestroyImmediate(mDominoLand.gameObject);
         }
