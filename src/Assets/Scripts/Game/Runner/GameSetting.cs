@@ -2,19 +2,19 @@ using UnityEngine;
 public class GameSetting
 {
     ///도미노 스틱이 자동 회전하는 초당 각도, 이 수치는 조금씩 빨라진다.
-    public const float DOMINO_STICK_ROT_SPEED_BASE1 = 200f;
+    public const float DOMINO_STICK_ROT_SPEED_BASE = 200f;
 
     /// 모션 실패 했을 떄 각도
     public const float DOMINO_STICK_ROT_SPEED_MISS = 50f;
 
     /// 이 숫자를 넘지는 않는다.
-    public const float DOMINO_STICK_ROT_SPEED_MAX1 = 350f;
+    public const float DOMINO_STICK_ROT_SPEED_MAX = 350f;
 
     /// 근접해서 터질 때 초당 회전 각도.
-    public const float DOMINO_STICK_ROT_SPEED_CRASH1 = 200f;
+    public const float DOMINO_STICK_ROT_SPEED_CRASH = 200f;
 
-    ///도미노 스틱이 터질 때마다 DOMINO_STICK_ROT_SPEED_BASE1 + (DOMINO_STICK_ROT_SPEED_PLUS1*터진 횟수)
-    public const float DOMINO_STICK_ROT_SPEED_PLUS1 = 10;
+    ///도미노 스틱이 터질 때마다 DOMINO_STICK_ROT_SPEED_BASE + (DOMINO_STICK_ROT_SPEED_PLUS*터진 횟수)
+    public const float DOMINO_STICK_ROT_SPEED_PLUS = 10;
 
     ///도미노 정령 달리는 속도.
     public const float RUNNER_DASH_SPEED = 10f;

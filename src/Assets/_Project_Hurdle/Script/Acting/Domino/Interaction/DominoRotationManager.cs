@@ -10,9 +10,9 @@ public class DominoRotationManager : MonoBehaviour
     List<MonoBehaviour> m_list = new List<MonoBehaviour>();
     private bool m_isPause = false;
 
-    private float mDominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
-    private float speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
-    private float mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+    private float mDominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
+    private float speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
+    private float mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
 
     private bool m_isPlaying = false;
 
@@ -31,8 +31,8 @@ public class DominoRotationManager : MonoBehaviour
 
     public void In_Play()
     {
-        mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
-        dominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+        mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
+        dominoStickRotSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
         m_list = new List<MonoBehaviour>();
         m_isPause = false;
         m_isPlaying = true;
@@ -115,15 +115,15 @@ public class DominoRotationManager : MonoBehaviour
     public void SetSpeedForDash()
     {
         rotationType = DominoRotaionType.Limit;
-        mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
-        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
+        mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX;
+        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX;
     }
 
     public void SetSpeedForLandDash()
     {
         rotationType = DominoRotaionType.Limit;
         mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_DASH;
-        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
+        speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_MAX;
     }
 
     public void SetSpeedForLandBackDash()
@@ -131,13 +131,13 @@ public class DominoRotationManager : MonoBehaviour
         rotationType = DominoRotaionType.Limit;
         mLimitSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_BACK_DASH; 
 
-        if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_BASE1)
+        if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_BASE)
         {
             speedForWhenTurnToFree = mTargetSpeed;
         }
         else
         {
-            speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE1;
+            speedForWhenTurnToFree = GameSetting.DOMINO_STICK_ROT_SPEED_BASE;
         }
     }
 
@@ -170,10 +170,10 @@ public class DominoRotationManager : MonoBehaviour
     {
         if(speed > 0)
         {
-            mTargetSpeed += GameSetting.DOMINO_STICK_ROT_SPEED_PLUS1 * speed;
-            if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_MAX1)
+            mTargetSpeed += GameSetting.DOMINO_STICK_ROT_SPEED_PLUS * speed;
+            if (mTargetSpeed > GameSetting.DOMINO_STICK_ROT_SPEED_MAX)
             {
-                mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX1;
+                mTargetSpeed = GameSetting.DOMINO_STICK_ROT_SPEED_MAX;
             }
         }
     }   
