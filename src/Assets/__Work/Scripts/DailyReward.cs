@@ -2,8 +2,8 @@ public class DailyReward
 {
 	public static string daily_lastGainRealDate;
 	public static string rank_lastGainRealDate;
-	private const string KEY_LASTGAINDAY_DAILY1 = "37_daily";
-	private const string KEY_LASTGAINDAY_RANK1 = "37_rank";
+	private const string KEY_LASTGAINDAY_DAILY = "37_daily";
+	private const string KEY_LASTGAINDAY_RANK = "37_rank";
 
 
 
@@ -28,12 +28,12 @@ public class DailyReward
 	private static string GetKey_LastGainDay_Rank()
 	{
 
-		return KEY_LASTGAINDAY_RANK1;
+		return KEY_LASTGAINDAY_RANK;
 	}
 	private static string GetKey_LastGainDay_Daily()
 	{
 
-		return KEY_LASTGAINDAY_DAILY1 + LocalPlayer.ins.userCode;
+		return KEY_LASTGAINDAY_DAILY + LocalPlayer.ins.userCode;
 	}
 
 	public static bool IsGainedToday_Daily()
